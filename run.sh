@@ -1,0 +1,44 @@
+#!/bin/bash
+# bash run.sh test   -> installs what is missing, starts a private MariaDB, builds everything and runs the tests
+# bash run.sh start  -> the same database and build, then starts the program (needs an X display)
+set -uo pipefail
+cd "$(dirname "$0")"
+ROOT=$PWD
+export DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1 MONO_IOMAP=all
+need=""
+for c in mono:mono-complete xvfb-run:xvfb xauth:xauth mariadbd:mariadb-server; do
+  command -v "${c%%:*}" >/dev/null || [ -x "/usr/sbin/${c%%:*}" ] || need="$need ${c#*:}"
+done
+if [ -n "$need" ]; then
+  apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $need >/dev/null || exit 1
+fi
+PATH=$PATH:/usr/sbin
+
+# MariaDB in a temporary data folder on 127.0.0.1:${VALLAREL_DB_PORT:-3306}, stopped on exit
+DB=$(mktemp -d /tmp/vallarel-db.XXXXXX); PORT=${VALLAREL_DB_PORT:-3306}
+mariadb-install-db --user=root --datadir="$DB/data" --auth-root-authentication-method=normal --skip-test-db >"$DB/install.log" 2>&1 || { cat "$DB/install.log"; exit 1; }
+mariadbd --no-defaults --user=root --datadir="$DB/data" --socket="$DB/sock" --pid-file="$DB/pid" \
+  --bind-address=127.0.0.1 --port="$PORT" --skip-name-resolve \
+  --old-mode=UTF8_IS_UTF8MB3,NO_NULL_COLLATION_IDS >"$DB/server.log" 2>&1 &
+trap 'kill $(cat "$DB/pid" 2>/dev/null) 2>/dev/null; sleep 1; rm -rf "$DB"' EXIT
+for i in $(seq 100); do mariadb-admin --socket="$DB/sock" -uroot ping >/dev/null 2>&1 && break; sleep 0.2; done
+mariadb --socket="$DB/sock" -uroot -e "CREATE DATABASE vallarel CHARACTER SET utf8mb4;
+  CREATE USER 'valla'@'%' IDENTIFIED BY 'valla'; GRANT ALL ON *.* TO 'valla'@'%';" || exit 1
+mariadb --socket="$DB/sock" -uroot vallarel < BancoDados/schema.sql || exit 1
+
+dotnet build VallaRel.sln -c Release -nologo -v q || exit 1
+
+if [ "${1:-test}" = start ]; then
+  cd src/bin/Release/net48 && mono VallaRel.exe
+  exit $?
+fi
+
+PKGS=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+XUNIT="$PKGS/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+( cd tests/bin/Release/net48 && LANG=pt_BR.UTF-8 xvfb-run -a -s "-screen 0 1280x1024x24" \
+  mono "$XUNIT" Tests.dll -noshadow -parallel none ) 2>&1 | tee "$DB/test.log"
+rc=${PIPESTATUS[0]}
+# xunit's "Total: N, Errors: N, Failed: N, Skipped: N" restated as the plain summary line
+awk '/ Total: [0-9]+, Errors:/ { gsub(",",""); t=$3; e=$5; f=$7; s=$9 }
+  END { if (t=="") { print "0 passed, 1 failed"; exit } printf "%d passed, %d failed, %d skipped\n", t-e-f-s, f+e, s }' "$DB/test.log"
+exit $rc

@@ -1,0 +1,81 @@
+// Test helper: runs a piece of the program on its own STA thread, as the program would, and
+// answers the windows it opens (message boxes and dialogs) from another thread.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace Tests
+{
+    public sealed class Resposta
+    {
+        public Func<Form, bool> Quando;
+        public Action<Form> Acao;
+        public Resposta(Func<Form, bool> quando, Action<Form> acao) { Quando = quando; Acao = acao; }
+        public static Resposta Titulo(string titulo, Action<Form> acao) => new Resposta(f => (f.Text ?? "").Contains(titulo), acao);
+        public static Resposta Tipo<T>(Action<T> acao) where T : Control
+            => new Resposta(f => f is T || f.Controls.OfType<T>().Any(), f => acao(f as T ?? f.Controls.OfType<T>().First()));
+    }
+
+    public static class Ui
+    {
+        /// Runs <paramref name="acao"/> on an STA thread. Each window that appears is matched with the first
+        /// unused answer; message boxes with no answer are closed. Returns what was seen: "caption: text" for
+        /// message boxes, "Type: title" for other windows.
+        public static List<string> Executar(Action acao, params Resposta[] respostas)
+        {
+            var vistos = new List<string>();
+            var livres = respostas.ToList();
+            var tratados = new HashSet<Form>();
+            Exception erro = null;
+            bool fim = false;
+            var t = new Thread(() => { try { acao(); } catch (Exception ex) { erro = ex; } finally { fim = true; } });
+            t.SetApartmentState(ApartmentState.STA);
+            t.IsBackground = true;
+            t.Start();
+            var limite = DateTime.Now.AddSeconds(90);
+            while (!fim && DateTime.Now < limite)
+            {
+                Thread.Sleep(150);
+                Form[] abertas;
+                try { abertas = Application.OpenForms.Cast<Form>().ToArray(); } catch { continue; }
+                foreach (var f in abertas.Reverse())
+                {
+                    if (tratados.Contains(f) || !f.IsHandleCreated || !f.Visible) continue;
+                    tratados.Add(f);
+                    var texto = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) as string;
+                    lock (vistos) vistos.Add(texto != null ? f.Text + ": " + texto : f.GetType().Name + ": " + f.Text);
+                    var r = livres.FirstOrDefault(x => x.Quando(f));
+                    if (r != null) livres.Remove(r);
+                    var form = f;
+                    if (r != null) form.BeginInvoke((Action)(() => r.Acao(form)));
+                    else if (texto != null) form.BeginInvoke((Action)form.Close);
+                }
+            }
+            if (!fim)
+            {
+                foreach (var f in Application.OpenForms.Cast<Form>().ToArray()) try { f.BeginInvoke((Action)f.Close); } catch { }
+                t.Join(5000);
+                throw new TimeoutException("não terminou; janelas vistas: " + string.Join(" | ", vistos));
+            }
+            if (erro != null) throw new Exception("falhou; janelas vistas: " + string.Join(" | ", vistos), erro);
+            return vistos;
+        }
+
+        public static T Achar<T>(Control raiz, string nome = null) where T : Control
+            => Todos(raiz).OfType<T>().FirstOrDefault(c => nome == null || c.Name == nome || c.Text == nome);
+
+        public static IEnumerable<Control> Todos(Control raiz)
+        {
+            foreach (Control c in raiz.Controls)
+            {
+                yield return c;
+                foreach (var d in Todos(c)) yield return d;
+            }
+        }
+
+        public static void Clicar(Control raiz, string textoBotao) => Achar<Button>(raiz, textoBotao).PerformClick();
+    }
+}
