@@ -41,7 +41,7 @@ namespace Tests
                 Thread.Sleep(150);
                 Form[] abertas;
                 try { abertas = Application.OpenForms.Cast<Form>().ToArray(); } catch { continue; }
-                foreach (var f in abertas.Reverse())
+                foreach (var f in abertas.AsEnumerable().Reverse())
                 {
                     if (tratados.Contains(f) || !f.IsHandleCreated || !f.Visible) continue;
                     tratados.Add(f);

@@ -1,0 +1,8 @@
+namespace BancoDados
+{
+    public class RegraViolada
+    {
+        public string NomeComponente { get; set; }
+        public string Mensagem { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace BancoDados
+{
+    public class Sessao
+    {
+        public string descricao { get; set; }
+    }
+}

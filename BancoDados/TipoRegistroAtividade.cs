@@ -1,0 +1,10 @@
+namespace BancoDados
+{
+    public enum TipoRegistroAtividade
+    {
+        Erro,
+        EnvioDadosContador,
+        clErroAplicacao,
+        clerroGerarArquivosContador
+    }
+}

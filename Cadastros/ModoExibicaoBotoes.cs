@@ -1,0 +1,7 @@
+namespace Cadastros
+{
+    public enum ModoExibicaoBotoes
+    {
+        Cadastro
+    }
+}

@@ -1,0 +1,10 @@
+namespace Componentes
+{
+    public static class Enumerador
+    {
+        public enum menuOperador
+        {
+            COMPLETO
+        }
+    }
+}
