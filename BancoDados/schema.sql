@@ -317,6 +317,11 @@ CREATE TABLE pedidoProduto (
   idnIncluidoApp TINYINT(1) NULL,
   idnImpresso TINYINT(1) NULL
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE produto (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  descricao VARCHAR(255) NULL,
+  idnBaixa TINYINT(1) NULL
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE ProdutoEstoque (
   id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   idProduto INT NOT NULL DEFAULT 0,
@@ -435,4 +440,5 @@ INSERT INTO MenuItens (id, idMenu, idMenuItemPai, idTela, descricao, ordem, idnV
 INSERT INTO selecao (tabela, nomeTela, camposListar, campoChave, joins) VALUES
   ('Operador', 'Cadastros.ucConsOperador, Cadastros, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null', 'id, apelido, nome', 'id', NULL),
   ('emitente', 'Cadastros.ucCadEmitente, Cadastros, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null', 'id, fantasia, razaosocial, cnpj', 'id', NULL),
-  ('Telas', NULL, 'id, descricao', 'id', NULL);
+  ('Telas', NULL, 'id, descricao', 'id', NULL),
+  ('produto', NULL, 'id, descricao', 'id', NULL);

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
-using System.Data.Objects;
+using System.Data.Entity.Core.Objects;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -26,6 +26,7 @@ using System.Management;
 using DevExpress.XtraGrid.Columns;
 using clCupomFiscal;
 using Componentes.Controles.Geral;
+using DevExpressStartupCleanup;
 
 namespace VallaRel
 {
@@ -91,7 +92,7 @@ namespace VallaRel
             }
             catch (Exception) { }
 
-            if (!Funcoes.isSystemRunningTS() && !Funcoes.isSystemRunningWeb())
+            if (!Cadastros.Funcoes.isSystemRunningTS() && !Cadastros.Funcoes.isSystemRunningWeb())
             {
                 int countProcess = Funcoes.IsProcessOpen("VallaRel");
 
@@ -538,7 +539,7 @@ namespace VallaRel
                             if (Cadastros.Funcoes.indMetodoImpressaoOperador() == "FR")
                                 this.Invoke(new MethodInvoker(() =>
                                 {
-                                    Funcoes.ImprimeDanfeFR(nf, false, "", false, ConfiguracoesNovo.ValorParametro<bool?>("idnNaoExibirDanfe").GetValueOrDefault(false));
+                                    Cadastros.Funcoes.ImprimeDanfeFR(nf, false, "", false, ConfiguracoesNovo.ValorParametro<bool?>("idnNaoExibirDanfe").GetValueOrDefault(false));
                                 }));
                             else
                                 Cadastros.Funcoes.exportaDanfeFR(nf);
@@ -581,7 +582,7 @@ namespace VallaRel
                                     if (Cadastros.Funcoes.indMetodoImpressaoOperador() == "FR")
                                         this.Invoke(new MethodInvoker(() =>
                                         {
-                                            Funcoes.ImprimeDanfseNacionalFR(nf, true, "");
+                                            Cadastros.Funcoes.ImprimeDanfseNacionalFR(nf, true, "");
                                         }));
                                     else
                                         Cadastros.Funcoes.exportaDanfseFR(nf, true);
@@ -593,20 +594,20 @@ namespace VallaRel
                                         if (Cadastros.Funcoes.indMetodoImpressaoOperador() == "FR")
                                             this.Invoke(new MethodInvoker(() =>
                                             {
-                                                Funcoes.ImprimeDanfseNacionalFR(nf, true, "");
+                                                Cadastros.Funcoes.ImprimeDanfseNacionalFR(nf, true, "");
                                             }));
                                         else
                                             Cadastros.Funcoes.exportaDanfseFR(nf, true);
                                     }
                                     else if (ConfiguracoesNovo.ValorParametro<bool?>("idnUtilizarLayoutNFSeDrarazo") == true)
-                                        Funcoes.imprimeDANFSe(nf, true);
+                                        Cadastros.Funcoes.imprimeDANFSe(nf, true);
                                     else if (!string.IsNullOrEmpty(nf.NFSeLink))
                                     {
                                         // BETHA links go through openPDF; any other link is handed
                                         // to Process.Start, which opens it with the shell's
                                         // default handler.
                                         if (nf.NFSePadrao == "BETHA")
-                                            Funcoes.openPDF(nf.NFSeLink);
+                                            Cadastros.Funcoes.openPDF(nf.NFSeLink);
                                         else
                                             Process.Start(nf.NFSeLink);
                                     }
@@ -617,13 +618,13 @@ namespace VallaRel
                                         // ignored.
                                         try
                                         {
-                                            var acbrNFSe = Funcoes.criaACBrNFSe(nf.nfEmitente.cnpj,
+                                            var acbrNFSe = Cadastros.Funcoes.criaACBrNFSe(nf.nfEmitente.cnpj,
                                                                                                             nf.nfEmitente.emitente.indVersaoAbrasfACBr,
                                                                                                             nf.nfEmitente.emitente.padraoNFSe,
                                                                                                             nf.nfeTpAmb.GetValueOrDefault());
                                             if (acbrNFSe == null) return;
 
-                                            Funcoes.imprimePDFACBrNFSe(acbrNFSe, nf.id, true);
+                                            Cadastros.Funcoes.imprimePDFACBrNFSe(acbrNFSe, nf.id, true);
                                         }
                                         catch (Exception) { }
                                     }
@@ -2117,12 +2118,12 @@ namespace VallaRel
                     // Terminal-services sessions are matched by SESSIONNAME and web installs by
                     // machine name, both for the logged operator. A plain desktop install passes 0
                     // instead of an operator id.
-                    if (Funcoes.isSystemRunningTS())
+                    if (Cadastros.Funcoes.isSystemRunningTS())
                     {
                         var sessionName = Environment.GetEnvironmentVariable("SESSIONNAME");
                         dadosRetorno = Funcoes.obterDocumentosImprimirVM(hoje, sessionName, ConfiguracaoOperador.OperadorLogado.id);
                     }
-                    else if (Funcoes.isSystemRunningWeb())
+                    else if (Cadastros.Funcoes.isSystemRunningWeb())
                     {
                         var machineName = Environment.MachineName;
                         dadosRetorno = Funcoes.obterDocumentosImprimir(hoje, machineName, ConfiguracaoOperador.OperadorLogado.id);
@@ -2403,7 +2404,7 @@ namespace VallaRel
                 var exception = e.Result as Exception;
                 if (exception != null)
                 {
-                    Funcoes.registrarAtividade(ConfiguracaoOperador.EmitenteLogado.id,
+                    Cadastros.Funcoes.registrarAtividade(ConfiguracaoOperador.EmitenteLogado.id,
                         "Erro na impressão automática de Comandas",
                         exception.ToString(),
                         TipoRegistroAtividade.Erro);
@@ -2685,7 +2686,7 @@ namespace VallaRel
                                 dbContext.AddToEnvioDadosContadorStatus(ecs);
                                 dbContext.SaveChanges();
 
-                                Funcoes.gerarArquivosContador(1, item.idEmitente, inicio.Date, final.Date, false, false, false, Funcoes.AcaoGeracaoDadosContador.Geracao, item.enderecoEmailPrincipal, item.emailsAdicionais, "");
+                                Cadastros.Funcoes.gerarArquivosContador(1, item.idEmitente, inicio.Date, final.Date, false, false, false, Cadastros.Funcoes.AcaoGeracaoDadosContador.Geracao, item.enderecoEmailPrincipal, item.emailsAdicionais, "");
 
                                 ecs.idnEmailEnviado = true;
                                 ecs.idnMensagemStatus = "A geração de arquivos foi concluida com sucesso.";
@@ -2733,7 +2734,7 @@ namespace VallaRel
             }
             catch (Exception ex)
             {
-                Funcoes.registrarAtividade(0, "Erro na geração dos arquivos do contador", "Ocorreu um erro na geração automática: " + ex.Message, TipoRegistroAtividade.EnvioDadosContador);
+                Cadastros.Funcoes.registrarAtividade(0, "Erro na geração dos arquivos do contador", "Ocorreu um erro na geração automática: " + ex.Message, TipoRegistroAtividade.EnvioDadosContador);
             }
         }
 
@@ -2753,7 +2754,7 @@ namespace VallaRel
                     using (VallaRelOnlineEntities modelo = new VallaRelOnlineEntities())
                     {
                         var statusE = modelo.EnvioDadosContadorStatus.Where(c => c.id == codigoStatus).FirstOrDefault();
-                        Funcoes.registrarAtividade(statusE.EnvioDadosContador.idEmitente, "Erro na geração de arquivo para contabilidade", statusE.idnMensagemStatus, TipoRegistroAtividade.Erro);
+                        Cadastros.Funcoes.registrarAtividade(statusE.EnvioDadosContador.idEmitente, "Erro na geração de arquivo para contabilidade", statusE.idnMensagemStatus, TipoRegistroAtividade.Erro);
                     }
                 }
             }

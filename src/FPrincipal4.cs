@@ -11,6 +11,7 @@ using BancoDados;
 using Cadastros;
 using Componentes;
 using Componentes.Controles.Geral;
+using Cadastros.TelaLogin;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Alerter;
 using DevExpress.XtraScheduler;
@@ -19,7 +20,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
-using System.Data.Objects;
+using System.Data.Entity.Core.Objects;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -2334,8 +2335,8 @@ namespace VallaRel
                                 envioStatus.mesAnoEnviado = mesAnoEnviar;
                                 dbContador.AddToEnvioDadosContadorStatus(envioStatus);
                                 dbContador.SaveChanges();
-                                Funcoes.gerarArquivosContador(1, item.idEmitente, dataInicial.Date, dataFinal.Date, false, false, false,
-                                    Funcoes.AcaoGeracaoDadosContador.GerarArquivo, item.enderecoEmailPrincipal, item.emailsAdicionais, "");
+                                Cadastros.Funcoes.gerarArquivosContador(1, item.idEmitente, dataInicial.Date, dataFinal.Date, false, false, false,
+                                    Cadastros.Funcoes.AcaoGeracaoDadosContador.GerarArquivo, item.enderecoEmailPrincipal, item.emailsAdicionais, "");
                                 envioStatus.idnMensagemStatus = "A geração de arquivos foi concluida com sucesso.";
                                 dbContador.ApplyCurrentValues(envioStatus.EntityKey.EntitySetName, envioStatus);
                                 dbContador.SaveChanges();

@@ -20,7 +20,7 @@ using System.Configuration;
 using System.Runtime.Serialization.Formatters.Binary;
 using Componentes.Controles.Geral;
 using System.Data;
-using System.Data.Objects;
+using System.Data.Entity.Core.Objects;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.NetworkInformation;
 using System.Net;
@@ -346,7 +346,7 @@ namespace VallaRel
                                 OperadorRestricao operadorRestricao = operadorRestr.Where(c => c.idnBloquearAcesso == true).FirstOrDefault();
                                 if (operadorRestricao != null)
                                 {
-                                    dc.Refresh(System.Data.Objects.RefreshMode.StoreWins,operadorRestricao);
+                                    dc.Refresh(System.Data.Entity.Core.Objects.RefreshMode.StoreWins,operadorRestricao);
                                     if (operadorRestricao.idnBloquearAcesso == true)
                                     {
                                         MessageBox.Show("Este operador não possui permissão de acesso a esta tela.\r\n\r\nVerifique com um supervisor do sistema, para liberar o acesso!\r\nMenu: Cadastros > Gerenciar Cadastros > Gerenciar Restrições", "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -9,7 +9,6 @@ using DevExpress.XtraBars.Docking2010;
 using DevExpress.XtraBars.Navigation;
 using DevExpress.XtraNavBar;
 using BancoDados;
-using DevExpress.XtraBars.Helpers;
 using System.Drawing;
 
 namespace VallaRel
@@ -44,7 +43,7 @@ namespace VallaRel
                 var querrySubItens = banco.MenuItens.Where(c => c.idMenuItemPai == item.id && c.idnVisivel == true).OrderBy(c => c.ordem).ThenBy(c => c.descricao).ToList();
                 // StoreWins overwrites any cached values with the database values, so edits made
                 // elsewhere show up.
-                banco.Refresh(System.Data.Objects.RefreshMode.StoreWins, querrySubItens);
+                banco.Refresh(System.Data.Entity.Core.Objects.RefreshMode.StoreWins, querrySubItens);
 
                 foreach (MenuItens i in querrySubItens)
                 {
@@ -234,7 +233,7 @@ namespace VallaRel
             using (VallaRelOnlineEntities banco = new VallaRelOnlineEntities())
             {
                 var querrySubItens = banco.MenuItens.Where(c => c.idMenuItemPai == item.id && c.idnVisivel == true).OrderBy(c => c.ordem).ThenBy(c => c.descricao).ToList();
-                banco.Refresh(System.Data.Objects.RefreshMode.StoreWins, querrySubItens);
+                banco.Refresh(System.Data.Entity.Core.Objects.RefreshMode.StoreWins, querrySubItens);
 
                 foreach (MenuItens i in querrySubItens)
                 {
@@ -282,7 +281,7 @@ namespace VallaRel
                 {
                     var querryMenuSistema = banco.Menu.Where(c => c.idnPadrao && c.idnUtilizaNavBar == true).FirstOrDefault();
                     if (querryMenuSistema != null)
-                        banco.Refresh(System.Data.Objects.RefreshMode.StoreWins, querryMenuSistema);
+                        banco.Refresh(System.Data.Entity.Core.Objects.RefreshMode.StoreWins, querryMenuSistema);
                     if (querryMenuSistema == null)
                     {
                         querryMenuSistema = banco.Menu.FirstOrDefault();
@@ -343,7 +342,7 @@ namespace VallaRel
                 #endregion
 
                 var querryItensPrincipal = banco.MenuItens.Where(c => c.idMenu == idMenu && c.idMenuItemPai == null && c.idnVisivel == true).OrderBy(c => c.ordem).ThenBy(c => c.descricao).ToList();
-                banco.Refresh(System.Data.Objects.RefreshMode.StoreWins, querryItensPrincipal);
+                banco.Refresh(System.Data.Entity.Core.Objects.RefreshMode.StoreWins, querryItensPrincipal);
 
                 foreach (MenuItens i in querryItensPrincipal)
                 {
@@ -381,7 +380,7 @@ namespace VallaRel
                 {
                     var querryMenuSistema = banco.Menu.Where(c => c.idnPadrao && c.idnUtilizaNavBar == true).FirstOrDefault();
                     if (querryMenuSistema != null)
-                        banco.Refresh(System.Data.Objects.RefreshMode.StoreWins, querryMenuSistema);
+                        banco.Refresh(System.Data.Entity.Core.Objects.RefreshMode.StoreWins, querryMenuSistema);
                     if (querryMenuSistema == null)
                     {
                         querryMenuSistema = banco.Menu.FirstOrDefault();
@@ -396,7 +395,7 @@ namespace VallaRel
                 }
 
                 var querryItensPrincipal = banco.MenuItens.Where(c => c.idMenu == idMenu && c.idMenuItemPai == null && c.idnVisivel == true).OrderBy(c => c.ordem).ThenBy(c => c.descricao).ToList();
-                banco.Refresh(System.Data.Objects.RefreshMode.StoreWins, querryItensPrincipal);
+                banco.Refresh(System.Data.Entity.Core.Objects.RefreshMode.StoreWins, querryItensPrincipal);
 
                 foreach (MenuItens i in querryItensPrincipal)
                 {
@@ -434,7 +433,7 @@ namespace VallaRel
                     // whether or not it is flagged for the nav bar.
                     var querryMenuSistema = banco.Menu.Where(c => c.idnPadrao).FirstOrDefault();
                     if (querryMenuSistema != null)
-                        banco.Refresh(System.Data.Objects.RefreshMode.StoreWins, querryMenuSistema);
+                        banco.Refresh(System.Data.Entity.Core.Objects.RefreshMode.StoreWins, querryMenuSistema);
                     if (querryMenuSistema == null)
                     {
                         querryMenuSistema = banco.Menu.FirstOrDefault();

@@ -5,7 +5,7 @@ using DevExpress.XtraBars.Docking;
 using DevExpress.XtraBars.Navigation;
 using DevExpress.XtraGrid;
 using System;
-using System.Data.Objects;
+using System.Data.Entity.Core.Objects;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;

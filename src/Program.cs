@@ -1,18 +1,10 @@
 using BancoDados;
-using BancoDados.Servicos;
 using Cadastros;
-using Cadastros.Cupom.Fiscal;
-using Cadastros.Localizacao;
-using Cadastros.Prestacao_de_Servico;
-using Cadastros.Prestacao_de_Servico.Novo_Cadastro_de_Servico;
-using Cadastros.Prestacao_de_Servico.Taxas;
 using Cadastros.TelaLogin;
 using Componentes;
 using DevExpress.XtraEditors;
 using DevExpress.XtraScheduler;
-using DevExpress.XtraScheduler.UI;
 using DevExpress.XtraSplashScreen;
-using Estoque;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Quartz;
@@ -39,6 +31,7 @@ namespace VallaRel
         [STAThread]
         static void Main()
         {
+            Diag.Init();
             DevExpress.XtraSplashScreen.SplashScreenManager.ShowForm(typeof(SplashScreen1), false, false);
             Cadastros.PermissaoSupervisorHelper.Registrar();
 
@@ -220,7 +213,7 @@ namespace VallaRel
                     List<emitente> emitentes = banco.emitente.ToList();
                     // StoreWins reloads these entities from the database, overwriting values
                     // already held by this context, before the count is checked.
-                    banco.Refresh(System.Data.Objects.RefreshMode.StoreWins, emitentes);
+                    banco.Refresh(System.Data.Entity.Core.Objects.RefreshMode.StoreWins, emitentes);
                     if (emitentes.Count == 0)
                     {
                         MessageBox.Show("Nenhum emitente foi cadastrado, não será possível iniciar o sistema!",
@@ -344,7 +337,7 @@ namespace VallaRel
                 // NavBar takes precedence over the tab setting; otherwise the classic window
                 // opens.
                 if (menu.idnUtilizaNavBar == true)
-                    Application.Run(new FPrincipal3());
+                    Application.Run(new FPrincipal4());
                 else if (ConfiguracoesNovo.ValorParametro<bool?>("idnAbrirTelasEmAbas") == true)
                     Application.Run(new FPrincipalNovo());
                 else
