@@ -17,7 +17,9 @@ namespace Tests
             using (var c = new MySqlConnection(Servidor))
             {
                 c.Open();
-                new MySqlCommand("DROP DATABASE IF EXISTS vallarel_teste; CREATE DATABASE vallarel_teste CHARACTER SET utf8mb4;", c).ExecuteNonQuery();
+                if (Convert.ToInt32(new MySqlCommand("SELECT COUNT(*) FROM information_schema.SCHEMATA WHERE SCHEMA_NAME = 'vallarel_teste'", c).ExecuteScalar()) > 0)
+                    new MySqlCommand("DROP DATABASE vallarel_teste", c).ExecuteNonQuery();
+                new MySqlCommand("CREATE DATABASE vallarel_teste CHARACTER SET utf8mb4", c).ExecuteNonQuery();
                 c.ChangeDatabase("vallarel_teste");
                 new MySqlScript(c, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schema.sql"))).Execute();
             }

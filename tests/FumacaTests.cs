@@ -1,0 +1,14 @@
+using Xunit;
+namespace Tests
+{
+    public class FumacaTests
+    {
+        [Fact]
+        public void BancoCarrega()
+        {
+            BancoTeste.Recriar();
+            using (var db = new BancoDados.VallaRelOnlineEntities())
+                Assert.Equal(841, System.Linq.Enumerable.First(db.versao).versaoAtualizacao);
+        }
+    }
+}
