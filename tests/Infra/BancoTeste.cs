@@ -24,6 +24,14 @@ namespace Tests
                 new MySqlScript(c, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schema.sql"))).Execute();
             }
             VallaRelOnlineEntities.StringConexao = Conexao;
+            // the session of the previous test ends with its database
+            ConfiguracaoOperador.modelo = null;
+            ConfiguracaoOperador.OperadorLogado = null;
+            ConfiguracaoOperador.EmitenteLogado = null;
+            ConfiguracaoOperador.SessaoAtiva = null;
+            ConfiguracaoOperador.CaixaLogado = null;
+            ConfiguracaoOperador.OperadorConfiguracao = null;
+            ConfiguracoesNovo.PreCarregarCacheAsync().Wait();
         }
 
         public static int Executar(string sql, params object[] valores)

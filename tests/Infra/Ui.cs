@@ -76,6 +76,16 @@ namespace Tests
             }
         }
 
+        /// Answers the login screen (ucLogin) with this login and password.
+        public static Resposta Login(string login = "admin", string senha = "admin")
+            => Resposta.Tipo<Cadastros.TelaLogin.ucLogin>(uc =>
+            {
+                var campos = Todos(uc).OfType<TextBox>().ToList();
+                campos[0].Text = login;
+                campos[1].Text = senha;
+                Clicar(uc, "Entrar");
+            });
+
         public static void Clicar(Control raiz, string textoBotao) => Achar<Button>(raiz, textoBotao).PerformClick();
     }
 }
