@@ -1437,13 +1437,13 @@ namespace VallaRel
                             pi = 2;
                             for (p = 12; p >= 1; p--)
                             {
-                                d += int.Parse(s.Substring(p - 1, 1)) * (pi);
+                                d += int.Parse(s2.Substring(p - 1, 1)) * (pi);
                                 pi++;
                                 if (pi > 9) { pi = 2; }
                             }
                             d = 11 - (d % 11);
                             op = Convert.ToString(d > 9 ? 0 : d).Substring(Convert.ToString(d > 9 ? 0 : d).Length - 1);
-                            s2 = s.Substring(0, 12) + op;
+                            s2 += op;
                             if (s2 == iest)
                             {
                                 bResult = true;
@@ -1566,16 +1566,16 @@ namespace VallaRel
                             if (rp > 9)
                             {
                                 op = "00" + rp;
-                                rp = int.Parse(op.Substring(0, 1)) + int.Parse(op.Substring(op.Length - 1));
+                                rp = int.Parse(op.Substring(op.Length - 2, 1)) + int.Parse(op.Substring(op.Length - 1));
                             }
                             d += rp;
                         }
                         rp = d;
-                        while ("000".Substring("000".Length - 1) != "0")
-                        {
+                        while (rp % 10 != 0)
                             rp++;
+                        {
                             op = "00" + (rp - d);
-                            op = op.Substring(op.Length - 2);
+                            op = op.Substring(op.Length - 1);
                             s2 = s.Substring(0, 11) + op;
                             d = 0;
                             pi = 2;
@@ -1642,7 +1642,7 @@ namespace VallaRel
                         {
                             d += int.Parse(s.Substring(p - 1, 1)) * (pi);
                             pi++;
-                            if (pi > 9) { pi = 2; }
+                            if (pi > 9) { pi = 1; }
                         }
                         d = 11 - (d % 11);
                         if (d > 9)
@@ -1766,7 +1766,7 @@ namespace VallaRel
                             d = 0;
                             for (p = 1; p <= 8; p++)
                             {
-                                d += int.Parse(s.Substring(p - 1, 1)) * (10 - p);
+                                d += int.Parse(s.Substring(p - 1, 1)) * p;
                             }
                             d = d % 9;
                             op = Convert.ToString(d).Substring(Convert.ToString(d).Length - 1);
@@ -1855,7 +1855,7 @@ namespace VallaRel
                                 if (pi == 9) { pi = 10; }
                             }
                             op = Convert.ToString(d % 11).Substring(Convert.ToString(d % 11).Length - 1);
-                            s2 = s.Substring(0, 8) + op + s.Substring(10, 3);
+                            s2 = s.Substring(0, 9) + op + s.Substring(10, 3);
                         }
                         else
                         {
