@@ -185,8 +185,9 @@ namespace Tests
                 F.salvaDanfeACBR("nota.xml");
                 Assert.Equal("NFE.ImprimirDANFEPDF(\"XML/nota.xml\")", File.ReadAllText("ENTNFE.TXT").Trim());
                 F.salvaDanfeACBR("nota.xml", true);
-                for (int i = 0; i < 50 && File.ReadAllText("ENTNFE.TXT").Contains("PDF"); i++) Thread.Sleep(100);
-                Assert.Equal("NFE.IMPRIMIRDANFE(\"XML/nota.xml\")", File.ReadAllText("ENTNFE.TXT").Trim());
+                string imprimir = "NFE.IMPRIMIRDANFE(\"XML/nota.xml\")";
+                for (int i = 0; i < 50 && File.ReadAllText("ENTNFE.TXT").Trim() != imprimir; i++) Thread.Sleep(100);
+                Assert.Equal(imprimir, File.ReadAllText("ENTNFE.TXT").Trim());
             }
             finally
             {
