@@ -33,10 +33,9 @@ if [ "${1:-test}" = start ]; then
   exit $?
 fi
 
-PKGS=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
-XUNIT="$PKGS/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+# the runner copied beside the tests (Application.ExecutablePath is its path; Cadastros.dll must be next to it)
 ( cd tests/bin/Release/net48 && LANG=pt_BR.UTF-8 xvfb-run -a -s "-screen 0 1280x1024x24" \
-  mono "$XUNIT" Tests.dll -noshadow -parallel none ) 2>&1 | tee "$DB/test.log"
+  mono "$PWD/xunit.console.exe" Tests.dll -noshadow -parallel none ) 2>&1 | tee "$DB/test.log"
 rc=${PIPESTATUS[0]}
 # xunit's "Total: N, Errors: N, Failed: N, Skipped: N" restated as the plain summary line
 awk '/ Total: [0-9]+, Errors:/ { gsub(",",""); t=$3; e=$5; f=$7; s=$9 }
