@@ -24,7 +24,8 @@ namespace Tests
         const string Cad = ", Cadastros, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null";
 
         // job 8: the layout view lists the newest 20 activities (all operators for an administrator, the
-        // operator's own otherwise), its button shows the details, and "Consultar Atividades" opens its screen
+        // operator's own otherwise), its button shows the details, "Consultar Atividades" opens its screen, and
+        // closing the panel can turn it off for the operator
         [Theory]
         [InlineData(typeof(FPrincipal))]
         [InlineData(typeof(FPrincipalNovo))]
@@ -36,6 +37,7 @@ namespace Tests
                     BancoTeste.Executar("INSERT INTO RegistroAtividades (idOperador, dscOperador, dataHora, descricaoAbreviada, observacao) VALUES (1, 'ADMIN', @p0, @p1, @p2)",
                         DateTime.Now.AddMinutes(-i - 1), "Atividade " + i, "Detalhe " + i);
                 BancoTeste.Executar("INSERT INTO RegistroAtividades (idOperador, dscOperador, dataHora, descricaoAbreviada) VALUES (2, 'OUTRO', @p0, 'Do outro')", DateTime.Now);
+                BancoTeste.Executar("INSERT INTO OperadorConfiguracoes (idOperador) VALUES (1)");
             }, j =>
             {
                 var grade = Campo<DataGridView>(j, "gcAtividades");
@@ -59,8 +61,15 @@ namespace Tests
 
                 ConfiguracaoOperador.OperadorLogado.idnAdministrador = false;
                 Assert.DoesNotContain("Do outro", atividades());
-            });
+
+                // closing the panel with Yes keeps it off for the operator
+                var painel = Campo<DockPanel>(j, tipo == typeof(FPrincipal) ? "dockPanel1" : "dockAtividades");
+                Chamar(painel, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, painel.Width - 8, 8, 0));
+                Assert.False(Campo<System.Windows.Forms.Timer>(j, "tmAtividadesOperador").Enabled);
+                Assert.True(ConfiguracaoOperador.idnNaoExibirPainelAtividadesOperador);
+            }, Resposta.Titulo("Desativar Painel?", f => Botao(f, "Yes")));
             Assert.Contains("Detalhes da Atividade: Detalhe 0", vistos);
+            Assert.Equal(true, BancoTeste.Escalar("SELECT idnNaoExibirPainelAtividadesOperador FROM OperadorConfiguracoes"));
         }
 
         // job 9: every command of the classic menus and status bar opens its screen, as a child window where
