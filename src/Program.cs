@@ -271,7 +271,7 @@ namespace VallaRel
                 // When any process named devenv is running on the machine, a version mismatch only
                 // warns and startup continues; otherwise the splash is closed and the application
                 // exits.
-                var processes = Process.GetProcesses().Where(c => c.ProcessName == "devenv");
+                var processes = Process.GetProcessesByName("devenv");
                 if (processes.Any() == false)
                 {
                     if (versaoSistema != versaoDatabase || revisaoVersaoDatabase > revisaoSistema)
