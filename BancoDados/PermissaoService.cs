@@ -9,11 +9,12 @@ namespace BancoDados
             return ConfiguracoesNovo.ValorParametro<bool?>("idnSistemaPermissaoV2").GetValueOrDefault(false);
         }
 
-        // Bloqueada quando há restrição com idnBloquearAcesso para o operador logado ou para o grupo dele.
+        // Sistema de permissões V2 (parâmetro idnSistemaPermissaoV2): bloqueada quando há restrição com idnBloquearAcesso
+        // para o operador logado ou para o grupo dele. Sem o V2 ativo, as restrições são verificadas por quem abre a tela.
         public static bool PodeAcessarTela(string controle)
         {
             Operador operador = ConfiguracaoOperador.OperadorLogado;
-            if (operador == null || string.IsNullOrWhiteSpace(controle)) return true;
+            if (operador == null || string.IsNullOrWhiteSpace(controle) || !SistemaV2Ativo()) return true;
 
             int idOperador = operador.id;
             int? idGrupo = operador.idGrupoOperador;

@@ -1,0 +1,380 @@
+// The three main windows (FPrincipal, FPrincipalNovo with its screens in tabs, FPrincipal4 of the nav bar menu),
+// each built as Program.Main builds it after a login: licence checks, menu and opening screens, shortcuts,
+// wallpaper, theme, operator and caixa, agenda.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BancoDados;
+using DevExpress.XtraBars.Docking;
+using Xunit;
+
+namespace Tests
+{
+    public class JanelasTests
+    {
+        const BindingFlags Privado = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+
+        // Fresh database with the emitente of admin and the choice of Program.Main (nav bar menu: FPrincipal4, tabs:
+        // FPrincipalNovo); admin logs in through ucLogin, the window is built (its licence dialog closed), shown at
+        // 0,0, given to acao and closed. Returns what was seen.
+        private static List<string> NaJanela(string janela, Action<Form> acao, params Resposta[] respostas)
+        {
+            BancoTeste.Executar("INSERT INTO emitente (id, fantasia, cnpj) VALUES (1, 'LOJA', '11222333000181'); UPDATE Operador SET idEmitente = 1;"
+                + "UPDATE Menu SET idnUtilizaNavBar = @p0", janela == "FPrincipal4");
+            ConfiguracoesNovo.GravarParametro("idnAbrirTelasEmAbas", janela == "FPrincipalNovo");
+            var todas = respostas.Concat(new[] { Ui.Login(), Resposta.Titulo("Liberação do Sistema", f => f.Close()) }).ToList();
+            try
+            {
+                return Ui.Executar(() =>
+                {
+                    VallaRel.Funcoes.efetuarLogin(new Cadastros.TelaLogin.ucLogin());
+                    var j = (Form)Activator.CreateInstance(typeof(VallaRel.FPrincipal).Assembly.GetType("VallaRel." + janela));
+                    j.StartPosition = FormStartPosition.Manual;
+                    j.Bounds = new Rectangle(0, 0, 1000, 700);
+                    j.Show();
+                    Application.DoEvents();
+                    try { acao(j); }
+                    finally { foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList()) { f.Close(); f.Dispose(); } }
+                }, todas.ToArray());
+            }
+            finally
+            {
+                // the windows stay subscribed to the session's static events
+                foreach (var f in typeof(ConfiguracaoOperador).GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)))
+                    f.SetValue(null, null);
+            }
+        }
+
+        private static object Chamar(object alvo, string metodo, params object[] args) => alvo.GetType().GetMethod(metodo, Privado).Invoke(alvo, args);
+        private static T Campo<T>(object alvo, string nome) => (T)alvo.GetType().GetField(nome, Privado).GetValue(alvo);
+
+        // lets the window's queued work (BeginInvoke, background saves) finish
+        private static void Esperar(Func<bool> condicao)
+        {
+            for (int i = 0; i < 50 && !condicao(); i++) { Application.DoEvents(); Thread.Sleep(100); }
+        }
+
+        // the screens open in the window: MDI children, or tabs (dock panels) in FPrincipalNovo
+        private static string[] Abertas(Form j) => j is VallaRel.FPrincipalNovo
+            ? Campo<DockManager>(j, "dockManager1").Panels.Where(p => p.Name != "dockAtividades").Select(p => p.Name + ": " + p.Text).ToArray()
+            : j.MdiChildren.Select(f => f.Name + ": " + f.Text).ToArray();
+
+        // the screens open anywhere: windows, and the user controls in them or in the window's tabs
+        private static string[] Telas(Form j) => Application.OpenForms.Cast<Form>().Where(f => f != j && !(f is VallaRel.SplashScreen1))
+            .Select(f => f.Controls.OfType<UserControl>().FirstOrDefault()?.GetType().Name ?? f.GetType().Name)
+            .Concat(j.Controls.OfType<DockPanel>().Concat(Campo<DockManager>(j, "dockManager1")?.Panels ?? Enumerable.Empty<DockPanel>())
+                .SelectMany(p => Ui.Todos(p).OfType<UserControl>()).Select(c => c.GetType().Name)).Distinct().OrderBy(n => n).ToArray();
+
+        private static string[] Barra(Form j) => j.Controls["pnTopoAtalhos"].Controls.Cast<Control>().Select(c => c.Text).ToArray();
+
+        private static byte[] Png(int largura, int altura)
+        {
+            using (var ms = new System.IO.MemoryStream())
+            {
+                new Bitmap(largura, altura).Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                return ms.ToArray();
+            }
+        }
+
+        private static string Controle(string tipo) => "Cadastros." + tipo + ", Cadastros, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null";
+
+        // 1. Each window asks for the licence while it is built; the CNPJ typed is refused by the licence service, which
+        // is said, and nothing is stored as released
+        [Theory]
+        [InlineData("FPrincipal")]
+        [InlineData("FPrincipalNovo")]
+        [InlineData("FPrincipal4")]
+        public void LicencaPedidaERecusada(string janela)
+        {
+            BancoTeste.Recriar();
+            var vistos = NaJanela(janela, j => { }, Resposta.Titulo("Liberação do Sistema", f => { Ui.Achar<TextBox>(f).Text = "11.222.333/0001-81"; Ui.Clicar(f, "Liberar"); }));
+            Assert.Equal(new[] { "Form: ", "FLiberacao: Liberação do Sistema", "Atenção: A tentativa de liberação não foi permitida, por favor entre em contato com o suporte!" },
+                vistos.Where(v => !v.StartsWith("SplashScreen1") && !v.StartsWith(janela)));
+            Assert.Equal(0L, BancoTeste.Escalar("SELECT COUNT(*) FROM liberacao"));
+        }
+
+        // 2. The menu from the database, with the group's block greyed; a menu item opens its screen in the window (an
+        // MDI child, or a tab in FPrincipalNovo), maximized as the operator prefers, and counts the opening
+        [Theory]
+        [InlineData("FPrincipal", "ucConsOperador: Operadores")]
+        [InlineData("FPrincipalNovo", "ucConsOperador: 1 - Operadores")]
+        [InlineData("FPrincipal4", "ucConsOperador: Operadores(1)")]
+        public void MenuAbreTela(string janela, string aberta)
+        {
+            BancoTeste.Recriar();
+            BancoTeste.Executar("UPDATE Operador SET idGrupoOperador = 7; INSERT INTO OperadorRestricao (idTela, idGrupoOperador, idnBloquearAcesso) VALUES (5, 7, 1)");
+            ConfiguracoesNovo.GravarParametro("idnAbrirTelasMaximizadas", true);
+            string[] abertas = null;
+            object[] itens = null;
+            NaJanela(janela, j =>
+            {
+                var menu = (MenuStrip)j.Controls["mnPrincipal"];
+                var cadastros = ((ToolStripMenuItem)menu.Items[0]).DropDownItems.Cast<ToolStripItem>().ToList();
+                itens = new object[] { menu.Items.Count, cadastros.Single(i => i.Text == "Parceiros").Enabled };
+                cadastros.Single(i => i.Text == "Operadores").PerformClick();
+                abertas = Abertas(j);
+                if (!(j is VallaRel.FPrincipalNovo)) Assert.Equal(FormWindowState.Maximized, j.MdiChildren[0].WindowState);
+                Esperar(() => Convert.ToInt32(BancoTeste.Escalar("SELECT qtdVezesAberta FROM Telas WHERE id = 3")) == 1);
+            });
+            Assert.Equal(new object[] { 5, false }, itens);
+            Assert.Equal(new[] { aberta }, abertas);
+            Assert.Equal(DateTime.Today, ((DateTime)BancoTeste.Escalar("SELECT dataUltimaAbertura FROM Telas WHERE id = 3")).Date);
+        }
+
+        // A screen blocked for the operator, or for his group, is refused with the message (the general cadastros with
+        // their own messages; V2 permissions with theirs); a row that does not block lets it open; with screens in tabs
+        // but no dock manager the program asks to be closed
+        [Theory]
+        [InlineData("ucConsOperador", "INSERT INTO OperadorRestricao (idTela, idOperador, idnBloquearAcesso) VALUES (3, 1, 0)", null)]
+        [InlineData("ucConsOperador", "INSERT INTO OperadorRestricao (idTela, idOperador, idnBloquearAcesso) VALUES (3, 1, 1)", "Este operador não possui permissão de acesso a esta tela.\r\n\r\nVerifique com um supervisor do sistema, para liberar o acesso!\r\nMenu: Cadastros > Gerenciar Cadastros > Gerenciar Restrições")]
+        [InlineData("ucConsOperador", "INSERT INTO OperadorRestricao (idTela, idOperador, idGrupoOperador, idnBloquearAcesso) VALUES (3, 1, NULL, 0), (3, NULL, 7, 1)", "Este operador não possui permissão de acesso a esta tela.\r\n\r\nVerifique com um supervisor do sistema, para liberar o acesso!\r\nMenu: Cadastros > Gerenciar Cadastros > Gerenciar Restrições")]
+        [InlineData("FCadastros2", "INSERT INTO OperadorRestricao (idTela, idOperador, idnBloquearAcesso) VALUES (1, 1, 1)", "Este operador não possui permissão de acesso a esta tela.\r\n\r\nVerifique com um supervisor do sistema, para liberar o acesso!\r\nMenu: Cadastros > Gerenciar Cadastros > Gerenciar Restrições")]
+        [InlineData("FEstoque", "INSERT INTO OperadorRestricao (idTela, idGrupoOperador, idnBloquearAcesso) VALUES (2, 7, 1)", "O Grupo do operador não possui permissão de acesso a esta tela.\r\n\r\nVerifique com um supervisor do sistema, para liberar o acesso!")]
+        [InlineData("ucConsOperador", "INSERT INTO OperadorRestricao (idTela, idOperador, idnBloquearAcesso) VALUES (3, 1, 1); INSERT INTO ConfiguracaoParametro (nomeParametro, valor) VALUES ('idnSistemaPermissaoV2', '1')", "Este operador não possui permissão de acesso a esta tela.\r\n\r\nVerifique com o Administrador do sistema para liberar o acesso.")]
+        [InlineData("ucConsOperador", "INSERT INTO ConfiguracaoParametro (nomeParametro, valor) VALUES ('idnAbrirTelasEmAbas', '1')", "O Modo de exibição de telas foi alterado. O sistema será fechado!")]
+        public void RestricoesAoAbrirTela(string tela, string sql, string mensagem)
+        {
+            BancoTeste.Recriar();
+            BancoTeste.Executar("UPDATE Operador SET idGrupoOperador = 7; " + sql);
+            ConfiguracoesNovo.PreCarregarCacheAsync().Wait();
+            using (var db = new VallaRelOnlineEntities())
+                ConfiguracaoOperador.OperadorLogado = db.Operador.First();
+            var abertas = new List<string>();
+            var vistos = Ui.Executar(() =>
+            {
+                VallaRel.Funcoes.AbrirTela(Controle(tela), "Tela");
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Text == "Tela").ToList()) { abertas.Add(f.GetType().Name); f.Close(); }
+            });
+            Assert.Equal(mensagem == null ? new string[0] : new[] { "Atenção: " + mensagem.Replace("\\r\\n", "\r\n") }, vistos.Where(v => v.StartsWith("Atenção")));
+            Assert.Equal(mensagem == null ? 1 : 0, abertas.Count);
+        }
+
+        // A screen that opens once is brought forward (restored when minimized) and not counted again; one that may open
+        // several times opens again; modal when asked
+        [Fact]
+        public void TelaAbertaUmaVez()
+        {
+            BancoTeste.Recriar();
+            BancoTeste.Executar("UPDATE Telas SET idnPermiteAbrirVarias = 1 WHERE id = 4");
+            using (var db = new VallaRelOnlineEntities())
+                ConfiguracaoOperador.OperadorLogado = db.Operador.First();
+            var nomes = new List<string>();
+            bool modal = false;
+            Ui.Executar(() =>
+            {
+                var host = new Form { IsMdiContainer = true };
+                host.Show();
+                VallaRel.Funcoes.AbrirTela(Controle("ucConsOperador"), "Operadores", host);
+                host.MdiChildren[0].WindowState = FormWindowState.Minimized;
+                VallaRel.Funcoes.AbrirTela(Controle("ucConsOperador"), "Operadores", host);
+                Assert.Equal(FormWindowState.Normal, host.MdiChildren[0].WindowState);
+                VallaRel.Funcoes.AbrirTela(Controle("ucCadEmitente"), "Emitente", host);
+                VallaRel.Funcoes.AbrirTela(Controle("ucCadEmitente"), "Emitente", host);
+                nomes.AddRange(host.MdiChildren.Select(f => f.Name));
+                VallaRel.Funcoes.AbrirTela(Controle("ucConsParceiro2"), "Parceiros", null, true);
+                host.Close();
+            }, Resposta.Titulo("Parceiros", f => { modal = f.Modal; f.Close(); }));
+            Assert.Equal(new[] { "ucConsOperador", "ucCadEmitente", "ucCadEmitente" }, nomes);
+            Assert.True(modal);
+            Esperar(() => Convert.ToInt32(BancoTeste.Escalar("SELECT qtdVezesAberta FROM Telas WHERE id = 4")) == 2);
+            Assert.Equal(new[] { 1, 2 }, new[] { 3, 4 }.Select(id => Convert.ToInt32(BancoTeste.Escalar("SELECT qtdVezesAberta FROM Telas WHERE id = @p0", id))));
+        }
+
+        // The general cadastros screens open FCadastrosGeral on their module
+        [Theory]
+        [InlineData("FCadastros2", "Geral")]
+        [InlineData("FEstoque", "Estoque")]
+        [InlineData("FCadastrosFinanceiros", "Financeiro")]
+        [InlineData("FCadastrosOrdensDeServicos", "OrdemServico")]
+        public void CadastrosGeraisPorModulo(string tela, string modulo)
+        {
+            BancoTeste.Recriar();
+            using (var db = new VallaRelOnlineEntities())
+                ConfiguracaoOperador.OperadorLogado = db.Operador.First();
+            Cadastros.FCadastrosGeral aberta = null;
+            Ui.Executar(() =>
+            {
+                VallaRel.Funcoes.AbrirTela(Controle(tela), "Cadastros");
+                aberta = Application.OpenForms.OfType<Cadastros.FCadastrosGeral>().Single();
+                aberta.Close();
+            });
+            Assert.Equal(new[] { "Cadastros", modulo }, new[] { aberta.Text, aberta.Modulo });
+        }
+
+        // 3. The operator's shortcut bar opens its screens; a new shortcut chosen in ucMenuAtivo and one deleted in the
+        // shortcut list rebuild the bar
+        [Theory]
+        [InlineData("FPrincipal")]
+        [InlineData("FPrincipalNovo")]
+        [InlineData("FPrincipal4")]
+        public void BarraDeAtalhos(string janela)
+        {
+            BancoTeste.Recriar();
+            BancoTeste.Executar("INSERT INTO AtalhoOperador (idOperador, idTela) VALUES (1, 3)");
+            var barras = new List<string[]>();
+            string[] abertas = null;
+            NaJanela(janela, j =>
+            {
+                barras.Add(Barra(j));
+                Ui.Clicar(j.Controls["pnTopoAtalhos"], "Operadores");
+                abertas = Abertas(j);
+                Chamar(j, "criarNovoAtalhoToolStripMenuItem_Click", null, EventArgs.Empty);
+                barras.Add(Barra(j));
+                Chamar(j, "excluirToolStripMenuItem_Click", null, EventArgs.Empty);
+                barras.Add(Barra(j));
+            }, Resposta.Tipo<Cadastros.ucMenuAtivo>(uc =>
+            {
+                var grade = Ui.Achar<DataGridView>(uc);
+                grade.CurrentCell = grade.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["descricao"].Value == "Emitente").Cells["descricao"];
+                Ui.Clicar(uc, "Criar Atalho");
+            }), Resposta.Titulo("Gerenciar Atalhos", f =>
+            {
+                Ui.Achar<ListBox>(f).SelectedIndex = 0;
+                Ui.Clicar(f, "Excluir");
+                Ui.Clicar(f, "Fechar");
+            }), Resposta.Titulo("Atalhos", f => f.DialogResult = DialogResult.Yes));
+            Assert.Equal(new[] { new[] { "Operadores" }, new[] { "Operadores", "Emitente" }, new[] { "Emitente" } }, barras);
+            Assert.Single(abertas, a => a.StartsWith("ucConsOperador: "));
+        }
+
+        // A menu item dragged onto the shortcut bar becomes a shortcut (the pointer is moved by xdotool)
+        [Theory]
+        [InlineData("FPrincipal")]
+        [InlineData("FPrincipalNovo")]
+        [InlineData("FPrincipal4")]
+        public void ArrastarItemDoMenuParaABarra(string janela)
+        {
+            BancoTeste.Recriar();
+            string[] barra = null;
+            NaJanela(janela, j =>
+            {
+                var item = ((ToolStripMenuItem)((MenuStrip)j.Controls["mnPrincipal"]).Items[0]).DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Operadores");
+                var pn = j.Controls["pnTopoAtalhos"];
+                Point alvo = pn.PointToScreen(new Point(pn.Width / 2, pn.Height / 2)), inicio = j.PointToScreen(new Point(600, 400));
+                Action<string> xdotool = args => Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false }).WaitForExit();
+                xdotool($"mousemove {inicio.X} {inicio.Y} mousedown 1");
+                var soltar = new Thread(() => { Thread.Sleep(500); xdotool($"mousemove {alvo.X + 5} {alvo.Y}"); Thread.Sleep(200); xdotool($"mousemove {alvo.X} {alvo.Y}"); Thread.Sleep(200); xdotool("mouseup 1"); });
+                soltar.Start();
+                typeof(ToolStripItem).GetMethod("OnMouseDown", Privado).Invoke(item, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+                typeof(ToolStripItem).GetMethod("OnMouseMove", Privado).Invoke(item, new object[] { new MouseEventArgs(MouseButtons.Left, 0, 30, 30, 0) });
+                soltar.Join();
+                Esperar(() => Barra(j).Length > 0);
+                barra = Barra(j);
+            });
+            Assert.Equal(new[] { "Operadores" }, barra);
+            Assert.Equal(3, Convert.ToInt32(BancoTeste.Escalar("SELECT idTela FROM AtalhoOperador WHERE idOperador = 1")));
+        }
+
+        // Ctrl+Q searches the screens the operator may open and opens the one chosen
+        [Theory]
+        [InlineData("FPrincipalNovo", "FPrincipalNovo_KeyDown")]
+        [InlineData("FPrincipal4", "FPrincipal_KeyDown")]
+        public void PesquisaDeTelas(string janela, string teclas)
+        {
+            BancoTeste.Recriar();
+            BancoTeste.Executar("INSERT INTO OperadorRestricao (idTela, idOperador, idnBloquearAcesso) VALUES (6, 1, 1)");
+            string[] listadas = null, abertas = null;
+            NaJanela(janela, j =>
+            {
+                Chamar(j, teclas, j, new KeyEventArgs(Keys.Control | Keys.Q));
+                abertas = Abertas(j);
+            }, Resposta.Titulo("Pesquisar Telas", f =>
+            {
+                Ui.Achar<TextBox>(f).Text = "p";
+                listadas = Ui.Achar<ListBox>(f).Items.Cast<Telas>().Select(t => t.descricao).ToArray();
+                Ui.Achar<ListBox>(f).SelectedIndex = 2;
+                typeof(Control).GetMethod("OnKeyDown", Privado).Invoke(f, new object[] { new KeyEventArgs(Keys.Enter) });
+            }));
+            Assert.Equal(new[] { "Notas Pendentes", "Operadores", "Parceiros", "Pedidos" }, listadas);
+            Assert.Single(abertas, a => a.StartsWith("ucConsParceiro2: "));
+        }
+
+        // Shortcuts stored with renamed screens open the new ones
+        [Theory]
+        [InlineData("FPrincipal", "ucImportarXML2", "ucImportarXML3")]
+        [InlineData("FPrincipal", "FEmissaoNFAntigo", "FEmissaoNF")]
+        [InlineData("FPrincipal", "ucConsProduto", "ucConsProduto4")]
+        [InlineData("FPrincipalNovo", "FEmissaoNFAntigo", "FEmissaoNF")]
+        public void AtalhoDeTelaRenomeada(string janela, string antiga, string nova)
+        {
+            BancoTeste.Recriar();
+            string[] telas = null;
+            NaJanela(janela, j =>
+            {
+                Chamar(j, "item_Click", new Button { Tag = Controle(antiga), Text = "Atalho" }, EventArgs.Empty);
+                telas = Telas(j);
+            });
+            Assert.Equal(new[] { nova }, telas);
+        }
+
+        // 4. The wallpaper of the operator and filial (FPrincipal4: of this computer's settings) with its layout; choosing
+        // not to show one in ucSelecionarPapelParede clears it
+        [Theory]
+        [InlineData("FPrincipal")]
+        [InlineData("FPrincipalNovo")]
+        [InlineData("FPrincipal4")]
+        public void PapelDeParede(string janela)
+        {
+            BancoTeste.Recriar();
+            BancoTeste.Executar("INSERT INTO ConfiguracaoPapelParede (idOperador, idFilial, imagem, modoExibicao) VALUES (1, 1, @p0, 'STRETCH')", Png(3, 2));
+            var configuracao = Componentes.Properties.Settings.Default;
+            string arquivo = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllBytes(arquivo, Png(3, 2));
+            configuracao.caminhoArquivoPapelParede = arquivo;
+            configuracao.modoExibicaoPapelParede = "Stretch";
+            var papeis = new List<object>();
+            try
+            {
+                NaJanela(janela, j =>
+                {
+                    papeis.Add(new object[] { j.BackgroundImage.Size, j.BackgroundImageLayout });
+                    Campo<ToolStripSplitButton>(j, "btnSelecionarPapelParede").PerformButtonClick();
+                    papeis.Add(j.BackgroundImage);
+                }, Resposta.Tipo<Cadastros.ucSelecionarPapelParede>(uc => { Ui.Achar<CheckBox>(uc).Checked = true; Ui.Clicar(uc, "Salvar"); }));
+            }
+            finally { configuracao.Reset(); }
+            Assert.Equal(new object[] { new object[] { new Size(3, 2), ImageLayout.Stretch }, null }, papeis);
+        }
+
+        // The wallpaper row: of the operator and filial, else of the operator, else of the filial, else the general one;
+        // none: one made from this computer's settings; a row without image: one of the program's images
+        [Theory]
+        [InlineData("FPrincipal")]
+        [InlineData("FPrincipalNovo")]
+        public void PapelDeParedeMaisEspecifico(string janela)
+        {
+            BancoTeste.Recriar();
+            BancoTeste.Executar(@"INSERT INTO ConfiguracaoPapelParede (idOperador, idFilial, imagem, modoExibicao) VALUES (2, 1, @p0, 'ZOOM'), (NULL, 2, @p0, 'ZOOM'),
+                (1, 1, @p1, 'CENTER'), (1, NULL, @p2, 'STRETCH'), (NULL, 1, @p3, 'ZOOM'), (NULL, NULL, @p4, 'CENTER')", Png(9, 9), Png(1, 1), Png(2, 2), Png(3, 3), Png(4, 4));
+            var configuracao = Componentes.Properties.Settings.Default;
+            string arquivo = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllBytes(arquivo, Png(5, 5));
+            configuracao.caminhoArquivoPapelParede = arquivo;
+            configuracao.modoExibicaoPapelParede = "Stretch";
+            var papeis = new List<string>();
+            try
+            {
+                NaJanela(janela, j =>
+                {
+                    for (int id = 3; id <= 7; id++)
+                    {
+                        Chamar(j, "carregaPapelParede", 1, 1, null);
+                        papeis.Add(j.BackgroundImage.Width + " " + j.BackgroundImageLayout + " " + ConfiguracaoOperador.idConfiguracaoPapelParede);
+                        BancoTeste.Executar("DELETE FROM ConfiguracaoPapelParede WHERE id = @p0", id);
+                    }
+                    configuracao.caminhoArquivoPapelParede = "";
+                    BancoTeste.Executar("DELETE FROM ConfiguracaoPapelParede WHERE id > 2");
+                    Chamar(j, "carregaPapelParede", 1, 1, null);
+                    papeis.Add(j.BackgroundImage.Width + " " + j.BackgroundImageLayout);
+                });
+            }
+            finally { configuracao.Reset(); }
+            Assert.Equal(new[] { "1 Center 3", "2 Stretch 4", "3 Zoom 5", "4 Center 6", "5 Stretch 7", "16 Stretch" }, papeis);
+        }
+    }
+}
