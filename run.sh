@@ -6,7 +6,7 @@ cd "$(dirname "$0")"
 ROOT=$PWD
 export DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1 MONO_IOMAP=all
 need=""
-for c in mono:mono-complete xvfb-run:xvfb xauth:xauth mariadbd:mariadb-server; do
+for c in mono:mono-complete xvfb-run:xvfb xauth:xauth xdotool:xdotool mariadbd:mariadb-server; do
   command -v "${c%%:*}" >/dev/null || [ -x "/usr/sbin/${c%%:*}" ] || need="$need ${c#*:}"
 done
 if [ -n "$need" ]; then

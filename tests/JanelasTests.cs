@@ -27,7 +27,7 @@ namespace Tests
             BancoTeste.Executar("INSERT INTO emitente (id, fantasia, cnpj) VALUES (1, 'LOJA', '11222333000181'); UPDATE Operador SET idEmitente = 1;"
                 + "UPDATE Menu SET idnUtilizaNavBar = @p0", janela == "FPrincipal4");
             ConfiguracoesNovo.GravarParametro("idnAbrirTelasEmAbas", janela == "FPrincipalNovo");
-            var todas = respostas.Concat(new[] { Ui.Login(), Resposta.Titulo("Liberação do Sistema", f => f.Close()) }).ToList();
+            var todas = new[] { Ui.Login() }.Concat(respostas).Concat(new[] { Resposta.Titulo("Liberação do Sistema", f => f.Close()) }).ToList();
             try
             {
                 return Ui.Executar(() =>
@@ -51,7 +51,7 @@ namespace Tests
         }
 
         private static object Chamar(object alvo, string metodo, params object[] args) => alvo.GetType().GetMethod(metodo, Privado).Invoke(alvo, args);
-        private static T Campo<T>(object alvo, string nome) => (T)alvo.GetType().GetField(nome, Privado).GetValue(alvo);
+        private static T Campo<T>(object alvo, string nome) => (T)alvo.GetType().GetField(nome, Privado)?.GetValue(alvo);
 
         // lets the window's queued work (BeginInvoke, background saves) finish
         private static void Esperar(Func<bool> condicao)
@@ -99,7 +99,7 @@ namespace Tests
         }
 
         // 2. The menu from the database, with the group's block greyed; a menu item opens its screen in the window (an
-        // MDI child, or a tab in FPrincipalNovo), maximized as the operator prefers, and counts the opening
+        // MDI child, or a tab in FPrincipalNovo), maximized as the operator prefers, once, and counts the opening
         [Theory]
         [InlineData("FPrincipal", "ucConsOperador: Operadores")]
         [InlineData("FPrincipalNovo", "ucConsOperador: 1 - Operadores")]
@@ -116,6 +116,7 @@ namespace Tests
                 var menu = (MenuStrip)j.Controls["mnPrincipal"];
                 var cadastros = ((ToolStripMenuItem)menu.Items[0]).DropDownItems.Cast<ToolStripItem>().ToList();
                 itens = new object[] { menu.Items.Count, cadastros.Single(i => i.Text == "Parceiros").Enabled };
+                cadastros.Single(i => i.Text == "Operadores").PerformClick();
                 cadastros.Single(i => i.Text == "Operadores").PerformClick();
                 abertas = Abertas(j);
                 if (!(j is VallaRel.FPrincipalNovo)) Assert.Equal(FormWindowState.Maximized, j.MdiChildren[0].WindowState);
@@ -375,6 +376,143 @@ namespace Tests
             }
             finally { configuracao.Reset(); }
             Assert.Equal(new[] { "1 Center 3", "2 Stretch 4", "3 Zoom 5", "4 Center 6", "5 Stretch 7", "16 Stretch" }, papeis);
+        }
+
+        // 5. The operator's theme (FPrincipalNovo: also the tabs' font and colours); blank: the default skin
+        [Theory]
+        [InlineData("FPrincipal")]
+        [InlineData("FPrincipalNovo")]
+        public void TemaDoOperador(string janela)
+        {
+            BancoTeste.Recriar();
+            BancoTeste.Executar("INSERT INTO OperadorConfiguracoes (idOperador, temaSistema, tamanhoFonteAba, corTextoAba, corFundoAba) VALUES (1, 'Metropolis Dark', 12, 'Red', 'Yellow')");
+            var temas = new List<object>();
+            NaJanela(janela, j =>
+            {
+                var abas = Campo<DevExpress.XtraBars.Docking2010.Views.Tabbed.TabbedView>(j, "tabbedView1")?.AppearancePage;
+                temas.Add(DevExpress.LookAndFeel.UserLookAndFeel.Default.ActiveSkinName);
+                if (abas != null) temas.AddRange(new object[] { abas.Header.Font.Size, abas.HeaderActive.Font.Bold, abas.HeaderActive.ForeColor.Name, abas.HeaderActive.BackColor.Name });
+                ConfiguracaoOperador.OperadorConfiguracao.temaSistema = " ";
+                ConfiguracaoOperador.OperadorConfiguracao.corTextoAba = ConfiguracaoOperador.OperadorConfiguracao.corFundoAba = null;
+                ConfiguracaoOperador.OnAtualizaTema(EventArgs.Empty);
+                temas.Add(DevExpress.LookAndFeel.UserLookAndFeel.Default.ActiveSkinName);
+                if (abas != null) temas.AddRange(new object[] { abas.HeaderActive.ForeColor.ToArgb() == Color.FromArgb(24, 114, 197).ToArgb(), abas.HeaderActive.BackColor.Name });
+            });
+            Assert.Equal(janela == "FPrincipal" ? new object[] { "Metropolis Dark", "Office 2019 Colorful" }
+                : new object[] { "Metropolis Dark", 12f, true, "Red", "Yellow", "Office 2019 Colorful", true, "Transparent" }, temas);
+        }
+
+        // 6. The status bar shows the operator (and the caixa of a caixa operator); changing the operator closes the
+        // screens, logs the other one in with his caixa (the last open one, or with automatic opening the day's next,
+        // closing older ones), his wallpaper (FPrincipal4: this computer's) and his shortcuts (FPrincipal: those loaded)
+        [Theory]
+        [InlineData("FPrincipal", false, "4 Seq: 2  [O] = 2", "Operadores")]
+        [InlineData("FPrincipal", true, "4 Seq: 3  [O] = 2", "Operadores")]
+        [InlineData("FPrincipalNovo", false, "4 Seq: 2  [O] = 2", "Emitente")]
+        [InlineData("FPrincipal4", false, "16 Seq: 2", "Emitente")]
+        [InlineData("FPrincipal4", true, "16 Seq: 3", "Emitente")]
+        public void TrocaDeOperador(string janela, bool abrirCaixa, string depois, string atalho)
+        {
+            BancoTeste.Recriar();
+            BancoTeste.Executar(@"INSERT INTO Operador (login, senha, apelido, idEmitente, idnOperadorCaixa) VALUES ('caixa', 'caixa', 'CAIXA', 1, 1);
+                INSERT INTO Caixa (data, sequencia, idOperador, idnFechado) VALUES (@p0, 1, 2, 0), (@p1, 2, 2, 0);
+                INSERT INTO ConfiguracaoPapelParede (idOperador, idFilial, imagem) VALUES (1, 1, @p2), (2, 1, @p3);
+                INSERT INTO AtalhoOperador (idOperador, idTela) VALUES (1, 3), (2, 4);", DateTime.Today.AddDays(-1), DateTime.Today, Png(3, 3), Png(4, 4));
+            ConfiguracoesNovo.GravarParametro("idnAbrirNovoCaixaAutomaticamente", abrirCaixa);
+            string antes = null, apos = null;
+            object[] estado = null;
+            var vistos = NaJanela(janela, j =>
+            {
+                var operador = Campo<ToolStripSplitButton>(j, "btnOperador");
+                var caixa = Campo<ToolStripSplitButton>(j, "btCaixaLogado");
+                antes = operador.Text + " " + caixa.Visible;
+                VallaRel.Funcoes.AbrirTela(Controle("ucConsOperador"), "Operadores", j, false, false, Campo<DockManager>(j, "dockManager1"), Campo<DevExpress.XtraBars.Docking2010.DocumentManager>(j, "documentManager1"));
+                operador.PerformButtonClick();
+                apos = operador.Text;
+                estado = new object[] { caixa.Visible, j.BackgroundImage.Width + " " + caixa.Text.Substring(11), string.Join(",", Barra(j)), Abertas(j).Length };
+            }, Resposta.Titulo("Deslogar Operador?", f => f.DialogResult = DialogResult.Yes), Ui.Login("caixa", "caixa"));
+            string sessao = janela == "FPrincipal4" ? "" : " [S] = " + new string(Environment.MachineName.Take(8).ToArray());
+            Assert.Equal("[F] = 1  [O] = 1 - ADMIN" + sessao + " False", antes);
+            Assert.Equal("[F] = 1  [O] = 2 - CAIXA" + sessao, apos);
+            Assert.Equal(new object[] { true, depois, atalho, 0 }, estado);
+            Assert.Equal(abrirCaixa, Convert.ToBoolean(BancoTeste.Escalar("SELECT idnFechado FROM Caixa WHERE id = 1")));
+        }
+
+        // The caixa button opens ucLoginCaixa (FPrincipal: child window, FPrincipalNovo: tab, FPrincipal4: dialog); a
+        // closed caixa reopened there becomes the operator's, and refreshing it settles the scheduled instalments due
+        // and groups the card instalments due into a lot
+        [Theory]
+        [InlineData("FPrincipal", "  [O] = 1")]
+        [InlineData("FPrincipalNovo", "  [O] = 1")]
+        [InlineData("FPrincipal4", "")]
+        public void ReabrirCaixa(string janela, string operadorCaixa)
+        {
+            BancoTeste.Recriar();
+            BancoTeste.Executar(@"UPDATE Operador SET idnOperadorCaixa = 1;
+                INSERT INTO Caixa (data, sequencia, idOperador, idnFechado, dataFechamento) VALUES (@p0, 1, 1, 1, @p0);
+                INSERT INTO FaturaParcela (idFilial, dataVencimento, valor, idnLiquidacaoAgendada, idnCartao) VALUES (1, @p0, 10, 1, 0), (1, @p1, 10, 1, 0),
+                  (1, @p0, 20, 0, 1), (1, @p0, 5, 0, 1), (2, @p0, 7, 0, 1), (1, @p1, 9, 0, 1);", DateTime.Today, DateTime.Today.AddDays(1));
+            Action<Cadastros.ucLoginCaixa> reabrir = uc => Ui.Clicar(uc, "Reabrir Caixa");
+            string[] textos = null;
+            NaJanela(janela, j =>
+            {
+                var caixa = Campo<ToolStripSplitButton>(j, "btCaixaLogado");
+                textos = new[] { caixa.Text, null };
+                caixa.PerformButtonClick();
+                if (j is VallaRel.FPrincipalNovo) reabrir(Ui.Achar<Cadastros.ucLoginCaixa>(j));
+                Esperar(() => ConfiguracaoOperador.CaixaLogado != null);
+                textos[1] = caixa.Text;
+                Esperar(() => Convert.ToInt32(BancoTeste.Escalar("SELECT COUNT(*) FROM LoteCartao")) > 0);
+            }, Resposta.Tipo<Cadastros.ucLoginCaixa>(reabrir));
+            Assert.Equal(new[] { janela == "FPrincipal4" ? "Nenhum caixa aberto" : "Nenhum caixa logado", DateTime.Today.ToString("dd/MM/yyyy") + " Seq: 1" + operadorCaixa }, textos);
+            Assert.Equal(0, Convert.ToInt32(BancoTeste.Escalar("SELECT idnFechado FROM Caixa")));
+            Assert.Equal("1 1 10.0000", BancoTeste.Escalar("SELECT CONCAT(COUNT(*), ' ', MIN(idCaixa), ' ', SUM(valorLiquidado)) FROM FaturaParcela WHERE dataLiquidacao IS NOT NULL"));
+            Assert.Equal("1 2 25.0000", BancoTeste.Escalar("SELECT CONCAT(idFilial, ' ', quantidadeParcelas, ' ', valorTotal) FROM LoteCartao"));
+        }
+
+        // 7. The agenda of the operator (and the general one; FPrincipal4 also the app users') in the scheduler; a change
+        // is saved and the agenda reloads when asked; with the COMPLETO menu the start shows the company summary and the
+        // day's appointments
+        [Theory]
+        [InlineData("FPrincipal", "COMPLETO", "Hoje,Geral,Amanhã", "Contas a Pagar/Receber|Compromissos do Dia")]
+        [InlineData("FPrincipalNovo", "COMPLETO", "Hoje,Geral,Amanhã", ": 1 - Contas a Pagar/Receber|: 2 - Compromissos do Dia")]
+        [InlineData("FPrincipal4", "COMPLETO", "Hoje,Geral,Amanhã,App", "Resumo Financeiro(1)|Compromissos do Dia(2)")]
+        [InlineData("FPrincipal", "BASICO", "Hoje,Geral,Amanhã", "")]
+        public void Agenda(string janela, string menu, string compromissos, string abertas)
+        {
+            BancoTeste.Recriar();
+            BancoTeste.Executar(@"UPDATE Menu SET descricao = @p2;
+                INSERT INTO AgendaCompromissos (Subject, StartDate, EndDate, idOperador, idUsuarioApp) VALUES ('Hoje', @p0, @p0, 1, NULL),
+                  ('Geral', @p0, @p0, NULL, NULL), ('Amanhã', @p1, @p1, 1, NULL), ('Outro', @p0, @p0, 2, NULL), ('App', @p0, @p0, NULL, 5)", DateTime.Today.AddHours(9), DateTime.Today.AddDays(1).AddHours(9), menu);
+            ConfiguracoesNovo.GravarParametro("idnExibirTelaResumoEmpresa", true);
+            var vistos = new List<string>();
+            NaJanela(janela, j =>
+            {
+                var agenda = Campo<DevExpress.XtraScheduler.SchedulerStorage>(j, "schedulerStorage1");
+                vistos.Add(string.Join(",", agenda.Appointments.Items.Select(a => a.Subject)));
+                vistos.Add(string.Join("|", j is VallaRel.FPrincipalNovo ? Abertas(j) : j.MdiChildren.Select(f => f.Text)));
+                agenda.Appointments.Items.First().Subject = "Hoje, adiado";
+                BancoTeste.Executar("UPDATE AgendaCompromissos SET idOperador = 1 WHERE Subject = 'Outro'");
+                ConfiguracaoOperador.OnAtualizaAgendaCompromissos(EventArgs.Empty);
+                vistos.Add(string.Join(",", agenda.Appointments.Items.Select(a => a.Subject)));
+            });
+            Assert.Equal(new[] { compromissos, abertas, compromissos.Replace("Hoje", "Hoje, adiado").Replace("Amanhã", "Amanhã,Outro") }, vistos);
+            Assert.Equal("Hoje, adiado", BancoTeste.Escalar("SELECT Subject FROM AgendaCompromissos WHERE id = 1"));
+        }
+
+        // The birthdays of the day (not of partners written off; FPrincipal4 counts them too) in an alert at the start
+        [Theory]
+        [InlineData("FPrincipal", "1 Parceiro está de aniversário hoje")]
+        [InlineData("FPrincipalNovo", "1 Parceiro está de aniversário hoje")]
+        [InlineData("FPrincipal4", "2 Parceiros estão de aniversário hoje")]
+        public void Aniversariantes(string janela, string aviso)
+        {
+            BancoTeste.Recriar();
+            BancoTeste.Executar(@"INSERT INTO OperadorConfiguracoes (idOperador, idnExibeAniversariantesInicializacao) VALUES (1, 1);
+                INSERT INTO parceiro (dataNascimento, idnBaixado) VALUES (@p0, NULL), (@p0, 1), (@p1, 0), (NULL, 0)", DateTime.Today.AddYears(-30), DateTime.Today.AddYears(-30).AddDays(1));
+            string[] alertas = null;
+            NaJanela(janela, j => alertas = Campo<DevExpress.XtraBars.Alerter.AlertControl>(j, "acPrincipal").AlertFormList.Select(a => a.AlertInfo.Caption + " " + a.AlertInfo.Text).ToArray());
+            Assert.Equal(new[] { "<b>Aniversariantes</b> " + aviso }, alertas);
         }
     }
 }
