@@ -45,17 +45,11 @@ namespace BancoDados
         public static void OnOperadorAlterado(OperadorAlteradoEA e) { OperadorAlterado?.Invoke(e); }
         public static void OnOperadorCaixaAlterado(OperadorCaixaAlteradoEA e) { OperadorCaixaAlterado?.Invoke(e); }
         public static void OnNovoAtalhoCriado(EventArgs e) { NovoAtalhoCriado?.Invoke(e); }
-        public static void OnNovoMenuCriado(EventArgs e) { NovoMenuCriado?.Invoke(e); }
-        public static void OnAtualizaTema(EventArgs e) { AtualizaTema?.Invoke(e); }
         public static void OnNovoPapelParede(papelParedeEA ea) { NovoPapelParede?.Invoke(ea); }
-        public static void OnAtualizaBotoes(EventArgs e) { AtualizaBotoes?.Invoke(e); }
-        public static void OnAtualizaAgendaCompromissos(EventArgs e) { AtualizaAgendaCompromissos?.Invoke(e); }
-        public static void OnDeslogarOperador(EventArgs e) { DeslogarOperador?.Invoke(e); }
         public static void OnExibirAvisoEstoqueAbaixoMinimo(AvisoEstoqueAbaixoMinimoEA e) { ExibirAvisoEstoqueAbaixoMinimo?.Invoke(e); }
         public static void OnAvisosVisibilidade(EventArgs e, bool visibilidade) { AvisosVisibilidade?.Invoke(e, visibilidade); }
         public static void OnImpressaoDocumentoFiscal(EventArgs e, int idNotaFiscal) { ImpressaoDocumentoFiscal?.Invoke(e, idNotaFiscal); }
         public static void OnavisoNotificacao(AvisoNotificacaoEA e) { avisoNotificacao?.Invoke(e); }
-        public static void OnAtualizaExibicaoTelas(EventArgs e) { AtualizaExibicaoTelas?.Invoke(e); }
 
         // Trocar operador, filial ou sessão avisa as telas (OperadorAlterado); trocar o caixa, OperadorCaixaAlterado.
         private static Operador operadorLogado;

@@ -1,5 +1,5 @@
 // Stand-in for DevExpress LookAndFeel, UserSkins and XtraReports.Security (not available here):
-// plain statics that store the skin name, the bonus-skin registration and the script permission mode.
+// the skin name is stored; registering bonus skins and script permissions have no effect here.
 namespace DevExpress.LookAndFeel
 {
     public static class SkinStyle
@@ -19,8 +19,7 @@ namespace DevExpress.UserSkins
 {
     public static class BonusSkins
     {
-        public static bool Registrado { get; private set; }
-        public static void Register() { Registrado = true; }
+        public static void Register() { }
     }
 }
 
@@ -30,8 +29,7 @@ namespace DevExpress.XtraReports.Security
 
     public class ScriptPermissionManager
     {
-        public ScriptPermissionManager(ExecutionMode mode) { Mode = mode; }
-        public ExecutionMode Mode { get; }
+        public ScriptPermissionManager(ExecutionMode mode) { }
         public static ScriptPermissionManager GlobalInstance { get; set; }
     }
 }

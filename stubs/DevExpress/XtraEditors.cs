@@ -31,8 +31,7 @@ namespace DevExpress.XtraEditors
 
     public static class WindowsFormsSettings
     {
-        public static bool MdiFormSkinsAtivo { get; private set; }
-        public static void EnableMdiFormSkins() { MdiFormSkinsAtivo = true; }
+        public static void EnableMdiFormSkins() { }
     }
 }
 
@@ -51,16 +50,10 @@ namespace DevExpress.XtraEditors.Controls
             SerializableAppearanceObject appearanceHovered, SerializableAppearanceObject appearancePressed,
             SerializableAppearanceObject appearanceDisabled, string toolTip, object tag, SuperToolTip superTip, ToolTipAnchor toolTipAnchor)
         {
-            Kind = kind; Caption = caption; Width = width; Enabled = enabled; Visible = visible; ToolTip = toolTip; Tag = tag;
+            Caption = caption;
         }
 
-        public ButtonPredefines Kind { get; }
         public string Caption { get; }
-        public int Width { get; }
-        public bool Enabled { get; }
-        public bool Visible { get; }
-        public string ToolTip { get; }
-        public object Tag { get; }
     }
 
     public class EditorButtonCollection : Collection<EditorButton>

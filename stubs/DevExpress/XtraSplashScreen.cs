@@ -12,7 +12,7 @@ namespace DevExpress.XtraSplashScreen
         private string legenda;
 
         public static SplashScreenManager Default { get; } = new SplashScreenManager();
-        public Form FormularioAtivo => formulario != null && !formulario.IsDisposed ? formulario : null;
+        private Form FormularioAtivo => formulario != null && !formulario.IsDisposed ? formulario : null;
 
         public static void ShowForm(Type formType, bool useFadeIn, bool useFadeOut) { ShowForm(null, formType, useFadeIn, useFadeOut); }
 

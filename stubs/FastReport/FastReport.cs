@@ -32,7 +32,6 @@ namespace FastReport
         private List<string> linhas;
 
         public string FileName { get; private set; }
-        public IList<string> PreparedLines => linhas;
 
         public void Load(string fileName)
         {
@@ -46,8 +45,6 @@ namespace FastReport
         public void RegisterData(IEnumerable data, string name) { dados[name] = data is DataTable t ? t.Rows : data; }
 
         public void SetParameterValue(string complexName, object value) { parametros[complexName] = value; }
-
-        public object GetParameterValue(string complexName) { return parametros.TryGetValue(complexName, out var v) ? v : null; }
 
         public bool Prepare()
         {
