@@ -1,4 +1,4 @@
-// Modelo de dados (EF6 ObjectContext) do banco VallaRelOnline; gerado de uma descrição única junto com Model.csdl/.ssdl/.msl.
+// Modelo de dados (EF6 ObjectContext) do banco VallaRelOnline; mapeado em Model.csdl/.ssdl/.msl.
 using System;
 using System.Data.Entity.Core.EntityClient;
 using System.Data.Entity.Core.Metadata.Edm;
@@ -78,50 +78,19 @@ namespace BancoDados
         ObjectSet<ViagemReserva> _ViagemReserva; public ObjectSet<ViagemReserva> ViagemReserva => _ViagemReserva ?? (_ViagemReserva = CreateObjectSet<ViagemReserva>("ViagemReserva"));
         ObjectSet<versao> _versao; public ObjectSet<versao> versao => _versao ?? (_versao = CreateObjectSet<versao>("versao"));
 
-        public void AddToAgendaCompromissos(AgendaCompromissos entity) => AddObject("AgendaCompromissos", entity);
         public void AddToAtalhoOperador(AtalhoOperador entity) => AddObject("AtalhoOperador", entity);
-        public void AddToAutorizacaoSupervisor(AutorizacaoSupervisor entity) => AddObject("AutorizacaoSupervisor", entity);
-        public void AddToBoleto(Boleto entity) => AddObject("Boleto", entity);
         public void AddToCaixa(Caixa entity) => AddObject("Caixa", entity);
-        public void AddToestado(estado entity) => AddObject("estado", entity);
-        public void AddTocidade(cidade entity) => AddObject("cidade", entity);
         public void AddToConfiguracaoPapelParede(ConfiguracaoPapelParede entity) => AddObject("ConfiguracaoPapelParede", entity);
         public void AddToConfiguracaoParametro(ConfiguracaoParametro entity) => AddObject("ConfiguracaoParametro", entity);
-        public void AddTocteModalRodoviario(cteModalRodoviario entity) => AddObject("cteModalRodoviario", entity);
-        public void AddTocteMrMotoristas(cteMrMotoristas entity) => AddObject("cteMrMotoristas", entity);
-        public void AddTocteMrVeiculos(cteMrVeiculos entity) => AddObject("cteMrVeiculos", entity);
-        public void AddToEmailConta(EmailConta entity) => AddObject("EmailConta", entity);
         public void AddToEmailRecebido(EmailRecebido entity) => AddObject("EmailRecebido", entity);
         public void AddToemitente(emitente entity) => AddObject("emitente", entity);
-        public void AddToEnvioDadosContador(EnvioDadosContador entity) => AddObject("EnvioDadosContador", entity);
         public void AddToEnvioDadosContadorStatus(EnvioDadosContadorStatus entity) => AddObject("EnvioDadosContadorStatus", entity);
-        public void AddToFaturaParcela(FaturaParcela entity) => AddObject("FaturaParcela", entity);
         public void AddToliberacao(liberacao entity) => AddObject("liberacao", entity);
         public void AddToliberacaoMaquinas(liberacaoMaquinas entity) => AddObject("liberacaoMaquinas", entity);
-        public void AddToLogModoDebug(LogModoDebug entity) => AddObject("LogModoDebug", entity);
         public void AddToLoteCartao(LoteCartao entity) => AddObject("LoteCartao", entity);
-        public void AddToMDeConsultaNFe(MDeConsultaNFe entity) => AddObject("MDeConsultaNFe", entity);
-        public void AddToMDeNotas(MDeNotas entity) => AddObject("MDeNotas", entity);
-        public void AddToMenu(Menu entity) => AddObject("Menu", entity);
-        public void AddToTelas(Telas entity) => AddObject("Telas", entity);
-        public void AddToMenuItens(MenuItens entity) => AddObject("MenuItens", entity);
-        public void AddTonfEmitente(nfEmitente entity) => AddObject("nfEmitente", entity);
-        public void AddTonotafiscal(notafiscal entity) => AddObject("notafiscal", entity);
         public void AddToOperador(Operador entity) => AddObject("Operador", entity);
-        public void AddToOperadorConfiguracoes(OperadorConfiguracoes entity) => AddObject("OperadorConfiguracoes", entity);
-        public void AddToOperadorRestricao(OperadorRestricao entity) => AddObject("OperadorRestricao", entity);
-        public void AddToOrdemServicoEdicao(OrdemServicoEdicao entity) => AddObject("OrdemServicoEdicao", entity);
-        public void AddToparceiro(parceiro entity) => AddObject("parceiro", entity);
-        public void AddTopedido(pedido entity) => AddObject("pedido", entity);
-        public void AddTopedidoProduto(pedidoProduto entity) => AddObject("pedidoProduto", entity);
         public void AddToProdutoEstoque(ProdutoEstoque entity) => AddObject("ProdutoEstoque", entity);
-        public void AddToProdutoEstoqueMinimoAviso(ProdutoEstoqueMinimoAviso entity) => AddObject("ProdutoEstoqueMinimoAviso", entity);
-        public void AddToProdutoEstoqueMovimento(ProdutoEstoqueMovimento entity) => AddObject("ProdutoEstoqueMovimento", entity);
-        public void AddToProdutoGrupoImpressora(ProdutoGrupoImpressora entity) => AddObject("ProdutoGrupoImpressora", entity);
         public void AddToRegistroAtividades(RegistroAtividades entity) => AddObject("RegistroAtividades", entity);
-        public void AddToselecao(selecao entity) => AddObject("selecao", entity);
-        public void AddToViagemReserva(ViagemReserva entity) => AddObject("ViagemReserva", entity);
-        public void AddToversao(versao entity) => AddObject("versao", entity);
     }
 
     public abstract class EntidadeBase : EntityObject

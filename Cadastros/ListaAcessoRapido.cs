@@ -48,7 +48,7 @@ namespace Cadastros
                 ConfiguracaoOperador.OnNovoAtalhoCriado(EventArgs.Empty);
         }
 
-        public void excluirAtalho(int idTela)
+        private void excluirAtalho(int idTela)
         {
             using (VallaRelOnlineEntities dc = new VallaRelOnlineEntities())
             {

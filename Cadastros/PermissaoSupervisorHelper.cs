@@ -2,9 +2,7 @@ namespace Cadastros
 {
     public static class PermissaoSupervisorHelper
     {
-        // Chamado uma vez no início do programa, antes da conexão com o banco. As liberações por
-        // supervisor seguem pela tabela AutorizacaoSupervisor, que as telas principais consultam;
-        // não há estado a preparar antes disso.
+        // Nada a preparar: as liberações por supervisor ficam na tabela AutorizacaoSupervisor.
         public static void Registrar()
         {
         }

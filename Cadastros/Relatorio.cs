@@ -16,7 +16,7 @@ namespace Cadastros
             report.SetParameterValue("Filtro", filtro);
         }
 
-        public static string caminhoLayout(string arquivoFrx)
+        private static string caminhoLayout(string arquivoFrx)
         {
             if (Path.IsPathRooted(arquivoFrx))
                 return arquivoFrx;
