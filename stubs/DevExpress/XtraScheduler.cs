@@ -1,6 +1,7 @@
 // Stand-in for DevExpress XtraScheduler (not available here): a SchedulerStorage maps the rows of its
-// Appointments.DataSource to appointments through the property names in Mappings, answers
-// GetAppointments for a period and raises ReminderAlert when a reminder is due (ReminderInfo mapped to a
+// Appointments.DataSource to appointments through the property names in Mappings (Resources likewise),
+// answers GetAppointments for a period, writes appointment changes back to the rows raising
+// AppointmentsChanged, and raises ReminderAlert when a reminder is due (ReminderInfo mapped to a
 // number of minutes, or a time span, before the start).
 using System;
 using System.Collections;
@@ -44,6 +45,16 @@ namespace DevExpress.XtraScheduler
             if (linha is DataRow dr) return dr.Table.Columns.Contains(nome) && dr[nome] != DBNull.Value ? dr[nome] : null;
             return TypeDescriptor.GetProperties(linha)[nome]?.GetValue(linha);
         }
+
+        public static void Gravar(object linha, string nome, object valor)
+        {
+            if (linha == null || string.IsNullOrEmpty(nome)) return;
+            if (linha is DataRow dr) { dr[nome] = valor ?? DBNull.Value; return; }
+            var p = TypeDescriptor.GetProperties(linha)[nome];
+            if (p == null || p.IsReadOnly) return;
+            Type tipo = Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType;
+            p.SetValue(linha, valor == null ? null : tipo.IsInstanceOfType(valor) ? valor : Convert.ChangeType(valor, tipo, CultureInfo.InvariantCulture));
+        }
     }
 
     public class Appointment
@@ -54,15 +65,26 @@ namespace DevExpress.XtraScheduler
         public object Row { get; }
         private AppointmentMappingInfo M => dono.Mappings;
         private object Ler(string nome) => Campo.Ler(Row, nome);
+        private void Gravar(string nome, object valor)
+        {
+            if (Equals(Ler(nome), valor)) return;
+            Campo.Gravar(Row, nome, valor);
+            dono.Storage?.OnAppointmentsChanged(new[] { this });
+        }
 
         public object Id => Ler(M.AppointmentId);
-        public string Subject => Ler(M.Subject) as string;
-        public string Description => Ler(M.Description) as string;
-        public string Location => Ler(M.Location) as string;
-        public DateTime Start => Ler(M.Start) as DateTime? ?? DateTime.MinValue;
-        public DateTime End => Ler(M.End) as DateTime? ?? Start;
-        public bool AllDay => Ler(M.AllDay) as bool? ?? false;
-        public string ReminderInfo => Ler(M.ReminderInfo)?.ToString();
+        public string Subject { get => Ler(M.Subject) as string; set => Gravar(M.Subject, value); }
+        public string Description { get => Ler(M.Description) as string; set => Gravar(M.Description, value); }
+        public string Location { get => Ler(M.Location) as string; set => Gravar(M.Location, value); }
+        public DateTime Start { get => Ler(M.Start) as DateTime? ?? DateTime.MinValue; set => Gravar(M.Start, value); }
+        public DateTime End { get => Ler(M.End) as DateTime? ?? Start; set => Gravar(M.End, value); }
+        public bool AllDay { get => Ler(M.AllDay) as bool? ?? false; set => Gravar(M.AllDay, value); }
+        public object Label { get => Ler(M.Label); set => Gravar(M.Label, value); }
+        public object Status { get => Ler(M.Status); set => Gravar(M.Status, value); }
+        public object Type { get => Ler(M.Type); set => Gravar(M.Type, value); }
+        public object ResourceId { get => Ler(M.ResourceId); set => Gravar(M.ResourceId, value); }
+        public string RecurrenceInfo { get => Ler(M.RecurrenceInfo)?.ToString(); set => Gravar(M.RecurrenceInfo, value); }
+        public string ReminderInfo { get => Ler(M.ReminderInfo)?.ToString(); set => Gravar(M.ReminderInfo, value); }
 
         // An all-day appointment covers whole days from its start date.
         internal DateTime Inicio => AllDay ? Start.Date : Start;
@@ -86,6 +108,8 @@ namespace DevExpress.XtraScheduler
     {
         private object dataSource;
         private List<Appointment> itens = new List<Appointment>();
+        internal SchedulerStorage Storage;
+        internal AppointmentStorage(SchedulerStorage storage) { Storage = storage; }
 
         public AppointmentMappingInfo Mappings { get; } = new AppointmentMappingInfo();
         public IList<Appointment> Items => itens.AsReadOnly();
@@ -101,9 +125,29 @@ namespace DevExpress.XtraScheduler
         }
     }
 
+    public class Resource
+    {
+        internal Resource(object id, string caption, object row) { Id = id; Caption = caption; Row = row; }
+        public object Id { get; }
+        public string Caption { get; }
+        public object Row { get; }
+    }
+
     public class ResourceStorage
     {
+        private object dataSource;
         public ResourceMappingInfo Mappings { get; } = new ResourceMappingInfo();
+        public IList<Resource> Items { get; private set; } = new List<Resource>();
+        public object DataSource
+        {
+            get => dataSource;
+            set
+            {
+                dataSource = value;
+                IEnumerable linhas = value is DataTable t ? t.Rows : value as IEnumerable;
+                Items = linhas == null ? new List<Resource>() : linhas.Cast<object>().Select(l => new Resource(Campo.Ler(l, Mappings.Id), Campo.Ler(l, Mappings.Caption)?.ToString(), l)).ToList();
+            }
+        }
     }
 
     public class PersistentObjectsEventArgs : EventArgs
@@ -128,10 +172,10 @@ namespace DevExpress.XtraScheduler
         private ReminderEventHandler reminderAlert;
         private Timer relogio;
 
-        public SchedulerStorage() { }
+        public SchedulerStorage() { Appointments = new AppointmentStorage(this); }
         public SchedulerStorage(IContainer container) : this() { container?.Add(this); }
 
-        public AppointmentStorage Appointments { get; } = new AppointmentStorage();
+        public AppointmentStorage Appointments { get; }
         public ResourceStorage Resources { get; } = new ResourceStorage();
 
         public event PersistentObjectsEventHandler AppointmentsChanged;
@@ -161,7 +205,9 @@ namespace DevExpress.XtraScheduler
             return lista;
         }
 
-        internal void VerificarLembretes(DateTime agora)
+        internal void OnAppointmentsChanged(IList objetos) { AppointmentsChanged?.Invoke(this, new PersistentObjectsEventArgs(objetos)); }
+
+        public void VerificarLembretes(DateTime agora)
         {
             var devidos = Appointments.Items.Where(a => a.Antecedencia.HasValue && agora >= a.Inicio - a.Antecedencia.Value && agora < a.Fim
                 && avisados.Add((a.Id ?? a.Row.GetHashCode()) + "|" + a.Inicio.Ticks)).ToList();
@@ -187,6 +233,7 @@ namespace DevExpress.XtraScheduler.Forms
 
         public RemindersForm(SchedulerStorage storage)
         {
+            Storage = storage;
             Text = "Lembretes";
             Size = new System.Drawing.Size(420, 240);
             StartPosition = FormStartPosition.CenterScreen;
@@ -196,6 +243,8 @@ namespace DevExpress.XtraScheduler.Forms
             Controls.Add(lista);
             Controls.Add(ok);
         }
+
+        public SchedulerStorage Storage { get; }
 
         public void OnReminderAlert(ReminderEventArgs e)
         {
