@@ -45,7 +45,9 @@ namespace BancoDados
         public static void OnOperadorAlterado(OperadorAlteradoEA e) { OperadorAlterado?.Invoke(e); }
         public static void OnOperadorCaixaAlterado(OperadorCaixaAlteradoEA e) { OperadorCaixaAlterado?.Invoke(e); }
         public static void OnNovoAtalhoCriado(EventArgs e) { NovoAtalhoCriado?.Invoke(e); }
+        public static void OnAtualizaTema(EventArgs e) { AtualizaTema?.Invoke(e); }
         public static void OnNovoPapelParede(papelParedeEA ea) { NovoPapelParede?.Invoke(ea); }
+        public static void OnAtualizaAgendaCompromissos(EventArgs e) { AtualizaAgendaCompromissos?.Invoke(e); }
         public static void OnExibirAvisoEstoqueAbaixoMinimo(AvisoEstoqueAbaixoMinimoEA e) { ExibirAvisoEstoqueAbaixoMinimo?.Invoke(e); }
         public static void OnAvisosVisibilidade(EventArgs e, bool visibilidade) { AvisosVisibilidade?.Invoke(e, visibilidade); }
         public static void OnImpressaoDocumentoFiscal(EventArgs e, int idNotaFiscal) { ImpressaoDocumentoFiscal?.Invoke(e, idNotaFiscal); }
