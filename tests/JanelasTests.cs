@@ -84,7 +84,7 @@ namespace Tests
         private static string Controle(string tipo) => "Cadastros." + tipo + ", Cadastros, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null";
 
         // 1. Each window asks for the licence while it is built; the CNPJ typed is refused by the licence service, which
-        // is said, and nothing is stored as released
+        // is said, and nothing is stored as released; the program's settings still read afterwards
         [Theory]
         [InlineData("FPrincipal")]
         [InlineData("FPrincipalNovo")]
@@ -96,6 +96,7 @@ namespace Tests
             Assert.Equal(new[] { "Form: ", "FLiberacao: Liberação do Sistema", "Atenção: A tentativa de liberação não foi permitida, por favor entre em contato com o suporte!" },
                 vistos.Where(v => !v.StartsWith("SplashScreen1") && !v.StartsWith(janela)));
             Assert.Equal(0L, BancoTeste.Escalar("SELECT COUNT(*) FROM liberacao"));
+            Assert.Equal("ENTNFE.TXT", System.Configuration.ConfigurationManager.AppSettings["arquivoImpDanfe"]);
         }
 
         // 2. The menu from the database, with the group's block greyed; a menu item opens its screen in the window (an

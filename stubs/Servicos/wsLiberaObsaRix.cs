@@ -1,13 +1,14 @@
 // Stand-in for the web reference "wsLiberaObsaRix": the same licence and billing SOAP service of
 // the vendor under a second reference, which cannot be reached here. It makes no network call.
-// obterCobrancas answers with the customer's charge for the current month, unpaid.
+// obterCobrancas answers with the customer's charge for the current month, unpaid. Base
+// HttpWebClientProtocol, as in wsLiberaTryNFe.
 using System;
 using System.Web.Services.Protocols;
 
 namespace VallaRel.wsLiberaObsaRix
 {
     [System.Web.Services.WebServiceBinding(Name = "Service1Soap", Namespace = "http://tempuri.org/")]
-    public class Service1 : SoapHttpClientProtocol
+    public class Service1 : HttpWebClientProtocol
     {
         // Sem CNPJ não há cliente; com CNPJ, a mensalidade do mês corrente (vencimento dia 10) em aberto.
         public DadosCobranca[] obterCobrancas(string cnpj, string senha)

@@ -1,13 +1,15 @@
 // Stand-in for the web reference "wsLiberaTryNFe": the licence and billing SOAP service of the
 // vendor, which cannot be reached here. It makes no network call. LiberaCliente always refuses;
-// obterCobrancas answers with the customer's charge for the current month, unpaid.
+// obterCobrancas answers with the customer's charge for the current month, unpaid. Its base is
+// HttpWebClientProtocol (Proxy, Url): on Mono SoapHttpClientProtocol loads the web services
+// configuration, which leaves ConfigurationManager.AppSettings empty.
 using System;
 using System.Web.Services.Protocols;
 
 namespace VallaRel.wsLiberaTryNFe
 {
     [System.Web.Services.WebServiceBinding(Name = "Service1Soap", Namespace = "http://tempuri.org/")]
-    public class Service1 : SoapHttpClientProtocol
+    public class Service1 : HttpWebClientProtocol
     {
         public dadosLiberacao LiberaCliente(string cnpj, int qtdEmitentesLocais)
         {
