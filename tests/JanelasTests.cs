@@ -64,12 +64,6 @@ namespace Tests
             ? Campo<DockManager>(j, "dockManager1").Panels.Where(p => p.Name != "dockAtividades").Select(p => p.Name + ": " + p.Text).ToArray()
             : j.MdiChildren.Select(f => f.Name + ": " + f.Text).ToArray();
 
-        // the screens open anywhere: windows, and the user controls in them or in the window's tabs
-        private static string[] Telas(Form j) => Application.OpenForms.Cast<Form>().Where(f => f != j && !(f is VallaRel.SplashScreen1))
-            .Select(f => f.Controls.OfType<UserControl>().FirstOrDefault()?.GetType().Name ?? f.GetType().Name)
-            .Concat(j.Controls.OfType<DockPanel>().Concat(Campo<DockManager>(j, "dockManager1")?.Panels ?? Enumerable.Empty<DockPanel>())
-                .SelectMany(p => Ui.Todos(p).OfType<UserControl>()).Select(c => c.GetType().Name)).Distinct().OrderBy(n => n).ToArray();
-
         private static string[] Barra(Form j) => j.Controls["pnTopoAtalhos"].Controls.Cast<Control>().Select(c => c.Text).ToArray();
 
         private static byte[] Png(int largura, int altura)
@@ -79,6 +73,17 @@ namespace Tests
                 new Bitmap(largura, altura).Save(ms, System.Drawing.Imaging.ImageFormat.Png);
                 return ms.ToArray();
             }
+        }
+
+        // this computer's wallpaper settings: an image file shown stretched, while acao runs
+        private static void PapelDoComputador(byte[] png, Action acao)
+        {
+            var configuracao = Componentes.Properties.Settings.Default;
+            configuracao.caminhoArquivoPapelParede = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllBytes(configuracao.caminhoArquivoPapelParede, png);
+            configuracao.modoExibicaoPapelParede = "Stretch";
+            try { acao(); }
+            finally { System.IO.File.Delete(configuracao.caminhoArquivoPapelParede); configuracao.Reset(); }
         }
 
         private static string Controle(string tipo) => "Cadastros." + tipo + ", Cadastros, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null";
@@ -131,11 +136,13 @@ namespace Tests
         // A screen blocked for the operator, or for his group, is refused with the message (the general cadastros with
         // their own messages; V2 permissions with theirs); a row that does not block lets it open; with screens in tabs
         // but no dock manager the program asks to be closed
+        const string Bloqueada = "Este operador não possui permissão de acesso a esta tela.\r\n\r\nVerifique com um supervisor do sistema, para liberar o acesso!\r\nMenu: Cadastros > Gerenciar Cadastros > Gerenciar Restrições";
+
         [Theory]
         [InlineData("ucConsOperador", "INSERT INTO OperadorRestricao (idTela, idOperador, idnBloquearAcesso) VALUES (3, 1, 0)", null)]
-        [InlineData("ucConsOperador", "INSERT INTO OperadorRestricao (idTela, idOperador, idnBloquearAcesso) VALUES (3, 1, 1)", "Este operador não possui permissão de acesso a esta tela.\r\n\r\nVerifique com um supervisor do sistema, para liberar o acesso!\r\nMenu: Cadastros > Gerenciar Cadastros > Gerenciar Restrições")]
-        [InlineData("ucConsOperador", "INSERT INTO OperadorRestricao (idTela, idOperador, idGrupoOperador, idnBloquearAcesso) VALUES (3, 1, NULL, 0), (3, NULL, 7, 1)", "Este operador não possui permissão de acesso a esta tela.\r\n\r\nVerifique com um supervisor do sistema, para liberar o acesso!\r\nMenu: Cadastros > Gerenciar Cadastros > Gerenciar Restrições")]
-        [InlineData("FCadastros2", "INSERT INTO OperadorRestricao (idTela, idOperador, idnBloquearAcesso) VALUES (1, 1, 1)", "Este operador não possui permissão de acesso a esta tela.\r\n\r\nVerifique com um supervisor do sistema, para liberar o acesso!\r\nMenu: Cadastros > Gerenciar Cadastros > Gerenciar Restrições")]
+        [InlineData("ucConsOperador", "INSERT INTO OperadorRestricao (idTela, idOperador, idnBloquearAcesso) VALUES (3, 1, 1)", Bloqueada)]
+        [InlineData("ucConsOperador", "INSERT INTO OperadorRestricao (idTela, idOperador, idGrupoOperador, idnBloquearAcesso) VALUES (3, 1, NULL, 0), (3, NULL, 7, 1)", Bloqueada)]
+        [InlineData("FCadastros2", "INSERT INTO OperadorRestricao (idTela, idOperador, idnBloquearAcesso) VALUES (1, 1, 1)", Bloqueada)]
         [InlineData("FEstoque", "INSERT INTO OperadorRestricao (idTela, idGrupoOperador, idnBloquearAcesso) VALUES (2, 7, 1)", "O Grupo do operador não possui permissão de acesso a esta tela.\r\n\r\nVerifique com um supervisor do sistema, para liberar o acesso!")]
         [InlineData("ucConsOperador", "INSERT INTO OperadorRestricao (idTela, idOperador, idnBloquearAcesso) VALUES (3, 1, 1); INSERT INTO ConfiguracaoParametro (nomeParametro, valor) VALUES ('idnSistemaPermissaoV2', '1')", "Este operador não possui permissão de acesso a esta tela.\r\n\r\nVerifique com o Administrador do sistema para liberar o acesso.")]
         [InlineData("ucConsOperador", "INSERT INTO ConfiguracaoParametro (nomeParametro, valor) VALUES ('idnAbrirTelasEmAbas', '1')", "O Modo de exibição de telas foi alterado. O sistema será fechado!")]
@@ -152,7 +159,7 @@ namespace Tests
                 VallaRel.Funcoes.AbrirTela(Controle(tela), "Tela");
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Text == "Tela").ToList()) { abertas.Add(f.GetType().Name); f.Close(); }
             });
-            Assert.Equal(mensagem == null ? new string[0] : new[] { "Atenção: " + mensagem.Replace("\\r\\n", "\r\n") }, vistos.Where(v => v.StartsWith("Atenção")));
+            Assert.Equal(mensagem == null ? new string[0] : new[] { "Atenção: " + mensagem }, vistos.Where(v => v.StartsWith("Atenção")));
             Assert.Equal(mensagem == null ? 1 : 0, abertas.Count);
         }
 
@@ -309,7 +316,7 @@ namespace Tests
             NaJanela(janela, j =>
             {
                 Chamar(j, "item_Click", new Button { Tag = Controle(antiga), Text = "Atalho" }, EventArgs.Empty);
-                telas = Telas(j);
+                telas = Application.OpenForms.Cast<Form>().Where(f => f != j).Select(f => f.Controls.OfType<UserControl>().FirstOrDefault()?.GetType().Name ?? f.GetType().Name).ToArray();
             });
             Assert.Equal(new[] { nova }, telas);
         }
@@ -324,22 +331,13 @@ namespace Tests
         {
             BancoTeste.Recriar();
             BancoTeste.Executar("INSERT INTO ConfiguracaoPapelParede (idOperador, idFilial, imagem, modoExibicao) VALUES (1, 1, @p0, 'STRETCH')", Png(3, 2));
-            var configuracao = Componentes.Properties.Settings.Default;
-            string arquivo = System.IO.Path.GetTempFileName();
-            System.IO.File.WriteAllBytes(arquivo, Png(3, 2));
-            configuracao.caminhoArquivoPapelParede = arquivo;
-            configuracao.modoExibicaoPapelParede = "Stretch";
             var papeis = new List<object>();
-            try
+            PapelDoComputador(Png(3, 2), () => NaJanela(janela, j =>
             {
-                NaJanela(janela, j =>
-                {
-                    papeis.Add(new object[] { j.BackgroundImage.Size, j.BackgroundImageLayout });
-                    Campo<ToolStripSplitButton>(j, "btnSelecionarPapelParede").PerformButtonClick();
-                    papeis.Add(j.BackgroundImage);
-                }, Resposta.Tipo<Cadastros.ucSelecionarPapelParede>(uc => { Ui.Achar<CheckBox>(uc).Checked = true; Ui.Clicar(uc, "Salvar"); }));
-            }
-            finally { configuracao.Reset(); }
+                papeis.Add(new object[] { j.BackgroundImage.Size, j.BackgroundImageLayout });
+                Campo<ToolStripSplitButton>(j, "btnSelecionarPapelParede").PerformButtonClick();
+                papeis.Add(j.BackgroundImage);
+            }, Resposta.Tipo<Cadastros.ucSelecionarPapelParede>(uc => { Ui.Achar<CheckBox>(uc).Checked = true; Ui.Clicar(uc, "Salvar"); })));
             Assert.Equal(new object[] { new object[] { new Size(3, 2), ImageLayout.Stretch }, null }, papeis);
         }
 
@@ -353,29 +351,19 @@ namespace Tests
             BancoTeste.Recriar();
             BancoTeste.Executar(@"INSERT INTO ConfiguracaoPapelParede (idOperador, idFilial, imagem, modoExibicao) VALUES (2, 1, @p0, 'ZOOM'), (NULL, 2, @p0, 'ZOOM'),
                 (1, 1, @p1, 'CENTER'), (1, NULL, @p2, 'STRETCH'), (NULL, 1, @p3, 'ZOOM'), (NULL, NULL, @p4, 'CENTER')", Png(9, 9), Png(1, 1), Png(2, 2), Png(3, 3), Png(4, 4));
-            var configuracao = Componentes.Properties.Settings.Default;
-            string arquivo = System.IO.Path.GetTempFileName();
-            System.IO.File.WriteAllBytes(arquivo, Png(5, 5));
-            configuracao.caminhoArquivoPapelParede = arquivo;
-            configuracao.modoExibicaoPapelParede = "Stretch";
             var papeis = new List<string>();
-            try
+            PapelDoComputador(Png(5, 5), () => NaJanela(janela, j =>
             {
-                NaJanela(janela, j =>
+                for (int id = 3; id <= 7; id++)
                 {
-                    for (int id = 3; id <= 7; id++)
-                    {
-                        Chamar(j, "carregaPapelParede", 1, 1, null);
-                        papeis.Add(j.BackgroundImage.Width + " " + j.BackgroundImageLayout + " " + ConfiguracaoOperador.idConfiguracaoPapelParede);
-                        BancoTeste.Executar("DELETE FROM ConfiguracaoPapelParede WHERE id = @p0", id);
-                    }
-                    configuracao.caminhoArquivoPapelParede = "";
-                    BancoTeste.Executar("DELETE FROM ConfiguracaoPapelParede WHERE id > 2");
                     Chamar(j, "carregaPapelParede", 1, 1, null);
-                    papeis.Add(j.BackgroundImage.Width + " " + j.BackgroundImageLayout);
-                });
-            }
-            finally { configuracao.Reset(); }
+                    papeis.Add(j.BackgroundImage.Width + " " + j.BackgroundImageLayout + " " + ConfiguracaoOperador.idConfiguracaoPapelParede);
+                    BancoTeste.Executar("DELETE FROM ConfiguracaoPapelParede WHERE id = @p0", id);
+                }
+                System.IO.File.Delete(Componentes.Properties.Settings.Default.caminhoArquivoPapelParede);
+                Chamar(j, "carregaPapelParede", 1, 1, null);
+                papeis.Add(j.BackgroundImage.Width + " " + j.BackgroundImageLayout);
+            }));
             Assert.Equal(new[] { "1 Center 3", "2 Stretch 4", "3 Zoom 5", "4 Center 6", "5 Stretch 7", "16 Stretch" }, papeis);
         }
 
@@ -422,7 +410,7 @@ namespace Tests
             ConfiguracoesNovo.GravarParametro("idnAbrirNovoCaixaAutomaticamente", abrirCaixa);
             string antes = null, apos = null;
             object[] estado = null;
-            var vistos = NaJanela(janela, j =>
+            NaJanela(janela, j =>
             {
                 var operador = Campo<ToolStripSplitButton>(j, "btnOperador");
                 var caixa = Campo<ToolStripSplitButton>(j, "btCaixaLogado");
