@@ -378,11 +378,6 @@ namespace Tests
             preparar?.Invoke();
             return Ui.Executar(() =>
             {
-                // Mono posts every BackgroundWorker completion to one control made by the first UI thread of
-                // the process; each test runs on a new thread, so that control is made again on this one
-                var postagem = new Control();
-                postagem.CreateControl();
-                typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, postagem);
                 var antes = Application.OpenForms.Cast<Form>().ToList();
                 VallaRel.Funcoes.efetuarLogin(new Cadastros.TelaLogin.ucLogin());
                 var j = (Form)Activator.CreateInstance(tipo);

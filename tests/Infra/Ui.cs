@@ -31,7 +31,20 @@ namespace Tests
             var tratados = new HashSet<Form>();
             Exception erro = null;
             bool fim = false;
-            var t = new Thread(() => { try { acao(); } catch (Exception ex) { erro = ex; } finally { fim = true; } });
+            var t = new Thread(() =>
+            {
+                try
+                {
+                    // Mono posts every BackgroundWorker completion to one control made by the first UI thread of the
+                    // process; each run is a new thread, so that control is made again on this one
+                    var postagem = new Control();
+                    postagem.CreateControl();
+                    typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, postagem);
+                    acao();
+                }
+                catch (Exception ex) { erro = ex; }
+                finally { fim = true; }
+            });
             t.SetApartmentState(ApartmentState.STA);
             t.IsBackground = true;
             t.Start();
