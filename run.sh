@@ -33,11 +33,10 @@ if [ "${1:-test}" = start ]; then
   exit $?
 fi
 
-# the runner copied beside the tests (Application.ExecutablePath is its path; Cadastros.dll must be next to it)
-( cd tests/bin/Release/net48 && LANG=pt_BR.UTF-8 xvfb-run -a -s "-screen 0 1280x1024x24" \
-  mono "$PWD/xunit.console.exe" Tests.dll -noshadow -parallel none ) 2>&1 | tee "$DB/test.log"
-rc=${PIPESTATUS[0]}
-# xunit's "Total: N, Errors: N, Failed: N, Skipped: N" restated as the plain summary line
+# the runner copied beside the tests (Application.ExecutablePath is its path; Cadastros.dll must be next to it), run in
+# the runner's own domain with the tests' configuration: Mono's GDI+ can fail while a test domain is unloaded
+( cd tests/bin/Release/net48 && cp Tests.dll.config xunit.console.exe.config && LANG=pt_BR.UTF-8 xvfb-run -a -s "-screen 0 1280x1024x24" \
+  mono "$PWD/xunit.console.exe" Tests.dll -noshadow -noappdomain -parallel none ) 2>&1 | tee "$DB/test.log"
+# xunit's "Total: N, Errors: N, Failed: N, Skipped: N" restated as the plain summary line, which also gives the result
 awk '/ Total: [0-9]+, Errors:/ { gsub(",",""); t=$3; e=$5; f=$7; s=$9 }
-  END { if (t=="") { print "0 passed, 1 failed"; exit } printf "%d passed, %d failed, %d skipped\n", t-e-f-s, f+e, s }' "$DB/test.log"
-exit $rc
+  END { if (t=="") { print "0 passed, 1 failed"; exit 1 } printf "%d passed, %d failed, %d skipped\n", t-e-f-s, f+e, s; exit (f+e > 0) }' "$DB/test.log"
