@@ -28,7 +28,8 @@ namespace Tests
         {
             var vistos = new List<string>();
             var livres = respostas.ToList();
-            var tratados = new HashSet<Form>();
+            // windows left open by an earlier run are not this run's to answer
+            var tratados = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             Exception erro = null;
             bool fim = false;
             var t = new Thread(() =>
