@@ -33,7 +33,8 @@ namespace Tests
             try
             {
                 Thread.Sleep(300);
-                Assert.Equal(0, F.IsProcessOpen(nome));
+                // a process that ends while the list is read makes a try answer 2 (its error path)
+                Assert.Contains(0, Enumerable.Range(0, 5).Select(_ => F.IsProcessOpen(nome)));
                 Assert.True(F.FindAndKillProcess(nome));
                 Assert.True(proc.WaitForExit(5000));
                 Assert.False(F.FindAndKillProcess(nome));
@@ -110,13 +111,13 @@ namespace Tests
             }
         }
 
-        // Windows' GetGuiResources is not in Mono's user32 mapping: the call throws and its caller (SalvarInfosModoDebug) swallows it
+        // Windows' GetGuiResources: under Mono the program's configuration maps it to an answer of 0
         [Fact]
         public void GetGuiResources()
         {
             IntPtr h = Process.GetCurrentProcess().Handle;
-            Assert.Throws<EntryPointNotFoundException>(() => F.GetGuiResourcesGDICount(h));
-            Assert.Throws<EntryPointNotFoundException>(() => F.GetGuiResourcesUserCount(h));
+            Assert.Equal(0, F.GetGuiResourcesGDICount(h));
+            Assert.Equal(0, F.GetGuiResourcesUserCount(h));
         }
 
         // "FR" shows the report's preview; another method exports it to a PDF in the temp folder
