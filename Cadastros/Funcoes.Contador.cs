@@ -76,8 +76,6 @@ namespace Cadastros
                     throw new Exception("Nenhum e-mail do contador informado para o envio dos arquivos.");
             }
 
-            // o lembrete de geração (FPrincipal*.lembreteGeracaoArquivosContador) não volta neste mês
-            ConfiguracoesNovo.GravarParametro("mesUltimaGeracaoArquivos", DateTime.Now.Month);
             if (abrirPasta)
                 Process.Start(raiz);
             if (exibirMensagem)
