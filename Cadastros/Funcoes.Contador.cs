@@ -76,6 +76,8 @@ namespace Cadastros
                     throw new Exception("Nenhum e-mail do contador informado para o envio dos arquivos.");
             }
 
+            // o lembrete de geração (FPrincipal*.lembreteGeracaoArquivosContador) não volta neste mês
+            ConfiguracoesNovo.GravarParametro("mesUltimaGeracaoArquivos", DateTime.Now.Month);
             if (abrirPasta)
                 Process.Start(raiz);
             if (exibirMensagem)
