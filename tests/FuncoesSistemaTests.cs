@@ -111,13 +111,13 @@ namespace Tests
             }
         }
 
-        // Windows' GetGuiResources is not in Mono's user32 mapping: the call throws and its caller (SalvarInfosModoDebug) swallows it
+        // Windows' GetGuiResources: under Mono the program's configuration maps it to an answer of 0
         [Fact]
         public void GetGuiResources()
         {
             IntPtr h = Process.GetCurrentProcess().Handle;
-            Assert.Throws<EntryPointNotFoundException>(() => F.GetGuiResourcesGDICount(h));
-            Assert.Throws<EntryPointNotFoundException>(() => F.GetGuiResourcesUserCount(h));
+            Assert.Equal(0, F.GetGuiResourcesGDICount(h));
+            Assert.Equal(0, F.GetGuiResourcesUserCount(h));
         }
 
         // "FR" shows the report's preview; another method exports it to a PDF in the temp folder
