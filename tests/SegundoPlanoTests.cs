@@ -73,7 +73,7 @@ namespace Tests
                 // the windows subscribe to the session's static events and schedule process-wide jobs
                 foreach (var campo in typeof(ConfiguracaoOperador).GetFields(BindingFlags.NonPublic | BindingFlags.Static).Where(c => typeof(Delegate).IsAssignableFrom(c.FieldType)))
                     campo.SetValue(null, null);
-                foreach (var agenda in new StdSchedulerFactory().GetAllSchedulers().Result) agenda.Clear().Wait();
+                foreach (var agenda in new StdSchedulerFactory().GetAllSchedulers().Result) agenda.Shutdown(true).Wait();
             }
         }
 
@@ -81,11 +81,11 @@ namespace Tests
 
         static void Chamar(object alvo, string metodo, params object[] args) => alvo.GetType().GetMethod(metodo, Membros).Invoke(alvo, args);
 
-        // Fires the timer as its interval would and waits for the worker it starts.
-        static void Disparar(Form janela, string timer, string worker)
+        // Fires timer tm<nome> as its interval would and waits for the worker it starts (bw<nome>).
+        static void Disparar(Form janela, string nome, string worker = null)
         {
-            typeof(Timer).GetMethod("OnTick", Membros).Invoke(Campo<Timer>(janela, timer), new object[] { EventArgs.Empty });
-            Esperar(() => !Campo<BackgroundWorker>(janela, worker).IsBusy);
+            typeof(Timer).GetMethod("OnTick", Membros).Invoke(Campo<Timer>(janela, "tm" + nome), new object[] { EventArgs.Empty });
+            Esperar(() => !Campo<BackgroundWorker>(janela, worker ?? "bw" + nome).IsBusy);
         }
 
         static void Esperar(Func<bool> pronto, int segundos = 30)
@@ -121,8 +121,8 @@ namespace Tests
                 VallaRel.Funcoes.EncryptString(VallaRel.Funcoes.ToXml(licenca, licenca.GetType()), "CHAVE_LIBERACAO_PLACEHOLDER"));
             var vistos = NaJanela<VallaRel.FPrincipal4>(janela =>
             {
-                Disparar(janela, "tmCobranca", "bwCobrancas");
-                Disparar(janela, "tmCobranca", "bwCobrancas");
+                Disparar(janela, "Cobranca", "bwCobrancas");
+                Disparar(janela, "Cobranca", "bwCobrancas");
                 var alerta = Alertas(janela).Single();
                 Assert.Equal("Olá! Sua fatura com vencimento em " + new DateTime(Hoje.Year, Hoje.Month, 10).ToString("dd/MM/yyyy") + " já está disponível para pagamento!", alerta.Text);
                 Assert.True(Campo<ToolStripItem>(janela, "tbCobranca").Visible);
@@ -155,6 +155,15 @@ namespace Tests
             });
         }
 
+        [Fact]
+        public void VerCobrancasAbreACobranca()
+        {
+            Banco();
+            var vistos = NaJanela<VallaRel.FPrincipalNovo>(janela => Campo<ToolStripMenuItem>(janela, "verCobrançasToolStripMenuItem").PerformClick(),
+                Resposta.Titulo("Cobrança", f => f.Close()));
+            Assert.Contains("Form: Cobrança", vistos);
+        }
+
         // ---- 2. Documents pending with errors ----
 
         [Fact]
@@ -164,8 +173,8 @@ namespace Tests
             BancoTeste.Executar("INSERT INTO notafiscal (idnEmiteNF, nfeCstat) VALUES (1, 539), (1, 100), (1, 302), (1, 204), (1, NULL)");
             NaJanela<VallaRel.FPrincipal>(janela =>
             {
-                Disparar(janela, "tmDctosPendentes", "bwDctosPendentes");
-                Disparar(janela, "tmDctosPendentes", "bwDctosPendentes");
+                Disparar(janela, "DctosPendentes");
+                Disparar(janela, "DctosPendentes");
                 Assert.StartsWith("2 Notas Fiscais emitidas apresentam erros", Alertas(janela).Single().Text);
                 Assert.True(Campo<Timer>(janela, "tmDctosPendentes").Enabled);
                 var tela = Clicar(janela);
@@ -188,8 +197,8 @@ namespace Tests
             BancoTeste.Executar(sql, 539, DateTime.Now, Environment.MachineName, null);
             var vistos = NaJanela<VallaRel.FPrincipal4>(janela =>
             {
-                Disparar(janela, "tmImpressaoDoctos", "bwImpressaoDoctos");
-                Disparar(janela, "tmImpressaoDoctos", "bwImpressaoDoctos");
+                Disparar(janela, "ImpressaoDoctos");
+                Disparar(janela, "ImpressaoDoctos");
                 Assert.True(Campo<Timer>(janela, "tmImpressaoDoctos").Enabled);
             }, Resposta.Titulo("DANFENFCe", f => f.Close()));
             Assert.Single(vistos, "Form: DANFENFCe");
@@ -224,10 +233,10 @@ namespace Tests
             {
                 var dica = Campo<DevExpress.Utils.ToolTipController>(janela, "toolTipAutorizacaoSupervisor");
                 Assert.True(Campo<Timer>(janela, "tmAutorizacaoSupervisor").Enabled);
-                Disparar(janela, "tmAutorizacaoSupervisor", "bwAutorizacaoSupervisor");
+                Disparar(janela, "AutorizacaoSupervisor");
                 Assert.True(dica.Active);
                 Chamar(janela, "toolTipAutorizacaoSupervisor_HyperlinkClick", dica, null);
-                Disparar(janela, "tmAutorizacaoSupervisor", "bwAutorizacaoSupervisor");
+                Disparar(janela, "AutorizacaoSupervisor");
                 Assert.False(dica.Active);
             }, Resposta.Titulo("Autorização Supervisionada", f => Ui.Clicar(f, "Autorizar")));
             Assert.Contains("ucConsLiberacaoSupervisor: Autorização Supervisionada", vistos);
@@ -250,7 +259,7 @@ namespace Tests
             {
                 Assert.Equal(analisa, Campo<Timer>(janela, "tmAutorizacaoSupervisor").Enabled);
                 if (!analisa) return;
-                Disparar(janela, "tmAutorizacaoSupervisor", "bwAutorizacaoSupervisor");
+                Disparar(janela, "AutorizacaoSupervisor");
                 Assert.Equal("Você possui <b>2</b> análise(s) da Autorização Supervisionada que precisam ser verificadas!", Alertas(janela).Single().Text);
                 Assert.IsType<Cadastros.ucConsLiberacoesSupervisor>(Clicar(janela).Controls[0]);
             });
@@ -274,11 +283,11 @@ namespace Tests
             var antes = DateTime.Now.AddSeconds(-1);
             NaJanela<VallaRel.FPrincipal>(janela =>
             {
-                typeof(Timer).GetMethod("OnTick", Membros).Invoke(Campo<Timer>(janela, "tmInicializarMetodos"), new object[] { EventArgs.Empty });
+                Disparar(janela, "InicializarMetodos", "bwCobrancas");
                 var timer = Campo<Timer>(janela, "tmVerificaComandasImprimir");
                 Assert.Equal(esperado, timer.Interval);
-                Disparar(janela, "tmVerificaComandasImprimir", "bwVerificaComandasImprimir");
-                Disparar(janela, "tmVerificaComandasImprimir", "bwVerificaComandasImprimir");
+                Disparar(janela, "VerificaComandasImprimir");
+                Disparar(janela, "VerificaComandasImprimir");
                 Assert.True(timer.Enabled);
             });
             var ticket = Directory.GetFiles(pasta, "TicketPreVenda_*.txt").Where(f => File.GetLastWriteTime(f) >= antes && File.ReadAllText(f).Contains(produto)).ToList();
@@ -305,7 +314,7 @@ namespace Tests
             BancoTeste.Executar(sql, 2, 1, Hoje, 0, false);
             NaJanela<VallaRel.FPrincipal>(janela =>
             {
-                Disparar(janela, "tmVerificaManifestacoes", "bwVerificaManifestacoes");
+                Disparar(janela, "VerificaManifestacoes");
                 Assert.Equal("2 Notas emitidas contra o seu CNPJ que ainda não foram Manifestadas!", Alertas(janela).Single().Text);
                 Assert.True(Campo<Timer>(janela, "tmVerificaManifestacoes").Enabled);
                 Assert.IsType<Cadastros.ucConsMDe>(Clicar(janela).Controls[0]);
@@ -326,8 +335,8 @@ namespace Tests
             BancoTeste.Executar(sql, "IFOOD", false, false, true, null);
             NaJanela<VallaRel.FPrincipal>(janela =>
             {
-                Disparar(janela, "tmVerificaNovosPedidosSincronizadosApp", "bwVerificaNovosPedidosSincronizadosApp");
-                Disparar(janela, "tmVerificaNovosPedidosSincronizadosApp", "bwVerificaNovosPedidosSincronizadosApp");
+                Disparar(janela, "VerificaNovosPedidosSincronizadosApp");
+                Disparar(janela, "VerificaNovosPedidosSincronizadosApp");
                 Assert.Equal(new[] { "1 Pedidos foram Sincronizados pelo Ifood!", "2 Pedidos foram Sincronizados pelo App Mobile!" }, Alertas(janela).Select(a => a.Text));
                 Assert.IsType<Cadastros.ucMonitoramentoPedidosDelivery>(Alertas(janela)[0].Tag);
                 Assert.IsType<Cadastros.ucConsPedido>(Clicar(janela, a => a.Text.Contains("App Mobile")).Controls[0]);
@@ -419,7 +428,7 @@ namespace Tests
                 Assert.Equal(linhas >= 0, timer.Enabled);
                 if (linhas < 0) return;
                 Cadastros.Funcoes.registrarAtividade(1, "atividade nova", "detalhe");
-                Disparar(janela, "tmAtividadesOperador", "bwAtividadesOperador");
+                Disparar(janela, "AtividadesOperador");
                 var lista = (List<RegistroAtividades>)Campo<Control>(janela, "gcAtividades").GetType().GetProperty("DataSource").GetValue(Campo<Control>(janela, "gcAtividades"));
                 Assert.Equal(linhas, lista.Count);
                 Assert.Equal("atividade nova", lista[0].descricaoAbreviada);
@@ -447,7 +456,7 @@ namespace Tests
                 ConfiguracoesNovo.GravarParametro(p, ligados == (p != "idnDesabilitarAtualizacaoEstoque") ? "1" : "0");
             NaJanela<VallaRel.FPrincipalNovo>(janela =>
             {
-                typeof(Timer).GetMethod("OnTick", Membros).Invoke(Campo<Timer>(janela, "tmInicializarMetodos"), new object[] { EventArgs.Empty });
+                Disparar(janela, "InicializarMetodos", "bwCobrancas");
                 var esperados = ligados ? new[] { "myTrigger1", "triggerAtualizaEstoque", "triggerSolicitacaoBoleto", "triggerReservaVencimento", "triggerReconsultaCIOTContingencia", "triggerBoletoProtestoNegativar" }
                     : new[] { "triggerSolicitacaoBoleto", "triggerReconsultaCIOTContingencia" };
                 Esperar(() => esperados.All(t => Gatilho(t) != null) && (!ligados || Gatilho("myTriggerEmails", "emailJobs1") != null && Alertas(janela).Any()));
@@ -610,12 +619,12 @@ namespace Tests
             ConfiguracoesNovo.GravarParametro("idnHabilitarModoDebug", "1");
             NaJanela<VallaRel.FPrincipal>(janela =>
             {
-                typeof(Timer).GetMethod("OnTick", Membros).Invoke(Campo<Timer>(janela, "tmInicializarMetodos"), new object[] { EventArgs.Empty });
+                Disparar(janela, "InicializarMetodos", "bwCobrancas");
                 var timer = Campo<Timer>(janela, "tmModoDebug");
                 Esperar(() => timer.Enabled);
                 Assert.Equal(60000, timer.Interval);
                 ConfiguracoesNovo.GravarParametro("idnHabilitarModoDebug", "0");
-                Disparar(janela, "tmModoDebug", "bwModoDebug");
+                Disparar(janela, "ModoDebug");
                 Assert.False(timer.Enabled);
             });
             Assert.Equal(2L, Valor("SELECT COUNT(*) FROM LogModoDebug WHERE idOperador = 1 AND physicalMemory > 0 AND allocatedMemory > 0 AND telasAbertas LIKE '%FPrincipal%'"));
