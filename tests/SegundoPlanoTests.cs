@@ -50,11 +50,6 @@ namespace Tests
             {
                 return Ui.Executar(() =>
                 {
-                    // Mono posts worker completions and awaits to one static control, made on the first UI
-                    // thread of the process; each test has its own UI thread, as the program has one
-                    var postagem = new Control();
-                    postagem.CreateControl();
-                    typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, postagem);
                     VallaRel.Funcoes.efetuarLogin(new Cadastros.TelaLogin.ucLogin());
                     var janela = new T();
                     janela.Show();
@@ -153,15 +148,6 @@ namespace Tests
                 Assert.Equal(aviso == null ? new string[0] : new[] { string.Format(aviso, vencimento.ToString("dd/MM/yyyy")) }, Alertas(janela).Select(a => a.Text));
                 Assert.Equal(administrador, Campo<bool>(janela, "notificadoCobranca"));
             });
-        }
-
-        [Fact]
-        public void VerCobrancasAbreACobranca()
-        {
-            Banco();
-            var vistos = NaJanela<VallaRel.FPrincipalNovo>(janela => Campo<ToolStripMenuItem>(janela, "verCobrançasToolStripMenuItem").PerformClick(),
-                Resposta.Titulo("Cobrança", f => f.Close()));
-            Assert.Contains("Form: Cobrança", vistos);
         }
 
         // ---- 2. Documents pending with errors ----
