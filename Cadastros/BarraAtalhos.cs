@@ -86,6 +86,7 @@ namespace Cadastros
                 else if (e.KeyCode == Keys.Down && txtPesquisa.Focused && lstTelas.Items.Count > 0) { e.Handled = true; lstTelas.Focus(); }
             };
             filtrar();
+            pesquisa.ActiveControl = txtPesquisa;
             pesquisa.ShowDialog(form);
         }
 

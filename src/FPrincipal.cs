@@ -1919,6 +1919,7 @@ namespace VallaRel
 
             BarraAtalhos.AtalhoClicado += new EventHandler(BarraAtalhos_AtalhoClicado);
             BarraAtalhos.CriarBarraLateral(this, ConfiguracaoOperador.OperadorLogado.id);
+            this.Controls["pnTopoAtalhos"].ContextMenuStrip = contextMenuStrip1;
         }
 
         private void item_Click(object sender, EventArgs e)

@@ -1480,6 +1480,7 @@ namespace VallaRel
             {
                 BarraAtalhos.AtalhoClicado += BarraAtalhos_AtalhoClicado;
                 BarraAtalhos.CriarBarraLateral(this, BancoDados.ConfiguracaoOperador.OperadorLogado.id);
+                this.Controls["pnTopoAtalhos"].ContextMenuStrip = contextMenuStrip1;
             }
         }
 

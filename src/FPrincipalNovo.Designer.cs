@@ -433,6 +433,7 @@ namespace VallaRel
             // 
             // tmImpressaoDoctos
             // 
+            this.tmImpressaoDoctos.Enabled = true;
             this.tmImpressaoDoctos.Interval = 6000;
             this.tmImpressaoDoctos.Tick += new System.EventHandler(this.tmImpressaoDoctos_Tick);
             // 

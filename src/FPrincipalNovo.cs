@@ -1274,6 +1274,7 @@ namespace VallaRel
 
             Cadastros.BarraAtalhos.AtalhoClicado += BarraAtalhos_AtalhoClicado;
             Cadastros.BarraAtalhos.CriarBarraLateral(this, BancoDados.ConfiguracaoOperador.OperadorLogado.id);
+            this.Controls["pnTopoAtalhos"].ContextMenuStrip = contextMenuStrip1;
         }
 
         private void item_Click(object sender, EventArgs e)

@@ -604,8 +604,8 @@ namespace VallaRel
 
         public static decimal ROUNDUP(decimal number, int digits)
         {
-            double val = double.Parse(number.ToString()); //changed to avoid overflow
-            return decimal.Parse((Math.Ceiling(val * Math.Pow(10, digits)) / Math.Pow(10, digits)).ToString());
+            decimal fator = (decimal)Math.Pow(10, digits); // in decimal: a value already exact stays as it is
+            return Math.Ceiling(number * fator) / fator;
         }
 
         public static string valorPropriedade(object objeto, string nomeCampo)

@@ -334,6 +334,10 @@ namespace VallaRel
                     }
                 }
                 DevExpress.XtraSplashScreen.SplashScreenManager.ShowForm(typeof(SplashScreen1), false, false);
+                // The main window closes by itself after MinuteMicroseconds with no keyboard or mouse input.
+                Application.AddMessageFilter(new FiltroInatividade());
+                IdleTimer.Tick += IdleTimer_Tick;
+                IdleTimer.Start();
                 // NavBar takes precedence over the tab setting; otherwise the classic window
                 // opens.
                 if (menu.idnUtilizaNavBar == true)
@@ -349,7 +353,29 @@ namespace VallaRel
         {
         }
 
-        public static System.Windows.Forms.Timer IdleTimer = new System.Windows.Forms.Timer();
+        public static System.Windows.Forms.Timer IdleTimer = new System.Windows.Forms.Timer { Interval = MinuteMicroseconds };
+
+        // A close for inactivity skips the exit question and the backup prompt of the main window.
+        private static void IdleTimer_Tick(object sender, EventArgs e)
+        {
+            IdleTimer.Stop();
+            ConfiguracaoOperador.idnSolicitadoFechamentoPorInatividade = true;
+            Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is FPrincipal || f is FPrincipal4 || f is FPrincipalNovo)?.Close();
+        }
+
+        // Keyboard and mouse messages start the inactivity count again.
+        private class FiltroInatividade : IMessageFilter
+        {
+            public bool PreFilterMessage(ref Message m)
+            {
+                if ((m.Msg >= 0x100 && m.Msg <= 0x109) || (m.Msg >= 0x200 && m.Msg <= 0x20E))
+                {
+                    IdleTimer.Stop();
+                    IdleTimer.Start();
+                }
+                return false;
+            }
+        }
 
     }
 }

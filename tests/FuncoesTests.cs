@@ -181,6 +181,8 @@ namespace Tests
         [InlineData("1,2", 0, "2")]
         [InlineData("-1,25", 1, "-1,2")]
         [InlineData("3,5", 1, "3,5")]
+        [InlineData("1,12", 2, "1,12")]
+        [InlineData("100000000000000000000", 2, "100000000000000000000")]
         public void ROUNDUP(string valor, int casas, string esperado) => Assert.Equal(decimal.Parse(esperado), F.ROUNDUP(decimal.Parse(valor), casas));
 
         [Fact]

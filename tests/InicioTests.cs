@@ -283,6 +283,46 @@ namespace Tests
             Assert.True(vistos.FindIndex(v => v.StartsWith("FLiberacao")) < vistos.FindIndex(v => v.StartsWith(janela + ":")), string.Join(" | ", vistos));
         }
 
+        // idle for Program.IdleTimer's interval, the main window closes by itself, without the backup question; mouse
+        // input starts the count again
+        [Fact]
+        public void InatividadeFechaAJanelaPrincipal()
+        {
+            Pronto();
+            string atualizador = Path.Combine(Path.GetTempPath(), "inatividade_" + Guid.NewGuid().ToString("N"), "atualizadorNFeBasico.exe");
+            Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(atualizador), "Logs"));
+            File.WriteAllText(atualizador, "");
+            ConfiguracoesNovo.GravarParametro("caminhoAtualizador", atualizador);
+            var ocioso = (System.Windows.Forms.Timer)Programa.GetType("VallaRel.Program").GetField("IdleTimer").GetValue(null);
+            int intervalo = ocioso.Interval;
+            ocioso.Interval = 1500;
+            var aberta = new System.Diagnostics.Stopwatch();
+            try
+            {
+                var vistos = Iniciar(Ui.Login(), Liberacao, new Resposta(f => f is VallaRel.FPrincipal, f =>
+                {
+                    aberta.Start();
+                    new Thread(() =>
+                    {
+                        for (int i = 0; i < 8; i++)
+                        {
+                            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdotool", $"mousemove {300 + i % 2 * 10} 300") { UseShellExecute = false }).WaitForExit();
+                            Thread.Sleep(400);
+                        }
+                    }).Start();
+                }));
+                aberta.Stop();
+                Assert.True(Viu(vistos, "FPrincipal: "), string.Join(" | ", vistos));
+                Assert.False(Viu(vistos, "Backup do Sistema"), string.Join(" | ", vistos));
+                Assert.InRange(aberta.ElapsedMilliseconds, 4000, 30000);
+            }
+            finally
+            {
+                ocioso.Interval = intervalo;
+                ConfiguracaoOperador.idnSolicitadoFechamentoPorInatividade = false;
+            }
+        }
+
         [Fact]
         public void DiagRegistraDesdeOInicio()
         {

@@ -72,88 +72,6 @@ namespace Tests
             Assert.Equal(true, BancoTeste.Escalar("SELECT idnNaoExibirPainelAtividadesOperador FROM OperadorConfiguracoes"));
         }
 
-        // job 9: every command of the classic menus and status bar opens its screen, as a child window where
-        // the handler says so (*); FCobranca shown by cobrançaToolStripMenuItem_Click is a control without a
-        // window, as written, so that command shows nothing
-        [Theory]
-        [InlineData(typeof(FPrincipal), "ucLoginCaixa*")]
-        [InlineData(typeof(FPrincipal4), "ucLoginCaixa")]
-        public void ComandosDosMenus(Type tipo, string caixa)
-        {
-            var esperado = new Dictionary<string, string>
-            {
-                ["gerenciarCadastrosToolStripMenuItem_Click"] = "FCadastros2", ["gerenciarCadastrosToolStripMenuItem1_Click"] = "FCadastrosFinanceiros",
-                ["gerenciarCadastrosToolStripMenuItem2_Click"] = "FCadastrosOrdensDeServicos", ["gerenciarEstoqueToolStripMenuItem_Click"] = "FEstoque",
-                ["consultarParceirosToolStripMenuItem_Click"] = "ucConsParceiro2*", ["equipamentosPorParceiroToolStripMenuItem1_Click"] = "ucRelatorioEquipamentosParceiro*",
-                ["consultarProdutosToolStripMenuItem1_Click"] = "ucConsProduto*", ["etiquetaDeProdutosToolStripMenuItem2_Click"] = "ucGeracaoEtiqueta*",
-                ["emitirNotaToolStripMenuItem_Click"] = "FEmissaoNF", ["consultarNotaToolStripMenuItem_Click"] = "FConsultaNFe",
-                ["enviarNotasPorEmailToolStripMenuItem_Click"] = "ucDadosContador*", ["importarNFeToolStripMenuItem_Click"] = "ucImportarXML*",
-                ["inutilizarNumeraçãoToolStripMenuItem_Click"] = "ucCadInutilizacao*", ["emitirCupomFiscalToolStripMenuItem_Click"] = "ucEmiteCF*",
-                ["configuraçõesToolStripMenuItem1_Click"] = "ucConfiguracaoECF*", ["operaçõesToolStripMenuItem_Click"] = "ucOperacoesCupomFiscal*",
-                ["sintegraToolStripMenuItem1_Click"] = "FGeracaoSintegra", ["pISCOFINSToolStripMenuItem1_Click"] = "FSped", ["relatórioFiscalToolStripMenuItem_Click"] = "FRelatorioNotas",
-                ["mecânicaDeAutomóveisECaminhõesToolStripMenuItem_Click"] = "FOrdemServicoMecanica", ["finalizaçãoEncerramentoDeOrdemDeServiçoToolStripMenuItem_Click"] = "FOrdemServicoEncerramento",
-                ["monitoramentoDeOrdensDeServiçoToolStripMenuItem_Click"] = "FOrdemServicoMonitoramento", ["ordemDeServiçoMaquinasEEquipamentosToolStripMenuItem_Click"] = "FOrdemServicoMaquinasEquipamentos",
-                ["relatórioToolStripMenuItem_Click"] = "ucRelatorioOrdemServico*", ["relatórioDeProdutosEServiçosAlocadosToolStripMenuItem_Click"] = "ucRelatorioEquipamentosRecebidos*",
-                ["emitirCondicionalToolStripMenuItem_Click"] = "ucCondicional*", ["consultarCondicionalToolStripMenuItem_Click"] = "ucConsCondicional*",
-                ["toolStripMenuItem8_Click_2"] = "ucConsultaMovimento*", ["toolStripMenuItem9_Click"] = "ucRelatorioMovimento*",
-                ["cadastrarFaturaToolStripMenuItem_Click"] = "ucCadFatura*", ["consultarFaturasToolStripMenuItem_Click"] = "ucConsFaturas*",
-                ["relatórioDeFaturasToolStripMenuItem_Click"] = "ucRelatorioFaturas*", ["liquidaçãoDeContasToolStripMenuItem_Click"] = "ucFaturaLiquidacao*",
-                ["consultarLiquidaçõesToolStripMenuItem_Click"] = "ucConsLiquidacao*", ["borderôDeCaixaToolStripMenuItem_Click"] = "ucRelBorderoCaixa*",
-                ["fecharCaixaToolStripMenuItem_Click"] = "ucFecharCaixa*", ["relaçãoDeRecebimentosPagamentosToolStripMenuItem_Click"] = "ucRelatorioPagamentoRecebimento*",
-                ["lançamentoDeRecebimentosPagamentosToolStripMenuItem_Click"] = "ucCadFaturaAVista*", ["cobrançaToolStripMenuItem_Click"] = "",
-                ["verCobrançasToolStripMenuItem_Click"] = "FCobranca", ["tbCobranca_ButtonClick"] = "FCobranca*",
-                ["configuraçõesGeraisToolStripMenuItem_Click"] = "FConfiguracao", ["ajudaToolStripMenuItem_Click"] = "FSuporte",
-                ["testeToolStripMenuItem_Click"] = "FTeste*", ["testeToolStripMenuItem_Click_1"] = "FTeste*", ["testeToolStripMenuItem_Click_4"] = "FTesteCadastro*",
-                ["button2_Click"] = "ucLiberaOffline", ["documentosPendentesToolStripMenuItem_Click"] = "ucConsNotasPendentes", ["btCaixaLogado_ButtonClick"] = caixa,
-            };
-            var abertas = new Dictionary<string, string>();
-            NaJanela(tipo, null, j =>
-            {
-                foreach (var h in esperado.Keys)
-                    abertas[h] = string.Join(" + ", Novas(j, () => Chamar(j, h, null, EventArgs.Empty)).Select(d => d.Split(':')[0]));
-            });
-            Assert.Equal(esperado, abertas);
-        }
-
-        // job 10: each read-out of the fiscal printer shown, its configuration printed, the information file written
-        [Theory]
-        [InlineData(typeof(FPrincipal))]
-        [InlineData(typeof(FPrincipal4))]
-        public void MenuDaImpressoraFiscal(Type tipo)
-        {
-            Directory.CreateDirectory(clCupomFiscal.Bematech.PastaDispositivo);
-            string bobina = Path.Combine(clCupomFiscal.Bematech.PastaDispositivo, "bobina.txt");
-            File.WriteAllText(Path.Combine(clCupomFiscal.Bematech.PastaDispositivo, "estado.txt"), string.Join("\n", "numeroSerie=BE091010100011230061", "marca=BEMATECH",
-                "modelo=MP-4000 TH FI", "tipo=ECF-IF", "versaoFirmware=010101", "tipoImpressora=4", "numeroCaixa=3", "numeroCupom=1234", "numeroReducoes=12",
-                "numeroIntervencoes=2", "numeroSubstituicoesProprietario=1", "grandeTotal=98765", "dataHoraUltimaReducao=2024-05-10 23:15:00"));
-            File.Delete(bobina);
-            File.Delete("INFORMACOES_ECF.txt");
-
-            var vistos = NaJanela(tipo, null, j =>
-            {
-                foreach (var h in new[] { "dataMovimentoToolStripMenuItem_Click", "dataHoraReduçãoToolStripMenuItem_Click", "grandeTotalToolStripMenuItem_Click",
-                    "cupomToolStripMenuItem_Click", "intervençõesTécnicasToolStripMenuItem_Click", "reduçõesToolStripMenuItem_Click", "sérieToolStripMenuItem_Click",
-                    "substituiçõesProprietárioToolStripMenuItem_Click", "caixaToolStripMenuItem1_Click", "tipoImpressoraToolStripMenuItem_Click",
-                    "versãoFirmwareToolStripMenuItem_Click", "marcaModeloTipoToolStripMenuItem_Click", "imprimeConfiguraçãoToolStripMenuItem_Click",
-                    "gerarArquivoInformaçõesToolStripMenuItem_Click" })
-                    Chamar(j, h, null, EventArgs.Empty);
-            }).Select(v => Regex.Replace(v, @"\s+", " ").Trim()).ToList();
-
-            Assert.Equal(new[]
-            {
-                "Data Movimento: Data do Movimento: " + DateTime.Now.ToString("ddMMyy"), "Data/Hora Última Redução: Data/Hora da redução: 100524 - 231500",
-                "Grande Total: Grande Total: 000000000000098765", "Número Cupom: Numero do Cupom: 001234", "Número Intervenções: Numero de Intervenções: 0002",
-                "Número Reduções: Número de Reduções: 0012", "Número Serie: Número de Serie: BE091010100011230061",
-                "Substituições Proprietário: Número de Substituições de Proprietário: 0001", "Número Caixa: Número do caixa: 0003",
-                "Tipo Impressora: Impressora fiscal, presenter, cutter.", "Versão Firmware: Versão do Firmware: 010101",
-                "Marca/Modelo/Tipo ECF: Marca: BEMATECH Modelo: MP-4000 TH FI Tipo: ECF-IF", ": Arquivo Gerado na pasta: INFORMACOES_ECF.txt"
-            }, vistos.Where(v => !v.StartsWith("FLiberacao") && !v.StartsWith(tipo.Name) && v != "Form:"));
-            Assert.Contains("CONFIGURAÇÕES DA IMPRESSORA", File.ReadAllText(bobina));
-            var info = Regex.Replace(File.ReadAllText("INFORMACOES_ECF.txt"), @"[ \t]+(\r?\n)", "$1");
-            Assert.Equal("Número Série: BE091010100011230061\nMarca: BEMATECH\nModelo: MP-4000 TH FI\nTipo: ECF-IF\nVersão Firmware: 010101\n" +
-                "Número Substituições Proprietário: 0001\nNúmero Caixa: 0003\nGrande Total: 000000000000098765\n", info.Replace("\r\n", "\n"));
-        }
-
         // job 11: Ctrl/Alt + letter opens the screen of Telas with those keys, Ctrl+F1 the stock lookup, Ctrl+F2 the
         // fiscal documents, Ctrl+Shift+Alt+O the list of the screens of Cadastros.dll and then the one chosen
         [Theory]
@@ -320,24 +238,6 @@ namespace Tests
             Assert.Equal(notas.Keys.Except(new[] { "NF-e rejeitada", "NFS-e link", "NFS-e BETHA" }), impressas);
         }
 
-        // job 14: a close asked for inactivity skips the exit question and the backup reminder
-        [Theory]
-        [InlineData(typeof(FPrincipal))]
-        [InlineData(typeof(FPrincipalNovo))]
-        public void FechamentoPorInatividade(Type tipo)
-        {
-            string atualizador = Atualizador();
-            var vistos = NaJanela(tipo, () => ConfiguracoesNovo.GravarParametro("caminhoAtualizador", atualizador), j =>
-            {
-                Chamar(j, "simpleButton1_Click", null, EventArgs.Empty);
-                ConfiguracaoOperador.idnSolicitadoFechamentoPorInatividade = true;
-                Fechar(j, atualizador);
-                Assert.True(j.IsDisposed);
-            });
-            Assert.DoesNotContain(vistos, v => v.StartsWith("Fechar Sistema?") || v.StartsWith("Backup do Sistema"));
-            Assert.False(File.Exists(Path.Combine(Path.GetDirectoryName(atualizador), "executado.txt")));
-        }
-
         // job 14: closing asks for confirmation while other screens are open (No keeps the window), then offers
         // the backup, whose Yes starts the configured updater
         [Theory]
@@ -409,7 +309,7 @@ namespace Tests
             var timer = new System.Windows.Forms.Timer { Interval = 40 };
             timer.Tick += (s, e) =>
             {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => !antes.Contains(f) && f.Visible && !(f is AlertForm) && f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance) == null).ToList())
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => !antes.Contains(f) && f.Visible && !Ui.Embutida(f) && !(f is AlertForm) && f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance) == null).ToList())
                 {
                     antes.Add(f);
                     vistas.Add(Descrever(f));

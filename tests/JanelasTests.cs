@@ -47,6 +47,7 @@ namespace Tests
                 // the windows stay subscribed to the session's static events
                 foreach (var f in typeof(ConfiguracaoOperador).GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)))
                     f.SetValue(null, null);
+                typeof(Cadastros.BarraAtalhos).GetField("AtalhoClicado", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             }
         }
 
@@ -105,7 +106,7 @@ namespace Tests
         }
 
         // 2. The menu from the database, with the group's block greyed; a menu item opens its screen in the window (an
-        // MDI child, or a tab in FPrincipalNovo), maximized as the operator prefers, once, and counts the opening
+        // MDI child, or a tab in FPrincipalNovo), maximized as the operator prefers, once, and counts the opening; its own "Fechar" closes only it
         [Theory]
         [InlineData("FPrincipal", "ucConsOperador: Operadores")]
         [InlineData("FPrincipalNovo", "ucConsOperador: 1 - Operadores")]
@@ -117,7 +118,7 @@ namespace Tests
             ConfiguracoesNovo.GravarParametro("idnAbrirTelasMaximizadas", true);
             string[] abertas = null;
             object[] itens = null;
-            NaJanela(janela, j =>
+            var vistos = NaJanela(janela, j =>
             {
                 var menu = (MenuStrip)j.Controls["mnPrincipal"];
                 var cadastros = ((ToolStripMenuItem)menu.Items[0]).DropDownItems.Cast<ToolStripItem>().ToList();
@@ -127,9 +128,15 @@ namespace Tests
                 abertas = Abertas(j);
                 if (!(j is VallaRel.FPrincipalNovo)) Assert.Equal(FormWindowState.Maximized, j.MdiChildren[0].WindowState);
                 Esperar(() => Convert.ToInt32(BancoTeste.Escalar("SELECT qtdVezesAberta FROM Telas WHERE id = 3")) == 1);
+                // the screen's own "Fechar" closes its window or tab, not the main window
+                Ui.Clicar(Ui.Achar<Cadastros.ucConsOperador>(j), "Fechar");
+                Esperar(() => Abertas(j).Length == 0);
+                Assert.Empty(Abertas(j));
+                Assert.False(j.IsDisposed);
             });
             Assert.Equal(new object[] { 5, false }, itens);
             Assert.Equal(new[] { aberta }, abertas);
+            Assert.DoesNotContain(vistos, v => v.StartsWith("Fechar Sistema?"));
             Assert.Equal(DateTime.Today, ((DateTime)BancoTeste.Escalar("SELECT dataUltimaAbertura FROM Telas WHERE id = 3")).Date);
         }
 
@@ -232,9 +239,11 @@ namespace Tests
                 barras.Add(Barra(j));
                 Ui.Clicar(j.Controls["pnTopoAtalhos"], "Operadores");
                 abertas = Abertas(j);
-                Chamar(j, "criarNovoAtalhoToolStripMenuItem_Click", null, EventArgs.Empty);
+                // the bar's context menu: "Criar novo atalho", then "Gerenciar Painel"
+                Func<string, ToolStripItem> menu = texto => j.Controls["pnTopoAtalhos"].ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == texto);
+                menu("Criar novo atalho").PerformClick();
                 barras.Add(Barra(j));
-                Chamar(j, "excluirToolStripMenuItem_Click", null, EventArgs.Empty);
+                menu("Gerenciar Painel").PerformClick();
                 barras.Add(Barra(j));
             }, Resposta.Tipo<Cadastros.ucMenuAtivo>(uc =>
             {
@@ -294,7 +303,7 @@ namespace Tests
                 abertas = Abertas(j);
             }, Resposta.Titulo("Pesquisar Telas", f =>
             {
-                Ui.Achar<TextBox>(f).Text = "p";
+                ((TextBox)f.ActiveControl).Text = "p";
                 listadas = Ui.Achar<ListBox>(f).Items.Cast<Telas>().Select(t => t.descricao).ToArray();
                 Ui.Achar<ListBox>(f).SelectedIndex = 2;
                 typeof(Control).GetMethod("OnKeyDown", Privado).Invoke(f, new object[] { new KeyEventArgs(Keys.Enter) });

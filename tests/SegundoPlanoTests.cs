@@ -171,8 +171,12 @@ namespace Tests
 
         // ---- 3. Automatic printing of documents ----
 
-        [Fact]
-        public void DocumentoAutorizadoHojeNestaMaquinaImprimeUmaVez()
+        // each main window's printing timer runs from its start: today's document of this machine is printed once
+        [Theory]
+        [InlineData("FPrincipal")]
+        [InlineData("FPrincipalNovo")]
+        [InlineData("FPrincipal4")]
+        public void DocumentoAutorizadoHojeNestaMaquinaImprimeUmaVez(string tipo)
         {
             Banco();
             string sql = "INSERT INTO notafiscal (idnEmiteNFCe, nfeCstat, idnDocumentoEmitido, dataAtualizacaoStatusNota, nomeComputadorEmissao, terminalServerSessionName) VALUES (1, @p0, 1, @p1, @p2, @p3)";
@@ -181,12 +185,14 @@ namespace Tests
             BancoTeste.Executar(sql, 100, DateTime.Now.AddDays(-1), Environment.MachineName, null);
             BancoTeste.Executar(sql, 100, DateTime.Now, Environment.MachineName, "RDP-Tcp#3");
             BancoTeste.Executar(sql, 539, DateTime.Now, Environment.MachineName, null);
-            var vistos = NaJanela<VallaRel.FPrincipal4>(janela =>
+            Action<Form> teste = janela =>
             {
-                Disparar(janela, "ImpressaoDoctos");
-                Disparar(janela, "ImpressaoDoctos");
+                Esperar(() => Valor("SELECT idnImpresso FROM notafiscal WHERE id = 1") is bool b && b);
                 Assert.True(Campo<Timer>(janela, "tmImpressaoDoctos").Enabled);
-            }, Resposta.Titulo("DANFENFCe", f => f.Close()));
+            };
+            var resposta = Resposta.Titulo("DANFENFCe", f => f.Close());
+            var vistos = tipo == "FPrincipal" ? NaJanela<VallaRel.FPrincipal>(teste, resposta)
+                : tipo == "FPrincipalNovo" ? NaJanela<VallaRel.FPrincipalNovo>(teste, resposta) : NaJanela<VallaRel.FPrincipal4>(teste, resposta);
             Assert.Single(vistos, "Form: DANFENFCe");
             Assert.Equal("1", string.Join(",", Enumerable.Range(1, 5).Where(id => Valor("SELECT idnImpresso FROM notafiscal WHERE id = @p0", id) is bool b && b)));
         }

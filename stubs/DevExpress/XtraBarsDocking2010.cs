@@ -255,8 +255,22 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
                 f.FormClosed += (s, e) => Remover(doc);
             }
             control.Dock = DockStyle.Fill;
-            pagina.Controls.Add(control);
-            if (control is DockPanel painel) painel.Hospedar(() => Remover(doc), () => { if (abas != null && pagina.Parent == abas) abas.SelectedTab = pagina; });
+            if (control is DockPanel painel)
+            {
+                // a panel's screen lives in a document window of its own: closing that window (FindForm().Close())
+                // closes only the tab
+                var janela = new Form { TopLevel = false, FormBorderStyle = FormBorderStyle.None, Dock = DockStyle.Fill, Visible = true };
+                janela.FormClosing += (s, e) =>
+                {
+                    if (e.CloseReason != CloseReason.UserClosing) return;
+                    e.Cancel = true;
+                    janela.BeginInvoke((Action)(() => { if (!painel.IsDisposed) painel.Fechar(); }));
+                };
+                janela.Controls.Add(control);
+                pagina.Controls.Add(janela);
+                painel.Hospedar(() => Remover(doc), () => { if (abas != null && pagina.Parent == abas) abas.SelectedTab = pagina; });
+            }
+            else pagina.Controls.Add(control);
             documentos.Add(doc);
             abas.TabPages.Add(pagina);
             abas.SelectedTab = pagina;
@@ -276,7 +290,7 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
         private void Remover(BaseDocument doc)
         {
             if (!documentos.Remove(doc)) return;
-            doc.Pagina.Controls.Remove(doc.Control);
+            doc.Control.Parent?.Controls.Remove(doc.Control);
             abas.TabPages.Remove(doc.Pagina);
             doc.Pagina.Dispose();
             if (abas.TabPages.Count == 0) abas.Parent?.Controls.Remove(abas);

@@ -57,7 +57,7 @@ namespace Tests
                 try { abertas = Application.OpenForms.Cast<Form>().ToArray(); } catch { continue; }
                 foreach (var f in abertas.AsEnumerable().Reverse())
                 {
-                    if (tratados.Contains(f) || !f.IsHandleCreated || !f.Visible) continue;
+                    if (tratados.Contains(f) || !f.IsHandleCreated || !f.Visible || Embutida(f)) continue;
                     tratados.Add(f);
                     var texto = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) as string;
                     lock (vistos) vistos.Add(texto != null ? f.Text + ": " + texto : f.GetType().Name + ": " + f.Text);
@@ -77,6 +77,9 @@ namespace Tests
             if (erro != null) throw new Exception("falhou; janelas vistas: " + string.Join(" | ", vistos), erro);
             return vistos;
         }
+
+        // a form inside a control (a tab's document window) is part of its window, not a window of its own
+        public static bool Embutida(Form f) => !f.TopLevel && f.MdiParent == null;
 
         public static T Achar<T>(Control raiz, string nome = null) where T : Control
             => Todos(raiz).OfType<T>().FirstOrDefault(c => nome == null || c.Name == nome || c.Text == nome);
