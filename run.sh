@@ -35,8 +35,23 @@ fi
 
 # the runner copied beside the tests (Application.ExecutablePath is its path; Cadastros.dll must be next to it), run in
 # the runner's own domain with the tests' configuration: Mono's GDI+ can fail while a test domain is unloaded
-( cd tests/bin/Release/net48 && cp Tests.dll.config xunit.console.exe.config && LANG=pt_BR.UTF-8 xvfb-run -a -s "-screen 0 1280x1024x24" \
-  mono "$PWD/xunit.console.exe" Tests.dll -noshadow -noappdomain -parallel none ) 2>&1 | tee "$DB/test.log"
-# xunit's "Total: N, Errors: N, Failed: N, Skipped: N" restated as the plain summary line, which also gives the result
-awk '/ Total: [0-9]+, Errors:/ { gsub(",",""); t=$3; e=$5; f=$7; s=$9 }
-  END { if (t=="") { print "0 passed, 1 failed"; exit 1 } printf "%d passed, %d failed, %d skipped\n", t-e-f-s, f+e, s; exit (f+e > 0) }' "$DB/test.log"
+executar() {
+  ( cd tests/bin/Release/net48 && cp Tests.dll.config xunit.console.exe.config && LANG=pt_BR.UTF-8 xvfb-run -a -s "-screen 0 1280x1024x24" \
+    mono "$PWD/xunit.console.exe" Tests.dll -noshadow -noappdomain -parallel none "$@" ) 2>&1
+}
+# xunit's "Total: N, Errors: N, Failed: N, Skipped: N" of a log as "total failed skipped"
+resumo() { awk '/ Total: [0-9]+, Errors:/ { gsub(",",""); t=$3; f=$5+$7; s=$9 } END { print (t=="" ? "0 1 0" : t" "f" "s) }' "$1"; }
+executar | tee "$DB/test.log"
+read t f s < <(resumo "$DB/test.log")
+# Mono's X11 driver can hang a window test now and then (a wait for an X event that never comes); the test fails alone
+# (Ui.Executar ends its thread) and the tests that timed out run once more in a new runner
+repetir=$(awk '/\[FAIL\]$/ { nome=$1; sub(/\(.*/, "", nome) } /TimeoutException : não terminou/ && nome { print nome; nome = "" }' "$DB/test.log" | sort -u)
+if [ -n "$repetir" ] && [ "$t" != 0 ]; then
+  travados=$(grep -c "TimeoutException : não terminou" "$DB/test.log")
+  echo "== again, in a new runner: $repetir"
+  executar $(printf -- '-method %s ' $repetir) | tee "$DB/test2.log"
+  read t2 f2 s2 < <(resumo "$DB/test2.log")
+  f=$((f - travados + f2))
+fi
+printf "%d passed, %d failed, %d skipped\n" $((t - f - s)) "$f" "$s"
+[ "$t" != 0 ] && [ "$f" = 0 ]

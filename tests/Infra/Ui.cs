@@ -71,7 +71,9 @@ namespace Tests
             if (!fim)
             {
                 foreach (var f in Application.OpenForms.Cast<Form>().ToArray()) try { f.BeginInvoke((Action)f.Close); } catch { }
-                t.Join(5000);
+                // a thread still stuck (in a wait of the X driver that holds its lock) is ended, so that it does not
+                // block the windows of the next tests
+                if (!t.Join(5000)) { t.Abort(); t.Join(5000); }
                 throw new TimeoutException("não terminou; janelas vistas: " + string.Join(" | ", vistos));
             }
             if (erro != null) throw new Exception("falhou; janelas vistas: " + string.Join(" | ", vistos), erro);
