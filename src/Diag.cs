@@ -21,6 +21,7 @@ namespace VallaRel
         private static string _logDir;
         private static string _logFile;
         private static bool _firstChanceEnabled;
+        [ThreadStatic] private static bool _inFirstChance;
 
         /// <summary>
         /// Call once, before any window is created: SetUnhandledExceptionMode throws after the
@@ -97,8 +98,12 @@ namespace VallaRel
                 {
                     // Fires for every throw, including caught ones. The filter matches by type
                     // name, so subclasses such as TaskCanceledException are still logged.
-                    if (ShouldIgnoreFirstChance(e.Exception)) return;
-                    Log("[1stChance] " + e.Exception.GetType().FullName + ": " + e.Exception.Message);
+                    // A failed write raises its own first-chance event on this thread: it is not
+                    // logged again.
+                    if (_inFirstChance || ShouldIgnoreFirstChance(e.Exception)) return;
+                    _inFirstChance = true;
+                    try { Log("[1stChance] " + e.Exception.GetType().FullName + ": " + e.Exception.Message); }
+                    finally { _inFirstChance = false; }
                 };
             }
 

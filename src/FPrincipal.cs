@@ -193,18 +193,17 @@ namespace VallaRel
 
                     foreach (ProdutoEstoqueMinimoAviso av in avisosConfigurados)
                     {
-                        // The key is built from idFilial alone, so only one active aviso per
-                        // filial can be scheduled. Quartz rejects a second job whose key already
-                        // exists.
+                        // The key is built from the aviso's id, so each active aviso gets its own
+                        // job, even several for one filial.
                         IJobDetail job = JobBuilder.Create<VallaRel.Quartz.JobEstoqueAbaixoMinimo>()
-                            .WithIdentity("myJob" + av.idFilial.ToString(), "group1")
+                            .WithIdentity("myJob" + av.id.ToString(), "group1")
                             .UsingJobData("idParametro", av.id)
                             .Build();
 
                         // Fires at once and then every 24 hours for as long as the process runs.
                         // The interval is counted from the start, not from the time of day.
                         ITrigger trigger = TriggerBuilder.Create()
-                            .WithIdentity("myTrigger" + av.idFilial.ToString(), "group1")
+                            .WithIdentity("myTrigger" + av.id.ToString(), "group1")
                             .StartAt(DateTime.UtcNow)
                             .WithSimpleSchedule(x => x
                                 .WithIntervalInHours(24)
@@ -752,6 +751,7 @@ namespace VallaRel
                         papel = modelo.ConfiguracaoPapelParede.Where(c => !c.idFilial.HasValue && !c.idOperador.HasValue).FirstOrDefault();
                 }
             }
+            modelo.Dispose();
 
             if (papel == null)
             {
@@ -846,12 +846,13 @@ namespace VallaRel
 
             ConfiguracaoPapelParede configuracaoPapelParede = new ConfiguracaoPapelParede();
             if (File.Exists(Componentes.Properties.Settings.Default.caminhoArquivoPapelParede))
-                configuracaoPapelParede.imagem = Funcoes.ImageToByteArray(Image.FromFile(Componentes.Properties.Settings.Default.caminhoArquivoPapelParede));
+                using (Image imagem = Image.FromFile(Componentes.Properties.Settings.Default.caminhoArquivoPapelParede)) configuracaoPapelParede.imagem = Funcoes.ImageToByteArray(imagem);
             // Upper-cased so that it matches the CENTER, STRETCH and ZOOM cases in
             // carregaPapelParede.
             configuracaoPapelParede.modoExibicao = Componentes.Properties.Settings.Default.modoExibicaoPapelParede.ToUpper();
             modelo.AddToConfiguracaoPapelParede(configuracaoPapelParede);
             modelo.SaveChanges();
+            modelo.Dispose();
             this.carregaPapelParede(ConfiguracaoOperador.OperadorLogado.id, ConfiguracaoOperador.EmitenteLogado.id, null);
         }
 
@@ -2308,14 +2309,18 @@ namespace VallaRel
                 if ((ConfiguracaoOperador.OperadorLogado == null) || (ConfiguracaoOperador.OperadorLogado.id == 999))
                     return;
 
-                List<AutorizacaoSupervisor> autorizacoes = modelo.AutorizacaoSupervisor
-                    .Where(c => c.idnAnalisando == false && c.idnResposta == null
-                        && (c.idOperadorAutorizar == ConfiguracaoOperador.OperadorLogado.id || !c.idOperadorAutorizar.HasValue))
-                    .ToList();
-                if (autorizacoes.Count > 0)
-                    e.Result = autorizacoes;
-                else
-                    e.Result = null;
+                // A context of its own: the form's modelo is used by the UI thread meanwhile.
+                using (VallaRelOnlineEntities db = new VallaRelOnlineEntities())
+                {
+                    List<AutorizacaoSupervisor> autorizacoes = db.AutorizacaoSupervisor
+                        .Where(c => c.idnAnalisando == false && c.idnResposta == null
+                            && (c.idOperadorAutorizar == ConfiguracaoOperador.OperadorLogado.id || !c.idOperadorAutorizar.HasValue))
+                        .ToList();
+                    if (autorizacoes.Count > 0)
+                        e.Result = autorizacoes;
+                    else
+                        e.Result = null;
+                }
             }
             catch (Exception)
             {
@@ -2714,7 +2719,7 @@ namespace VallaRel
                                         if (statusErro != null)
                                         {
                                             statusErro.dataEnvio = DateTime.Now;
-                                            statusErro.idnErroStatus = false;
+                                            statusErro.idnErroStatus = true;
                                             statusErro.idnMensagemStatus = sberro.ToString();
 
                                             modelo.ApplyCurrentValues(statusErro.EntityKey.EntitySetName, statusErro);

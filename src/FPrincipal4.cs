@@ -5,7 +5,7 @@
  * and operator and cash buttons. Each background check pairs a timer with a BackgroundWorker: the
  * tick starts the worker only when it is idle, DoWork puts a list or the caught exception in
  * Result, and RunWorkerCompleted alerts or prints on the UI thread and re-arms the timer. The
- * form-wide modelo context is shared by UI handlers and some workers.
+ * form-wide modelo context is used on the UI thread alone; workers open their own.
  */
 using BancoDados;
 using Cadastros;
@@ -360,6 +360,8 @@ namespace VallaRel
             btnSelecionarPapelParede.Visible = true;
             btnSelecionarPapelParede.Text = "Alterar Papel Parede";
             btnSelecionarPapelParede.ForeColor = System.Drawing.Color.Black;
+            // The image replaced below is disposed at the end, which also frees its file.
+            Image anterior = this.BackgroundImage;
 
             // The saved setting decides the image. A configured file that does not exist falls
             // back to a random built-in wallpaper.
@@ -427,6 +429,7 @@ namespace VallaRel
             }
             else //nao exibe papel de parede
                 this.BackgroundImage = null;
+            if (anterior != this.BackgroundImage) anterior?.Dispose();
         }
 
         private void gerarMenu()
@@ -1162,14 +1165,15 @@ namespace VallaRel
             {
                 e.SuppressKeyPress = true;//Bloqueia o F10 nos botões
             }
-            // Ctrl+Q opens the shortcut search for the logged operator's id and is marked handled,
+            // Ctrl+Q opens the shortcut search for the logged operator's id (0 with nobody logged
+            // in: the screen picked then asks for a login) and is marked handled,
             // so the focused control never sees it. Because it sits in the if branch, it also
             // never reaches the Telas lookup below.
             if (e.KeyCode == Keys.Q && e.Modifiers == Keys.Control)
             {
                 e.Handled = true;
                 e.SuppressKeyPress = true;
-                BarraAtalhos.AtivarPesquisa(this, BancoDados.ConfiguracaoOperador.OperadorLogado.id);
+                BarraAtalhos.AtivarPesquisa(this, BancoDados.ConfiguracaoOperador.OperadorLogado?.id ?? 0);
             }
             else
             {
@@ -1902,13 +1906,17 @@ namespace VallaRel
         {
             try
             {
-                // Runs on a worker thread through the shared modelo. It returns requests that
-                // nobody is analysing and nobody has answered, or null when there are none.
-                var lista = modelo.AutorizacaoSupervisor.Where(c => c.idnAnalisando == false && c.idnResposta == null).ToList();
-                if (lista.Count > 0)
-                    e.Result = lista;
-                else
-                    e.Result = null;
+                // Runs on a worker thread through a context of its own, as the UI thread uses the
+                // shared modelo meanwhile. It returns requests that nobody is analysing and nobody
+                // has answered, or null when there are none.
+                using (VallaRelOnlineEntities db = new VallaRelOnlineEntities())
+                {
+                    var lista = db.AutorizacaoSupervisor.Where(c => c.idnAnalisando == false && c.idnResposta == null).ToList();
+                    if (lista.Count > 0)
+                        e.Result = lista;
+                    else
+                        e.Result = null;
+                }
             }
             catch (Exception)
             {
@@ -1922,8 +1930,9 @@ namespace VallaRel
                 var lista = new List<AutorizacaoSupervisor>();
                 // A null result, whether there are no requests or an error occurred, hides an
                 // active tooltip; otherwise every request is checked in turn.
+                // The requests are taken again through modelo, on this thread, for the refresh below.
                 if (e.Result != null)
-                    lista.AddRange(e.Result as List<AutorizacaoSupervisor>);
+                    lista.AddRange((e.Result as List<AutorizacaoSupervisor>).Select(r => modelo.AutorizacaoSupervisor.First(c => c.id == r.id)));
                 else if (toolTipAutorizacaoSupervisor.Active)
                     toolTipAutorizacaoSupervisor.HideHintCore();
 

@@ -253,18 +253,18 @@ namespace VallaRel
 
                     foreach (var av in avisosConfigurados)
                     {
-                        // Job and trigger names are keyed by idFilial, so there can be only one
-                        // active aviso per filial. The aviso's own id reaches the job as
+                        // Job and trigger names are keyed by the aviso's id, so several active
+                        // avisos of one filial each get a job. The id reaches the job as
                         // "idParametro".
                         IJobDetail job = JobBuilder.Create<JobEstoqueAbaixoMinimo>()
-                                                   .WithIdentity("myJob" + av.idFilial.ToString(), "group1")
+                                                   .WithIdentity("myJob" + av.id.ToString(), "group1")
                                                    .UsingJobData("idParametro", av.id)
                                                    .Build();
 
                         // The check first fires right away and then every 24 hours for as long as
                         // the process runs.
                         ITrigger trigger = TriggerBuilder.Create()
-                                                           .WithIdentity("myTrigger" + av.idFilial.ToString(), "group1")
+                                                           .WithIdentity("myTrigger" + av.id.ToString(), "group1")
                                                            .StartAt(DateTime.UtcNow)
                                                            .WithSimpleSchedule(x => x
                                                                .WithIntervalInHours(24)
@@ -888,6 +888,7 @@ namespace VallaRel
                         pp = db.ConfiguracaoPapelParede.Where(c => c.idFilial == null && c.idOperador == null).FirstOrDefault();
                 }
             }
+            db.Dispose();
 
 
             if (pp == null)
@@ -982,7 +983,7 @@ namespace VallaRel
             // The image comes from the local settings path. If the file is missing, the record is
             // saved without an image and the stock wallpapers are used instead.
             if (System.IO.File.Exists(Componentes.Properties.Settings.Default.caminhoArquivoPapelParede))
-                pp.imagem = Funcoes.ImageToByteArray(Image.FromFile(Componentes.Properties.Settings.Default.caminhoArquivoPapelParede));
+                using (Image imagem = Image.FromFile(Componentes.Properties.Settings.Default.caminhoArquivoPapelParede)) pp.imagem = Funcoes.ImageToByteArray(imagem);
 
             // The mode is upper-cased so a setting like "Stretch" matches the "STRETCH" case used
             // when loading.
@@ -990,6 +991,7 @@ namespace VallaRel
 
             db.AddToConfiguracaoPapelParede(pp);
             db.SaveChanges();
+            db.Dispose();
 
             carregaPapelParede(BancoDados.ConfiguracaoOperador.OperadorLogado.id, BancoDados.ConfiguracaoOperador.EmitenteLogado.id, null);
         }
@@ -1704,12 +1706,13 @@ namespace VallaRel
                 e.SuppressKeyPress = true;
             }
 
-            // Ctrl+Q reads OperadorLogado.id directly, so it needs someone to be logged in.
+            // Ctrl+Q searches with the logged operator's id, or 0 with nobody logged in: the screen
+            // picked then asks for a login.
             if (e.KeyCode == Keys.Q && e.Modifiers == Keys.Control)
             {
                 e.Handled = true;
                 e.SuppressKeyPress = true;
-                Cadastros.BarraAtalhos.AtivarPesquisa(this, BancoDados.ConfiguracaoOperador.OperadorLogado.id);
+                Cadastros.BarraAtalhos.AtivarPesquisa(this, BancoDados.ConfiguracaoOperador.OperadorLogado?.id ?? 0);
             }
             else
             {
@@ -2387,7 +2390,7 @@ namespace VallaRel
                                             if (ecsErr != null)
                                             {
                                                 ecsErr.dataEnvio = DateTime.Now;
-                                                ecsErr.idnErroStatus = false;
+                                                ecsErr.idnErroStatus = true;
                                                 ecsErr.idnMensagemStatus = errorMessage.ToString();
                                                 dbErro.EnvioDadosContadorStatus.ApplyCurrentValues(ecsErr);
                                                 dbErro.SaveChanges();

@@ -53,7 +53,7 @@ namespace VallaRel
         {
             string propriedadePadrao = propriedade;
             object objetoBinding = null;
-            bool formatacaoHabilitada = true;
+            bool formatacaoHabilitada = false;
             if (controle is TryNumericUpDown | formatar)
                 formatacaoHabilitada = true;
 
@@ -116,7 +116,9 @@ namespace VallaRel
             prompt.Controls.Add(confirmation);
             prompt.Controls.Add(textLabel);
             prompt.ShowDialog();
-            return textBox.Text;
+            string senha = textBox.Text;
+            prompt.Dispose();
+            return senha;
         }
         public static bool validarRegularExpression(string strValidar, string strRegularExpression)
 
@@ -197,7 +199,7 @@ namespace VallaRel
                             // incrementa a quantidade de vezes aberta da tela
                             try
                             {
-                                telaBanco.qtdVezesAberta = telaBanco.qtdVezesAberta + 1;
+                                telaBanco.qtdVezesAberta = (telaBanco.qtdVezesAberta ?? 0) + 1;
                                 telaBanco.dataUltimaAbertura = DateTime.Now;
                                 dc.ApplyCurrentValues(telaBanco.EntityKey.EntitySetName, telaBanco);
                                 dc.SaveChanges();
@@ -1115,6 +1117,7 @@ namespace VallaRel
             controle.Dock = DockStyle.Fill;
             formLogin.Controls.Add(controle);
             formLogin.ShowDialog();
+            formLogin.Dispose();
 
             // se operador logado esta com perfil de abrir CAIXA no Login
             if (ConfiguracaoOperador.OperadorLogado != null)
@@ -1985,6 +1988,7 @@ namespace VallaRel
                     if (strMotorista.Length > 12)
                         strMotorista += " / ";
                     strMotorista += "Nome: " + motorista.nome + " - CPF: " + Funcoes.FormatarCPFCNPJ(motorista.cpf);
+                    cont++;
                 }
 
                 List<cteMrVeiculos> lVeiculos = dc.cteMrVeiculos.Where(c => c.idModalRodoviario == modalRodoviario.id).ToList();
@@ -2008,11 +2012,13 @@ namespace VallaRel
 
                     if (veiculo.tipoPropriedade == "T")
                         strVeiculo += " - Proprietário: " + veiculo.propNome + " - CNPJ/CPF: " + Funcoes.FormatarCPFCNPJ(veiculo.propCpfCnpj);
+                    cont++;
                 }
 
                 r.report.SetParameterValue("Motoristas", strMotorista);
                 r.report.SetParameterValue("Veiculos", strVeiculo);
             }
+            dc.Dispose();
 
             r.report.SetParameterValue("idNotaFiscal", nf.id);
             r.report.Prepare();
@@ -2167,7 +2173,9 @@ namespace VallaRel
 
             }
 
-            System.Windows.Forms.Control[] controleFocus = form.Controls.Find(regrasVioladas.FirstOrDefault().NomeComponente, true);
+            // The focus goes to the first rule that names a control, as the loop above skips the others.
+            RegraViolada regraFoco = regrasVioladas.FirstOrDefault(c => !string.IsNullOrEmpty(c.NomeComponente));
+            System.Windows.Forms.Control[] controleFocus = regraFoco == null ? new System.Windows.Forms.Control[0] : form.Controls.Find(regraFoco.NomeComponente, true);
             if (controleFocus.Count() > 0)
             {
                 if (controleFocus[0] is System.Windows.Forms.TextBox)
@@ -2460,11 +2468,13 @@ namespace VallaRel
         public static void defineEnviaEmail()
         {
             Thread.Sleep(20000);
-            VallaRelOnlineEntities dc = new VallaRelOnlineEntities();
-            notafiscal nf = dc.notafiscal.Where(c => c.id == ultimaNFeEmitida.id).FirstOrDefault();
-            nf.idnEmail = false;
-            dc.ApplyCurrentValues(nf.EntityKey.EntitySetName, nf);
-            dc.SaveChanges();
+            using (VallaRelOnlineEntities dc = new VallaRelOnlineEntities())
+            {
+                notafiscal nf = dc.notafiscal.Where(c => c.id == ultimaNFeEmitida.id).FirstOrDefault();
+                nf.idnEmail = false;
+                dc.ApplyCurrentValues(nf.EntityKey.EntitySetName, nf);
+                dc.SaveChanges();
+            }
         }
 
         private static void timerArquivo()
@@ -2507,7 +2517,9 @@ namespace VallaRel
                 }
             }
 
-            System.Windows.Forms.Control[] controleFocus = form.Controls.Find(regrasVioladas.FirstOrDefault().NomeComponente, true);
+            // The focus goes to the first rule that names a control, as the loop above skips the others.
+            RegraViolada regraFoco = regrasVioladas.FirstOrDefault(c => !string.IsNullOrEmpty(c.NomeComponente));
+            System.Windows.Forms.Control[] controleFocus = regraFoco == null ? new System.Windows.Forms.Control[0] : form.Controls.Find(regraFoco.NomeComponente, true);
             if (controleFocus.Count() > 0)
             {
                 if (controleFocus[0] is System.Windows.Forms.TextBox)
@@ -2883,6 +2895,9 @@ namespace VallaRel
         }
 
         #region HardwareUsage
+        // Kept between snapshots: a counter's first NextValue is always 0, later ones give the use since the previous one.
+        private static PerformanceCounter cpuCounter;
+
         public static void SalvarInfosModoDebug(DockManager dockManager=null)
         {
             try
@@ -2892,7 +2907,8 @@ namespace VallaRel
                 Process currentProcess = Process.GetCurrentProcess();
                 currentProcess.Refresh();
 
-                PerformanceCounter cpuCounter = new PerformanceCounter("Processor", "% Processor Time", "_Total");
+                if (cpuCounter == null)
+                    cpuCounter = new PerformanceCounter("Processor", "% Processor Time", "_Total");
 
                 CommaDelimitedStringCollection lTelas = new CommaDelimitedStringCollection();
 
@@ -2975,10 +2991,8 @@ namespace VallaRel
         {
             try
             {
-                using (MemoryStream ms = new MemoryStream(byteArrayIn))
-                {
-                    return Image.FromStream(ms);
-                }
+                // The stream is left open: the image reads from it for as long as it is used.
+                return Image.FromStream(new MemoryStream(byteArrayIn));
             }
             catch
             {

@@ -331,7 +331,7 @@ namespace VallaRel
                             }
                         }
 
-                        subMenu.Text = menuTela.descricao;
+                        subMenu.Text = string.IsNullOrWhiteSpace(menuTela.descricao) ? tela.descricao : menuTela.descricao;
 
                         menuAcessoRapido.Elements.Add(subMenu);
                     }
@@ -540,7 +540,7 @@ namespace VallaRel
                                 banco.SaveChanges();
                             }
                         }
-                        Funcoes.AbrirTela(menuItem.Telas.controle, menuItem.descricao, mdiParent, false, maximizar, dockManager, documentManager);
+                        Funcoes.AbrirTela(menuItem.Telas.controle, string.IsNullOrWhiteSpace(menuItem.descricao) ? menuItem.Telas.descricao : menuItem.descricao, mdiParent, false, maximizar, dockManager, documentManager);
                     }
                 }
             }

@@ -357,7 +357,7 @@ namespace VallaRel
                         }
                     }
 
-                    tsMenu.Text = menuItem.descricao;
+                    tsMenu.Text = string.IsNullOrWhiteSpace(menuItem.descricao) ? menuConsultado.descricao : menuItem.descricao;
 
                     grupoAcessoRapido.Elements.Add(tsMenu);
 
@@ -592,9 +592,9 @@ namespace VallaRel
                         }
                     }
 
-                    // The menu item's own description is passed as the screen title, together with
-                    // the dock and document managers given to the constructor.
-                    Funcoes.AbrirTela(menuItem.Telas.controle, menuItem.descricao, this.mdiParent, false, abrirMaximizada, dockManager,documentManager);
+                    // The menu item's own description, or the screen's when it has none, is passed as
+                    // the screen title, together with the dock and document managers given to the constructor.
+                    Funcoes.AbrirTela(menuItem.Telas.controle, string.IsNullOrWhiteSpace(menuItem.descricao) ? menuItem.Telas.descricao : menuItem.descricao, this.mdiParent, false, abrirMaximizada, dockManager,documentManager);
                 }
             }
         }

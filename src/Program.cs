@@ -224,11 +224,14 @@ namespace VallaRel
                     }
 
                     Operador operador = banco.Operador.FirstOrDefault();
-                    operador.idEmitente = banco.emitente.FirstOrDefault().id;
-                    // Links the first operator to the first issuer and saves it through this
-                    // context.
-                    banco.ApplyCurrentValues<Operador>(operador.EntityKey.EntitySetName, operador);
-                    banco.SaveChanges();
+                    // Links the first operator, if there is one, to the first issuer and saves it
+                    // through this context. With none, the operator screen below asks for one.
+                    if (operador != null)
+                    {
+                        operador.idEmitente = banco.emitente.FirstOrDefault().id;
+                        banco.ApplyCurrentValues<Operador>(operador.EntityKey.EntitySetName, operador);
+                        banco.SaveChanges();
+                    }
                 }
                 // An operator counts as active when idnBaixa is null or false.
                 Operador operadorSelecionado = banco.Operador.Where(c => c.idnBaixa == null || c.idnBaixa == false).FirstOrDefault();

@@ -272,11 +272,12 @@ namespace Tests
                 Assert.Equal("servidor", controle.DataBindings[0].BindingMemberInfo.BindingField);
         }
 
-        // the first rule names a field on the second tab: every named field gets its message and that tab is shown
+        // the first rule names no field, the next one a field on the second tab: every named field gets its message
+        // and that tab is shown
         [Fact]
         public void VerificaErrosFormEUC()
         {
-            var regras = new[] { new RegraViolada { NomeComponente = "tbNome", Mensagem = "Informe o nome" }, new RegraViolada { Mensagem = "geral" },
+            var regras = new[] { new RegraViolada { Mensagem = "geral" }, new RegraViolada { NomeComponente = "tbNome", Mensagem = "Informe o nome" },
                 new RegraViolada { NomeComponente = "cbUF", Mensagem = "Informe a UF" }, new RegraViolada { NomeComponente = "naoExiste", Mensagem = "x" } };
             foreach (var raiz in new Control[] { new Form(), new UserControl() })
             {

@@ -160,10 +160,12 @@ namespace Tests
             Assert.False(Viu(vistos, "Primeiro Acesso"));
         }
 
-        [Fact]
-        public void PrimeiroAcessoCadastraEmitenteEVinculaOperador()
+        // with no operator at all, the operator screen adds one after the emitente
+        [Theory, InlineData(true), InlineData(false)]
+        public void PrimeiroAcessoCadastraEmitenteEVinculaOperador(bool comOperador)
         {
             BancoTeste.Recriar();
+            if (!comOperador) BancoTeste.Executar("DELETE FROM Operador");
             ConfiguracoesNovo.GravarParametro("idnExecutadoVerificacaoConfigNovo", true);
             Conexoes("vallarel_teste");
             var vistos = Iniciar(Resposta.Tipo<ucCadEmitente>(uc =>
@@ -172,9 +174,16 @@ namespace Tests
                 campos[0].Text = "Empresa Nova Ltda";
                 campos[2].Text = "11.222.333/0001-81";
                 Ui.Clicar(uc, "Salvar");
+            }), Resposta.Tipo<ucConsOperador>(uc =>
+            {
+                var campos = Ui.Todos(uc).OfType<TextBox>().ToList();
+                for (int i = 0; i < 4; i++) campos[i].Text = "caixa" + i;
+                Ui.Clicar(uc, "Adicionar");
+                Ui.Clicar(uc, "Fechar");
             }), SemLogin);
             Assert.True(Viu(vistos, "Primeiro Acesso") && logou, string.Join(" | ", vistos));
-            Assert.Equal("11222333000181", BancoTeste.Escalar("SELECT e.cnpj FROM Operador o JOIN emitente e ON e.id = o.idEmitente WHERE o.login = 'admin'"));
+            Assert.Equal(!comOperador, Viu(vistos, "Nenhum Operador está ativo, cadastre"));
+            Assert.Equal("11222333000181", BancoTeste.Escalar("SELECT e.cnpj FROM Operador o JOIN emitente e ON e.id = o.idEmitente"));
         }
 
         // the operator screen adds or reactivates one and the start goes on to login; with none, the end

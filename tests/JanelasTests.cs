@@ -288,17 +288,21 @@ namespace Tests
             Assert.Equal(3, Convert.ToInt32(BancoTeste.Escalar("SELECT idTela FROM AtalhoOperador WHERE idOperador = 1")));
         }
 
-        // Ctrl+Q searches the screens the operator may open and opens the one chosen
+        // Ctrl+Q searches the screens the operator may open and opens the one chosen; logged out, it lists every
+        // screen and the one chosen asks for a login first
         [Theory]
-        [InlineData("FPrincipalNovo", "FPrincipalNovo_KeyDown")]
-        [InlineData("FPrincipal4", "FPrincipal_KeyDown")]
-        public void PesquisaDeTelas(string janela, string teclas)
+        [InlineData("FPrincipalNovo", "FPrincipalNovo_KeyDown", true)]
+        [InlineData("FPrincipal4", "FPrincipal_KeyDown", true)]
+        [InlineData("FPrincipalNovo", "FPrincipalNovo_KeyDown", false)]
+        [InlineData("FPrincipal4", "FPrincipal_KeyDown", false)]
+        public void PesquisaDeTelas(string janela, string teclas, bool logado)
         {
             BancoTeste.Recriar();
             BancoTeste.Executar("INSERT INTO OperadorRestricao (idTela, idOperador, idnBloquearAcesso) VALUES (6, 1, 1)");
             string[] listadas = null, abertas = null;
             NaJanela(janela, j =>
             {
+                if (!logado) ConfiguracaoOperador.OperadorLogado = null;
                 Chamar(j, teclas, j, new KeyEventArgs(Keys.Control | Keys.Q));
                 abertas = Abertas(j);
             }, Resposta.Titulo("Pesquisar Telas", f =>
@@ -307,8 +311,8 @@ namespace Tests
                 listadas = Ui.Achar<ListBox>(f).Items.Cast<Telas>().Select(t => t.descricao).ToArray();
                 Ui.Achar<ListBox>(f).SelectedIndex = 2;
                 typeof(Control).GetMethod("OnKeyDown", Privado).Invoke(f, new object[] { new KeyEventArgs(Keys.Enter) });
-            }));
-            Assert.Equal(new[] { "Notas Pendentes", "Operadores", "Parceiros", "Pedidos" }, listadas);
+            }), Ui.Login());
+            Assert.Equal(new[] { "Notas Pendentes", "Operadores", "Parceiros", "Pedidos" }.Concat(logado ? new string[0] : new[] { "Produtos" }), listadas);
             Assert.Single(abertas, a => a.StartsWith("ucConsParceiro2: "));
         }
 

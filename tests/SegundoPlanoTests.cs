@@ -43,6 +43,12 @@ namespace Tests
 
         static List<string> NaJanela<T>(Action<T> teste, params Resposta[] respostas) where T : Form, new() => NaJanela("admin", "admin", teste, respostas);
 
+        static void NaJanela(Type tipo, Action<Form> teste)
+        {
+            if (tipo == typeof(VallaRel.FPrincipal)) NaJanela<VallaRel.FPrincipal>(teste);
+            else NaJanela<VallaRel.FPrincipalNovo>(teste);
+        }
+
         // Logs in, creates and shows main window T (its licence dialog is answered by closing it) and runs the test on it.
         static List<string> NaJanela<T>(string login, string senha, Action<T> teste, params Resposta[] respostas) where T : Form, new()
         {
@@ -371,20 +377,24 @@ namespace Tests
                 Valor("SELECT CONCAT(idnMensagemStatus, '|', IF(idnEmailEnviado, 'True', 'False'), '|', mesAnoEnviado) FROM EnvioDadosContadorStatus"));
         }
 
-        [Fact]
-        public void FalhaNoEnvioAoContadorAvisaERegistraAtividade()
+        // the failed month is stored as an error, so a later run tries it again
+        [Theory]
+        [InlineData(typeof(VallaRel.FPrincipal))]
+        [InlineData(typeof(VallaRel.FPrincipalNovo))]
+        public void FalhaNoEnvioAoContadorAvisaERegistraAtividade(Type tipo)
         {
             Banco();
             ConfiguracoesNovo.GravarParametro("servidorSMTP", "127.0.0.1");
             ConfiguracoesNovo.GravarParametro("portaSMTP", PortaLivre());
             BancoTeste.Executar("INSERT INTO EnvioDadosContador (idEmitente, diaMes, enderecoEmailPrincipal) VALUES (1, 1, 'contador@escritorio.com.br')");
-            NaJanela<VallaRel.FPrincipal>(janela =>
+            NaJanela(tipo, janela =>
             {
                 Chamar(janela, "lembreteGeracaoArquivosContador");
                 Esperar(() => !Campo<BackgroundWorker>(janela, "bwEnviaDadosContador").IsBusy);
-                Assert.IsType<Cadastros.ucDadosContador>(Clicar(janela).Controls[0]);
+                if (tipo == typeof(VallaRel.FPrincipal)) Assert.IsType<Cadastros.ucDadosContador>(Clicar(janela).Controls[0]);
             });
             Assert.StartsWith("Falha na geração automática dos arquivos do Mês", (string)Valor("SELECT idnMensagemStatus FROM EnvioDadosContadorStatus"));
+            Assert.Equal(1, Convert.ToInt32(Valor("SELECT idnErroStatus FROM EnvioDadosContadorStatus")));
             Assert.Equal("Erro na geração de arquivo para contabilidade|1", Valor("SELECT CONCAT(descricaoAbreviada, '|', idFilial) FROM RegistroAtividades"));
         }
 
@@ -432,6 +442,23 @@ namespace Tests
         // ---- 10. Quartz schedules ----
 
         static IScheduler Agenda() => new StdSchedulerFactory().GetScheduler().Result;
+
+        // two active avisos of one filial: each gets its own job
+        [Theory]
+        [InlineData(typeof(VallaRel.FPrincipal))]
+        [InlineData(typeof(VallaRel.FPrincipalNovo))]
+        public void AvisosDeEstoqueDaMesmaFilialAgendamCadaUm(Type tipo)
+        {
+            Banco();
+            BancoTeste.Executar("INSERT INTO ProdutoEstoqueMinimoAviso (idFilial, idnAvisoInativo) VALUES (1, 0), (1, 0)");
+            NaJanela(tipo, janela =>
+            {
+                Chamar(janela, "InicializaSchedulerEstoqueMinimo");
+                Esperar(() => Gatilho("myTrigger2") != null);
+                Assert.NotNull(Gatilho("myTrigger1"));
+                Assert.NotNull(Gatilho("myTrigger2"));
+            });
+        }
 
         static ISimpleTrigger Gatilho(string nome, string grupo = "group1") => Agenda().GetTrigger(new TriggerKey(nome, grupo)).Result as ISimpleTrigger;
 
