@@ -1165,15 +1165,16 @@ namespace VallaRel
             {
                 e.SuppressKeyPress = true;//Bloqueia o F10 nos botões
             }
-            // Ctrl+Q opens the shortcut search for the logged operator's id (0 with nobody logged
-            // in: the screen picked then asks for a login) and is marked handled,
+            // Ctrl+Q opens the shortcut search for the logged operator's id (nothing with nobody
+            // logged in, who has no shortcut bar either) and is marked handled,
             // so the focused control never sees it. Because it sits in the if branch, it also
             // never reaches the Telas lookup below.
             if (e.KeyCode == Keys.Q && e.Modifiers == Keys.Control)
             {
                 e.Handled = true;
                 e.SuppressKeyPress = true;
-                BarraAtalhos.AtivarPesquisa(this, BancoDados.ConfiguracaoOperador.OperadorLogado?.id ?? 0);
+                if (BancoDados.ConfiguracaoOperador.OperadorLogado != null)
+                    BarraAtalhos.AtivarPesquisa(this, BancoDados.ConfiguracaoOperador.OperadorLogado.id);
             }
             else
             {

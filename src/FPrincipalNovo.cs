@@ -1706,13 +1706,14 @@ namespace VallaRel
                 e.SuppressKeyPress = true;
             }
 
-            // Ctrl+Q searches with the logged operator's id, or 0 with nobody logged in: the screen
-            // picked then asks for a login.
+            // Ctrl+Q searches with the logged operator's id; with nobody logged in, who has no
+            // shortcut bar either, it does nothing.
             if (e.KeyCode == Keys.Q && e.Modifiers == Keys.Control)
             {
                 e.Handled = true;
                 e.SuppressKeyPress = true;
-                Cadastros.BarraAtalhos.AtivarPesquisa(this, BancoDados.ConfiguracaoOperador.OperadorLogado?.id ?? 0);
+                if (BancoDados.ConfiguracaoOperador.OperadorLogado != null)
+                    Cadastros.BarraAtalhos.AtivarPesquisa(this, BancoDados.ConfiguracaoOperador.OperadorLogado.id);
             }
             else
             {

@@ -288,8 +288,8 @@ namespace Tests
             Assert.Equal(3, Convert.ToInt32(BancoTeste.Escalar("SELECT idTela FROM AtalhoOperador WHERE idOperador = 1")));
         }
 
-        // Ctrl+Q searches the screens the operator may open and opens the one chosen; logged out, it lists every
-        // screen and the one chosen asks for a login first
+        // Ctrl+Q searches the screens the operator may open and opens the one chosen; logged out (no shortcut bar
+        // either), it does nothing
         [Theory]
         [InlineData("FPrincipalNovo", "FPrincipalNovo_KeyDown", true)]
         [InlineData("FPrincipal4", "FPrincipal_KeyDown", true)]
@@ -300,7 +300,7 @@ namespace Tests
             BancoTeste.Recriar();
             BancoTeste.Executar("INSERT INTO OperadorRestricao (idTela, idOperador, idnBloquearAcesso) VALUES (6, 1, 1)");
             string[] listadas = null, abertas = null;
-            NaJanela(janela, j =>
+            var vistos = NaJanela(janela, j =>
             {
                 if (!logado) ConfiguracaoOperador.OperadorLogado = null;
                 Chamar(j, teclas, j, new KeyEventArgs(Keys.Control | Keys.Q));
@@ -311,8 +311,10 @@ namespace Tests
                 listadas = Ui.Achar<ListBox>(f).Items.Cast<Telas>().Select(t => t.descricao).ToArray();
                 Ui.Achar<ListBox>(f).SelectedIndex = 2;
                 typeof(Control).GetMethod("OnKeyDown", Privado).Invoke(f, new object[] { new KeyEventArgs(Keys.Enter) });
-            }), Ui.Login());
-            Assert.Equal(new[] { "Notas Pendentes", "Operadores", "Parceiros", "Pedidos" }.Concat(logado ? new string[0] : new[] { "Produtos" }), listadas);
+            }));
+            Assert.Equal(logado, vistos.Contains("Form: Pesquisar Telas"));
+            if (!logado) return;
+            Assert.Equal(new[] { "Notas Pendentes", "Operadores", "Parceiros", "Pedidos" }, listadas);
             Assert.Single(abertas, a => a.StartsWith("ucConsParceiro2: "));
         }
 
