@@ -231,10 +231,9 @@ namespace VallaRel
             }
 
             // fallback definitivo (deve ser gravável)
-            var tmp = Path.Combine(Path.GetTempPath(), "VallaRel", "Logs");
             // This path is returned untested; if it is not writable, CreateDirectory in Init
             // throws to the caller.
-            return tmp;
+            return Path.Combine(Path.GetTempPath(), "VallaRel", "Logs");
         }
     }
 }

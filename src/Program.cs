@@ -26,7 +26,7 @@ namespace VallaRel
 {
     static class Program
     {
-        const int MinuteMicroseconds = 1000 * 60 * 120;
+        const int IdleTimeoutMilliseconds = 1000 * 60 * 120;
     
         [STAThread]
         static void Main()
@@ -337,7 +337,7 @@ namespace VallaRel
                     }
                 }
                 DevExpress.XtraSplashScreen.SplashScreenManager.ShowForm(typeof(SplashScreen1), false, false);
-                // The main window closes by itself after MinuteMicroseconds with no keyboard or mouse input.
+                // The main window closes by itself after IdleTimeoutMilliseconds with no keyboard or mouse input.
                 Application.AddMessageFilter(new FiltroInatividade());
                 IdleTimer.Tick += IdleTimer_Tick;
                 IdleTimer.Start();
@@ -356,7 +356,7 @@ namespace VallaRel
         {
         }
 
-        public static System.Windows.Forms.Timer IdleTimer = new System.Windows.Forms.Timer { Interval = MinuteMicroseconds };
+        public static System.Windows.Forms.Timer IdleTimer = new System.Windows.Forms.Timer { Interval = IdleTimeoutMilliseconds };
 
         // A close for inactivity skips the exit question and the backup prompt of the main window.
         private static void IdleTimer_Tick(object sender, EventArgs e)
