@@ -362,8 +362,8 @@ namespace VallaRel
             this.toolTipNotasPendentes.CloseOnClick = DevExpress.Utils.DefaultBoolean.True;
             this.toolTipNotasPendentes.Rounded = true;
             this.toolTipNotasPendentes.ShowBeak = true;
-            this.toolTipNotasPendentes.ToolTipLocation = (DevExpress.Utils.ToolTipLocation)13;
-            this.toolTipNotasPendentes.ToolTipStyle = (DevExpress.Utils.ToolTipStyle)1;
+            this.toolTipNotasPendentes.ToolTipLocation = DevExpress.Utils.ToolTipLocation.Fixed;
+            this.toolTipNotasPendentes.ToolTipStyle = DevExpress.Utils.ToolTipStyle.Windows7;
             this.toolTipNotasPendentes.ToolTipType = DevExpress.Utils.ToolTipType.Standard;
             this.toolTipNotasPendentes.HyperlinkClick += new DevExpress.Utils.HyperlinkClickEventHandler(this.toolTipController1_HyperlinkClick);
             // 
@@ -393,13 +393,13 @@ namespace VallaRel
             this.toolTipAutorizacaoSupervisor.Appearance.Font = new System.Drawing.Font("Arial", 8.25F);
             this.toolTipAutorizacaoSupervisor.Appearance.Options.UseFont = true;
             this.toolTipAutorizacaoSupervisor.CloseOnClick = DevExpress.Utils.DefaultBoolean.True;
-            this.toolTipAutorizacaoSupervisor.IconSize = (DevExpress.Utils.ToolTipIconSize)0;
+            this.toolTipAutorizacaoSupervisor.IconSize = DevExpress.Utils.ToolTipIconSize.Large;
             this.toolTipAutorizacaoSupervisor.InitialDelay = 300;
             this.toolTipAutorizacaoSupervisor.Rounded = true;
             this.toolTipAutorizacaoSupervisor.RoundRadius = 10;
             this.toolTipAutorizacaoSupervisor.ShowBeak = true;
             this.toolTipAutorizacaoSupervisor.ShowShadow = false;
-            this.toolTipAutorizacaoSupervisor.ToolTipLocation = (DevExpress.Utils.ToolTipLocation)13;
+            this.toolTipAutorizacaoSupervisor.ToolTipLocation = DevExpress.Utils.ToolTipLocation.Fixed;
             this.toolTipAutorizacaoSupervisor.ToolTipType = DevExpress.Utils.ToolTipType.SuperTip;
             this.toolTipAutorizacaoSupervisor.HyperlinkClick += new DevExpress.Utils.HyperlinkClickEventHandler(this.toolTipAutorizacaoSupervisor_HyperlinkClick);
             // 
@@ -422,11 +422,11 @@ namespace VallaRel
             this.toolTipManifestacao.Appearance.Options.UseFont = true;
             this.toolTipManifestacao.AutoPopDelay = 20000;
             this.toolTipManifestacao.CloseOnClick = DevExpress.Utils.DefaultBoolean.True;
-            this.toolTipManifestacao.IconSize = (DevExpress.Utils.ToolTipIconSize)0;
+            this.toolTipManifestacao.IconSize = DevExpress.Utils.ToolTipIconSize.Large;
             this.toolTipManifestacao.Rounded = true;
             this.toolTipManifestacao.ShowBeak = true;
-            this.toolTipManifestacao.ToolTipLocation = (DevExpress.Utils.ToolTipLocation)13;
-            this.toolTipManifestacao.ToolTipStyle = (DevExpress.Utils.ToolTipStyle)1;
+            this.toolTipManifestacao.ToolTipLocation = DevExpress.Utils.ToolTipLocation.Fixed;
+            this.toolTipManifestacao.ToolTipStyle = DevExpress.Utils.ToolTipStyle.Windows7;
             this.toolTipManifestacao.HyperlinkClick += new DevExpress.Utils.HyperlinkClickEventHandler(this.toolTipManifestacao_HyperlinkClick);
             // 
             // tmVerificaManifestacoes

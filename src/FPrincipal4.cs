@@ -2287,8 +2287,8 @@ namespace VallaRel
 
         private void acPrincipal_FormClosing(object sender, AlertFormClosingEventArgs e)
         {
-            // Cancels closing for every close reason except the one whose enum value is 2.
-            e.Cancel = !(e.CloseReason == (AlertFormCloseReason)2);
+            // Cancels closing for every close reason except a click on the alert's link.
+            e.Cancel = !(e.CloseReason == AlertFormCloseReason.HyperlinkClick);
         }
 
         /// <summary>
