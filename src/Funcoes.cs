@@ -80,9 +80,7 @@ namespace VallaRel
             BinaryFormatter binForm = new BinaryFormatter();
             memStream.Write(arrBytes, 0, arrBytes.Length);
             memStream.Seek(0, SeekOrigin.Begin);
-            object obj = (object)binForm.Deserialize(memStream);
-
-            return obj;
+            return binForm.Deserialize(memStream);
         }
 
         public static string InputBoxSenha(string text, string caption)
@@ -123,8 +121,7 @@ namespace VallaRel
         public static bool validarRegularExpression(string strValidar, string strRegularExpression)
 
         {
-            bool validar = Regex.IsMatch(strValidar, strRegularExpression);
-            return validar;
+            return Regex.IsMatch(strValidar, strRegularExpression);
         }
 
         public static Form AbrirTelaNavBar(string nomeControle, string descricao,DocumentManager documentManager ,Form mdiParent)
@@ -578,9 +575,9 @@ namespace VallaRel
 
         public static void abrirTela(System.Windows.Forms.UserControl tela, System.Windows.Forms.Panel destino)
         {
-            bool control = System.Windows.Forms.Control.ModifierKeys == Keys.Shift;
+            bool shiftPressionado = System.Windows.Forms.Control.ModifierKeys == Keys.Shift;
 
-            if (control)
+            if (shiftPressionado)
             {
                 System.Windows.Forms.Form telaCadastro = exibeUserControl(tela, false, false, "");
                 telaCadastro.Text = "Exibindo Controle em nova Janela";
@@ -955,24 +952,18 @@ namespace VallaRel
             return encrypted;
         }
 
-        public static ConfiguracaoBD carregarXMLSerializado(string caminhoArquivo)
+        public static ConfiguracaoBD carregarXMLSerializado(string conteudoXML)
         {
             try
             {
-                Byte[] byteArray = System.Text.Encoding.UTF8.GetBytes(caminhoArquivo);
+                Byte[] byteArray = System.Text.Encoding.UTF8.GetBytes(conteudoXML);
                 MemoryStream stream = new MemoryStream(byteArray);
                 stream.Flush();
                 stream.Position = 0;
 
                 XmlSerializer xml = new XmlSerializer(typeof(ConfiguracaoBD));
 
-                object Obj = (object)xml.Deserialize(stream);
-
-                ConfiguracaoBD cDados = new ConfiguracaoBD();
-
-                cDados = (ConfiguracaoBD)Obj;
-
-                return cDados;
+                return (ConfiguracaoBD)xml.Deserialize(stream);
             }
             catch (Exception)
             {
@@ -1207,7 +1198,7 @@ namespace VallaRel
             
             Form telaCadastro = new Form();
 
-            (controle as UserControl).Dock = DockStyle.Fill;
+            controle.Dock = DockStyle.Fill;
             telaCadastro.Width = controle.Width + 50;
             telaCadastro.Height = controle.Height + 100;
             telaCadastro.StartPosition = FormStartPosition.CenterScreen;
@@ -2641,9 +2632,7 @@ namespace VallaRel
 
             string strValorSemDV = strCodUF + strAnoMes + strCNPJEmitente + strModelo + strSerie + strNumero + strTipoEmissao + strCodNumerico;
 
-            int intDigitoVerificador = modulo11(strValorSemDV);
-
-            nf.dvChave = intDigitoVerificador;
+            nf.dvChave = modulo11(strValorSemDV);
 
             return strValorSemDV + nf.dvChave.ToString();
         }
@@ -2693,8 +2682,8 @@ namespace VallaRel
             {
                 if (acentuados.IndexOf(System.Convert.ToChar(palavra.Substring(i, 1))) >= 0)
                 {
-                    int numAscii = acentuados.IndexOf(System.Convert.ToChar(palavra.Substring(i, 1)));
-                    novaPalvra += semAcento.Substring(numAscii, 1);
+                    int posicao = acentuados.IndexOf(System.Convert.ToChar(palavra.Substring(i, 1)));
+                    novaPalvra += semAcento.Substring(posicao, 1);
                 }
                 else
                 {
@@ -2751,7 +2740,7 @@ namespace VallaRel
         {
             using (VallaRelOnlineEntities dc = new VallaRelOnlineEntities())
             {
-                var lDocumentos = dc.notafiscal.Where(
+                return dc.notafiscal.Where(
                    nf => EntityFunctions.TruncateTime(nf.dataAtualizacaoStatusNota) == EntityFunctions.TruncateTime(dataAtual)
                       && (nf.nfeCstat == 100 || nf.nfeCstat == 150)
                       && (nf.idnImpresso == null || nf.idnImpresso == false)
@@ -2760,8 +2749,6 @@ namespace VallaRel
                       && (nf.idOperador == idOperador || idOperador==0)
                       && (nf.idnDocumentoEmitido == true)
                       ).Select(nf => nf.id).ToList();
-
-                return lDocumentos;
             }
         }
 
@@ -2770,7 +2757,7 @@ namespace VallaRel
         {
             using (VallaRelOnlineEntities dc = new VallaRelOnlineEntities())
             {
-                var lDocumentos = dc.notafiscal.Where(
+                return dc.notafiscal.Where(
                     nf => EntityFunctions.TruncateTime(nf.dataAtualizacaoStatusNota) == EntityFunctions.TruncateTime(dataAtual)
                         && (nf.nfeCstat == 100 || nf.nfeCstat == 150)
                         && (nf.idnImpresso == null || nf.idnImpresso == false)
@@ -2778,8 +2765,6 @@ namespace VallaRel
                         && (nf.idnEmiteNFCe == true || nf.idnEmiteCte == true || nf.idnEmiteNF == true || nf.idnEmiteCTeOS == true || nf.idnEmiteMDFe == true)
                         && nf.terminalServerSessionName == sessionName && (nf.idnDocumentoEmitido == true)
                         ).Select(nf => nf.id).ToList();
-
-                return lDocumentos;
             }
         }
         public static List<int> obterManifestacoesPendentesDeEvento()
@@ -2792,7 +2777,7 @@ namespace VallaRel
                 DateTime dataInicial = DateTime.Today.AddDays(-30);
                 int idFilial = ConfiguracaoOperador.EmitenteLogado.id;
 
-                var lista = dc.MDeNotas
+                return dc.MDeNotas
                     .Join(dc.MDeConsultaNFe,
                         nf => nf.idMDeConsulta,
                         cons => cons.id,
@@ -2806,8 +2791,6 @@ namespace VallaRel
                                 && x.nf.idEmitente == idFilial )
                     .Select(x => x.nf.id)
                     .ToList();
-
-                return lista;
             }
         }
 
