@@ -119,8 +119,8 @@ namespace VallaRel
             // tmHabilitaImpressaoNotas turns printing back on once the count falls to 1.
             if (!(Cadastros.Funcoes.isSystemRunningTS() || Cadastros.Funcoes.isSystemRunningWeb()))
             {
-                int idProcessamentos = Funcoes.IsProcessOpen("VallaRel");
-                if (idProcessamentos > 1)
+                int countProcess = Funcoes.IsProcessOpen("VallaRel");
+                if (countProcess > 1)
                 {
                     tmImpressaoDoctos.Enabled = false;
                     tmHabilitaImpressaoNotas = new System.Windows.Forms.Timer();
@@ -141,8 +141,8 @@ namespace VallaRel
         /// </summary>
         private void tmHabilitaImpressaoNotas_Tick(object sender, EventArgs e)
         {
-            int idProcessamentos = Funcoes.IsProcessOpen("VallaRel");
-            if (idProcessamentos == 1)
+            int countProcess = Funcoes.IsProcessOpen("VallaRel");
+            if (countProcess == 1)
             {
                 tmImpressaoDoctos.Enabled = true;
                 tmHabilitaImpressaoNotas.Enabled = false;
@@ -258,14 +258,12 @@ namespace VallaRel
                     tela.Show();
                 }
                 // Builds a separate calendar control and asks its own storage, not this form's
-                // schedulerStorage1, for today's appointments; the local variable hides the field
-                // of the same name.
+                // schedulerStorage1, for today's appointments.
                 ucCalendarioAgenda ucCalendario = new ucCalendarioAgenda();
-                SchedulerStorage schedulerStorage1 = ucCalendario.schedulerStorage1;
                 // The range runs from today at 00:00 to one tick before tomorrow, so it covers all
                 // of today and nothing of tomorrow. The window opens only if at least one
                 // appointment falls in it.
-                if (schedulerStorage1.GetAppointments(DateTime.Now.Date, DateTime.Now.Date.AddDays(1).AddTicks(-1)).Count > 0)
+                if (ucCalendario.schedulerStorage1.GetAppointments(DateTime.Now.Date, DateTime.Now.Date.AddDays(1).AddTicks(-1)).Count > 0)
                 {
                     Form frmCalendario = Funcoes.exibeUserControl(ucCalendario, false, false, "");
                     frmCalendario.MdiParent = this;
@@ -371,8 +369,7 @@ namespace VallaRel
                 {
                     // Image.FromFile keeps the file open while the image is in use, so the chosen
                     // file stays locked as long as it is the background.
-                    Image img = Image.FromFile(Componentes.Properties.Settings.Default.caminhoArquivoPapelParede);
-                    this.BackgroundImage = img;
+                    this.BackgroundImage = Image.FromFile(Componentes.Properties.Settings.Default.caminhoArquivoPapelParede);
 
                 }
                 else
@@ -603,8 +600,8 @@ namespace VallaRel
 
         private void configuraçõesGeraisToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            FConfiguracao ucEmitentes = new FConfiguracao();
-            ucEmitentes.Show();
+            FConfiguracao fConfiguracao = new FConfiguracao();
+            fConfiguracao.Show();
         }
 
         private void configuraçõesDoEmailToolStripMenuItem_Click(object sender, EventArgs e)
@@ -762,8 +759,8 @@ namespace VallaRel
 
         private void verCobrançasToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            FCobranca ucLogin = new FCobranca(false, null);
-            Funcoes.exibeUserControl(ucLogin, false, false, "").Show();
+            FCobranca fCobranca = new FCobranca(false, null);
+            Funcoes.exibeUserControl(fCobranca, false, false, "").Show();
         }
 
         /// <summary>
@@ -786,25 +783,25 @@ namespace VallaRel
         private void enviarNotasPorEmailToolStripMenuItem_Click(object sender, EventArgs e)
         {
             ucDadosContador ac = new ucDadosContador();
-            Form frmCobranca = Funcoes.exibeUserControl(ac);
-            frmCobranca.MdiParent = this;
-            frmCobranca.Show();
+            Form form = Funcoes.exibeUserControl(ac);
+            form.MdiParent = this;
+            form.Show();
         }
 
         private void importarNFeToolStripMenuItem_Click(object sender, EventArgs e)
         {
             ucImportarXML ac = new ucImportarXML();
-            Form frmCobranca = Funcoes.exibeUserControl(ac);
-            frmCobranca.MdiParent = this;
-            frmCobranca.Show();
+            Form form = Funcoes.exibeUserControl(ac);
+            form.MdiParent = this;
+            form.Show();
         }
 
         private void inutilizarNumeraçãoToolStripMenuItem_Click(object sender, EventArgs e)
         {
             ucCadInutilizacao ac = new ucCadInutilizacao();
-            Form frmCobranca = Funcoes.exibeUserControl(ac);
-            frmCobranca.MdiParent = this;
-            frmCobranca.Show();
+            Form form = Funcoes.exibeUserControl(ac);
+            form.MdiParent = this;
+            form.Show();
         }
 
         private void bwTwitter_DoWork(object sender, DoWorkEventArgs e)
@@ -845,17 +842,17 @@ namespace VallaRel
         private void emitirCupomFiscalToolStripMenuItem_Click(object sender, EventArgs e)
         {
             ucEmiteCF ac = new ucEmiteCF();
-            Form frmCobranca = Funcoes.exibeUserControl(ac, false, false, "");
-            frmCobranca.MdiParent = this;
-            frmCobranca.Show();
+            Form form = Funcoes.exibeUserControl(ac, false, false, "");
+            form.MdiParent = this;
+            form.Show();
         }
 
         private void configuraçõesToolStripMenuItem1_Click(object sender, EventArgs e)
         {
             ucConfiguracaoECF ac = new ucConfiguracaoECF();
-            Form frmCobranca = Funcoes.exibeUserControl(ac);
-            frmCobranca.MdiParent = this;
-            frmCobranca.Show();
+            Form form = Funcoes.exibeUserControl(ac);
+            form.MdiParent = this;
+            form.Show();
         }
 
         private void emitirCTeToolStripMenuItem_Click(object sender, EventArgs e)
@@ -874,9 +871,9 @@ namespace VallaRel
 
         private void testeToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            FTeste ucCadEmitente = new FTeste();
-            ucCadEmitente.MdiParent = this;
-            ucCadEmitente.Show();
+            FTeste fTeste = new FTeste();
+            fTeste.MdiParent = this;
+            fTeste.Show();
         }
 
         private void gerenciarCadastrosToolStripMenuItem1_Click(object sender, EventArgs e)
@@ -988,24 +985,24 @@ namespace VallaRel
         private void toolStripMenuItem8_Click_2(object sender, EventArgs e)
         {
             ucConsultaMovimento ac = new ucConsultaMovimento();
-            Form frmCobranca = Funcoes.exibeUserControl(ac, false, false, "");
-            frmCobranca.MdiParent = this;
-            frmCobranca.Show();
+            Form form = Funcoes.exibeUserControl(ac, false, false, "");
+            form.MdiParent = this;
+            form.Show();
         }
 
         private void testeToolStripMenuItem_Click_1(object sender, EventArgs e)
         {
-            FTeste ucCadEmitente = new FTeste();
-            ucCadEmitente.MdiParent = this;
-            ucCadEmitente.Show();
+            FTeste fTeste = new FTeste();
+            fTeste.MdiParent = this;
+            fTeste.Show();
         }
 
         private void toolStripMenuItem9_Click(object sender, EventArgs e)
         {
             ucRelatorioMovimento ac = new ucRelatorioMovimento();
-            Form frmCobranca = Funcoes.exibeUserControl(ac, false, false, "");
-            frmCobranca.MdiParent = this;
-            frmCobranca.Show();
+            Form form = Funcoes.exibeUserControl(ac, false, false, "");
+            form.MdiParent = this;
+            form.Show();
         }
 
         private void ordemDeServiçoMaquinasEEquipamentosToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1017,17 +1014,17 @@ namespace VallaRel
         private void relatórioToolStripMenuItem_Click(object sender, EventArgs e)
         {
             ucRelatorioOrdemServico frm = new ucRelatorioOrdemServico();
-            Form frmCobranca = Funcoes.exibeUserControl(frm, false, false, "");
-            frmCobranca.MdiParent = this;
-            frmCobranca.Show();
+            Form form = Funcoes.exibeUserControl(frm, false, false, "");
+            form.MdiParent = this;
+            form.Show();
         }
 
         private void relatórioDeProdutosEServiçosAlocadosToolStripMenuItem_Click(object sender, EventArgs e)
         {
             ucRelatorioEquipamentosRecebidos frm = new ucRelatorioEquipamentosRecebidos();
-            Form frmCobranca = Funcoes.exibeUserControl(frm, false, false, "");
-            frmCobranca.MdiParent = this;
-            frmCobranca.Show();
+            Form form = Funcoes.exibeUserControl(frm, false, false, "");
+            form.MdiParent = this;
+            form.Show();
         }
 
         private void operaçõesToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1087,8 +1084,8 @@ namespace VallaRel
 
         private void consultarFaturasToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            ucConsFaturas ucCadFaturas = new ucConsFaturas();
-            Form frm = Funcoes.exibeUserControl(ucCadFaturas, false, false, "");
+            ucConsFaturas fConsFaturas = new ucConsFaturas();
+            Form frm = Funcoes.exibeUserControl(fConsFaturas, false, false, "");
             frm.MdiParent = this;
             frm.Show();
         }
@@ -1112,17 +1109,17 @@ namespace VallaRel
         private void borderôDeCaixaToolStripMenuItem_Click(object sender, EventArgs e)
         {
             ucRelBorderoCaixa frm = new ucRelBorderoCaixa();
-            Form frmCobranca = Funcoes.exibeUserControl(frm, false, false, "");
-            frmCobranca.MdiParent = this;
-            frmCobranca.Show();
+            Form form = Funcoes.exibeUserControl(frm, false, false, "");
+            form.MdiParent = this;
+            form.Show();
         }
 
         private void fecharCaixaToolStripMenuItem_Click(object sender, EventArgs e)
         {
             ucFecharCaixa frm = new ucFecharCaixa();
-            Form ucCaixa = Funcoes.exibeUserControl(frm);
-            ucCaixa.MdiParent = this;
-            ucCaixa.Show();
+            Form form = Funcoes.exibeUserControl(frm);
+            form.MdiParent = this;
+            form.Show();
         }
 
         private void equipamentosPorParceiroToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1284,8 +1281,8 @@ namespace VallaRel
 
         private void etiquetaDeProdutosToolStripMenuItem2_Click(object sender, EventArgs e)
         {
-            ucGeracaoEtiqueta ucLiquidacao = new ucGeracaoEtiqueta(0);
-            Form frm = Funcoes.exibeUserControl(ucLiquidacao, false, false, "");
+            ucGeracaoEtiqueta fGeraEtiqueta = new ucGeracaoEtiqueta(0);
+            Form frm = Funcoes.exibeUserControl(fGeraEtiqueta, false, false, "");
             frm.MdiParent = this;
             frm.Show();
         }
@@ -1545,9 +1542,9 @@ namespace VallaRel
         private void relaçãoDeRecebimentosPagamentosToolStripMenuItem_Click(object sender, EventArgs e)
         {
             ucRelatorioPagamentoRecebimento ac = new ucRelatorioPagamentoRecebimento();
-            Form frmCobranca = Funcoes.exibeUserControl(ac, false, false, "");
-            frmCobranca.MdiParent = this;
-            frmCobranca.Show();
+            Form form = Funcoes.exibeUserControl(ac, false, false, "");
+            form.MdiParent = this;
+            form.Show();
         }
 
         private void lançamentoDeRecebimentosPagamentosToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1699,8 +1696,7 @@ namespace VallaRel
                 }
                 else
                 {
-                    string meuNomeMaquina = Environment.MachineName;
-                    notasImprimir = Funcoes.obterDocumentosImprimir(dataImprimir, meuNomeMaquina);
+                    notasImprimir = Funcoes.obterDocumentosImprimir(dataImprimir, Environment.MachineName);
                 }
 
                 e.Result = notasImprimir.ToList();
@@ -1996,8 +1992,8 @@ namespace VallaRel
             modelo.Refresh(RefreshMode.StoreWins, autorizacao);
             if (autorizacao.idnAnalisando == false && !autorizacao.idnResposta.HasValue)
             {
-                ucConsLiberacaoSupervisor ucConsNotasSaida = new ucConsLiberacaoSupervisor(autorizacao.id, BancoDados.ConfiguracaoOperador.OperadorLogado.id);
-                ucConsNotasSaida.ShowDialog();
+                ucConsLiberacaoSupervisor fSupervisor = new ucConsLiberacaoSupervisor(autorizacao.id, BancoDados.ConfiguracaoOperador.OperadorLogado.id);
+                fSupervisor.ShowDialog();
             }
             else
                 MessageBox.Show("A solicitação está sendo analisada por outro operador no momento!", "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Information);
