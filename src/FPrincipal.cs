@@ -289,10 +289,10 @@ namespace VallaRel
             using (VallaRelOnlineEntities db = new VallaRelOnlineEntities())
             {
                 StdSchedulerFactory factory = new StdSchedulerFactory();
-                IScheduler schedulerEst = await factory.GetScheduler();
+                IScheduler schedulerBoleto = await factory.GetScheduler();
 
                 // and start it off
-                await schedulerEst.Start();
+                await schedulerBoleto.Start();
 
                 IJobDetail job = JobBuilder.Create<VallaRel.Quartz.JobRetornoBoletos>()
                     .WithIdentity("jobSolicitacaoBoleto", "group1")
@@ -308,7 +308,7 @@ namespace VallaRel
                     .Build();
 
                 // Tell quartz to schedule the job using our trigger
-                await schedulerEst.ScheduleJob(job, trigger);
+                await schedulerBoleto.ScheduleJob(job, trigger);
             }
         }
 
@@ -475,8 +475,8 @@ namespace VallaRel
             if ((menuOperador != null) &&
                 (menuOperador.descricao == "COMPLETO"))
             {
-                var exibirPainelEsquerda = ConfiguracaoOperador.idnExibirTelaResumoEmpresa;
-                if (exibirPainelEsquerda)
+                var exibirResumoEmpresa = ConfiguracaoOperador.idnExibirTelaResumoEmpresa;
+                if (exibirResumoEmpresa)
                 {
                     ucContasAPagar ct = new ucContasAPagar();
                     var f = Funcoes.exibeUserControl(ct, resizeAuto: true, getPreferredSize: true);
@@ -2122,18 +2122,15 @@ namespace VallaRel
                     // instead of an operator id.
                     if (Cadastros.Funcoes.isSystemRunningTS())
                     {
-                        var sessionName = Environment.GetEnvironmentVariable("SESSIONNAME");
-                        dadosRetorno = Funcoes.obterDocumentosImprimirVM(hoje, sessionName, ConfiguracaoOperador.OperadorLogado.id);
+                        dadosRetorno = Funcoes.obterDocumentosImprimirVM(hoje, Environment.GetEnvironmentVariable("SESSIONNAME"), ConfiguracaoOperador.OperadorLogado.id);
                     }
                     else if (Cadastros.Funcoes.isSystemRunningWeb())
                     {
-                        var machineName = Environment.MachineName;
-                        dadosRetorno = Funcoes.obterDocumentosImprimir(hoje, machineName, ConfiguracaoOperador.OperadorLogado.id);
+                        dadosRetorno = Funcoes.obterDocumentosImprimir(hoje, Environment.MachineName, ConfiguracaoOperador.OperadorLogado.id);
                     }
                     else
                     {
-                        var machineName = Environment.MachineName;
-                        dadosRetorno = Funcoes.obterDocumentosImprimir(hoje, machineName, 0);
+                        dadosRetorno = Funcoes.obterDocumentosImprimir(hoje, Environment.MachineName, 0);
                     }
                 }
 

@@ -285,10 +285,10 @@ namespace VallaRel
                 StdSchedulerFactory factory = new StdSchedulerFactory();
 
                 // get a scheduler
-                IScheduler schedulerEst = await factory.GetScheduler();
+                IScheduler schedulerBoleto = await factory.GetScheduler();
 
                 // start the schedule
-                await schedulerEst.Start();
+                await schedulerBoleto.Start();
 
                 IJobDetail job = JobBuilder.Create<JobRetornoBoletos>()
                         .WithIdentity("jobSolicitacaoBoleto", "group1")
@@ -304,7 +304,7 @@ namespace VallaRel
                     .Build();
 
                 // Tell quartz to schedule the job using our trigger
-                await schedulerEst.ScheduleJob(job, trigger);
+                await schedulerBoleto.ScheduleJob(job, trigger);
             }
         }
 
@@ -582,14 +582,14 @@ namespace VallaRel
 
                         // The calendar control is built only to count today's appointments. It
                         // becomes a tab only when that count is above zero.
-                        var main = new ucCalendarioAgenda();
+                        var ucCalendario = new ucCalendarioAgenda();
                         // The range is today from 00:00:00 to one tick before the next midnight.
                         // This keeps appointments that start exactly at tomorrow's midnight out of
                         // the count.
-                        if (main.schedulerStorage1.GetAppointments(DateTime.Now.Date, DateTime.Now.Date.AddDays(1).AddTicks(-1), false).Count > 0)
+                        if (ucCalendario.schedulerStorage1.GetAppointments(DateTime.Now.Date, DateTime.Now.Date.AddDays(1).AddTicks(-1), false).Count > 0)
                         {
                             UserControl ucRes;
-                            ucRes = main;
+                            ucRes = ucCalendario;
                             ucRes.Dock = DockStyle.Fill;
                             DockPanel panel = dockManager1.AddPanel(DockingStyle.Float);
                             panel.DockAsMdiDocument();
@@ -998,9 +998,9 @@ namespace VallaRel
 
         private void gerarMenu()
         {
-            GeracaoMenus gerarMenu = new GeracaoMenus(this, dockManager1, documentManager1);
+            GeracaoMenus geracaoMenus = new GeracaoMenus(this, dockManager1, documentManager1);
 
-            MenuStrip ms = gerarMenu.gerarMenu(0);
+            MenuStrip ms = geracaoMenus.gerarMenu(0);
 
             // Only top-level controls named mnPrincipal are removed (no child search), so
             // regenerating the menu replaces the previous strip instead of stacking a new one on
@@ -1107,8 +1107,8 @@ namespace VallaRel
 
                     // Scheduled invoices are settled synchronously on the UI thread every time the
                     // cash data is refreshed with a cash session logged in.
-                    ucLiquidacaoAutomatica nucbaixa = new ucLiquidacaoAutomatica();
-                    var confirmou = nucbaixa.liquidarFaturasAgendadas();
+                    ucLiquidacaoAutomatica liquida = new ucLiquidacaoAutomatica();
+                    var faturasAgendadas = liquida.liquidarFaturasAgendadas();
 
                     // Verificação automática de Lotes de Cartão Pendentes para RECEBIMENTO
                     int idFilial = BancoDados.ConfiguracaoOperador.EmitenteLogado?.id ?? 0;
@@ -1608,18 +1608,15 @@ namespace VallaRel
                     DateTime consultar = System.DateTime.Now.Date;
                     if (Cadastros.Funcoes.isSystemRunningTS())
                     {
-                        var identificadorVM = System.Environment.GetEnvironmentVariable("SESSIONNAME");
-                        result = Funcoes.obterDocumentosImprimirVM(consultar, identificadorVM, BancoDados.ConfiguracaoOperador.OperadorLogado.id);
+                        result = Funcoes.obterDocumentosImprimirVM(consultar, System.Environment.GetEnvironmentVariable("SESSIONNAME"), BancoDados.ConfiguracaoOperador.OperadorLogado.id);
                     }
                     else if (Cadastros.Funcoes.isSystemRunningWeb())
                     {
-                        var identificadorVM = System.Environment.MachineName;
-                        result = Funcoes.obterDocumentosImprimir(consultar, identificadorVM, BancoDados.ConfiguracaoOperador.OperadorLogado.id);
+                        result = Funcoes.obterDocumentosImprimir(consultar, System.Environment.MachineName, BancoDados.ConfiguracaoOperador.OperadorLogado.id);
                     }
                     else
                     {
-                        string nomeMaquina = System.Environment.MachineName;
-                        result = Funcoes.obterDocumentosImprimir(consultar, nomeMaquina, 0);
+                        result = Funcoes.obterDocumentosImprimir(consultar, System.Environment.MachineName, 0);
                     }
                 }
 
@@ -2071,27 +2068,27 @@ namespace VallaRel
                     // iFood orders are recognised by plataforma alone. App orders must be
                     // app-synchronised and neither comanda pre-sales nor delivery orders, so an
                     // iFood order that meets both filters is counted in each alert.
-                    var idsPedidosIfood = ped.Where(c => c.plataforma == "IFOOD").ToList();
-                    var idsPedidosApp = ped.Where(c => c.idnSincronizadoApp == true && c.idnPreVendaComanda != true && c.idnPedidoDelivery != true).ToList();
+                    var pedidosIfood = ped.Where(c => c.plataforma == "IFOOD").ToList();
+                    var pedidosApp = ped.Where(c => c.idnSincronizadoApp == true && c.idnPreVendaComanda != true && c.idnPedidoDelivery != true).ToList();
 
-                    if (idsPedidosIfood.Count > 0)
+                    if (pedidosIfood.Count > 0)
                     {
                         ucMonitoramentoPedidosDelivery ucTela = new ucMonitoramentoPedidosDelivery();
 
 
                         this.acPrincipal.AppearanceCaption.ForeColor = Color.Black;
-                        acPrincipal.Show(this, "<b>Novos Pedidos Sincronizados</b>", idsPedidosIfood.Count().ToString() + " Pedidos foram Sincronizados pelo Ifood!", "Clique para Consultar os Pedidos!", Componentes.Imagens.relatoriosAumento, ucTela);
+                        acPrincipal.Show(this, "<b>Novos Pedidos Sincronizados</b>", pedidosIfood.Count().ToString() + " Pedidos foram Sincronizados pelo Ifood!", "Clique para Consultar os Pedidos!", Componentes.Imagens.relatoriosAumento, ucTela);
                     }
-                    if (idsPedidosApp.Count > 0)
+                    if (pedidosApp.Count > 0)
                     {
                         ucConsPedido ucTela = new ucConsPedido();
 
                         this.acPrincipal.AppearanceCaption.ForeColor = Color.Black;
-                        acPrincipal.Show(this, "<b>Novos Pedidos Sincronizados</b>", idsPedidosApp.Count().ToString() + " Pedidos foram Sincronizados pelo App Mobile!", "Clique para Consultar os Pedidos!", Componentes.Imagens.relatoriosAumento, ucTela);
+                        acPrincipal.Show(this, "<b>Novos Pedidos Sincronizados</b>", pedidosApp.Count().ToString() + " Pedidos foram Sincronizados pelo App Mobile!", "Clique para Consultar os Pedidos!", Componentes.Imagens.relatoriosAumento, ucTela);
                     }
 
-                    idsPedidosIfood.Clear();
-                    idsPedidosApp.Clear();
+                    pedidosIfood.Clear();
+                    pedidosApp.Clear();
 
                     ped.Clear();
                 }
