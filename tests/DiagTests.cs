@@ -25,7 +25,7 @@ namespace Tests
         public void LogDoDiagnostico()
         {
             Type diag = typeof(VallaRel.FPrincipal).Assembly.GetType("VallaRel.Diag");
-            string app = "VallaRelW7" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string app = "VallaRelTeste" + Guid.NewGuid().ToString("N").Substring(0, 6);
             string pasta = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), app);
             diag.GetMethod("Init").Invoke(null, new object[] { app, false });
             try
@@ -39,12 +39,12 @@ namespace Tests
                 TarefaComFalhaNaoObservada();
                 for (int i = 0; i < 3; i++) { GC.Collect(); GC.WaitForPendingFinalizers(); }
                 Assembly.Load("Microsoft.VisualBasic, Version=10.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a");
-                Assert.ThrowsAny<IOException>(() => Assembly.Load("NaoExisteW7"));
+                Assert.ThrowsAny<IOException>(() => Assembly.Load("NaoExiste"));
 
                 string log = File.ReadAllText(arquivo);
                 foreach (string trecho in new[] { "] === DIAG START ===", "[ASM-SNAPSHOT] Startup", "=== MARK: depois do login ===", "[ASM-SNAPSHOT] depois do login",
                     "[EX] WinForms ThreadException", "System.InvalidOperationException: falha na tela", "[EX] TaskScheduler UnobservedTaskException",
-                    "tarefa perdida", "[ASM-LOAD] Microsoft.VisualBasic, Version=10.0.0.0", "[ASM-RESOLVE] Name=NaoExisteW7" })
+                    "tarefa perdida", "[ASM-LOAD] Microsoft.VisualBasic, Version=10.0.0.0", "[ASM-RESOLVE] Name=NaoExiste" })
                     Assert.Contains(trecho, log);
             }
             finally

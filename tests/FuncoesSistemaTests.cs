@@ -16,7 +16,7 @@ namespace Tests
     {
         private static string PastaNova()
         {
-            string pasta = Path.Combine(Path.GetTempPath(), "w7_" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            string pasta = Path.Combine(Path.GetTempPath(), "teste_" + Guid.NewGuid().ToString("N").Substring(0, 8));
             Directory.CreateDirectory(pasta);
             return pasta;
         }
@@ -26,7 +26,7 @@ namespace Tests
         [Fact]
         public void ProcessosPorNome()
         {
-            string nome = "w7p" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string nome = "proc" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string exe = Path.Combine(PastaNova(), nome);
             File.Copy("/bin/sleep", exe);
             var proc = Process.Start(new ProcessStartInfo(exe, "60") { UseShellExecute = false });
@@ -72,12 +72,12 @@ namespace Tests
         public void RemovePDFsPasta()
         {
             string temp = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ArquivosTemp");
-            Directory.CreateDirectory(Path.Combine(temp, "w7sub"));
-            File.WriteAllText(Path.Combine(temp, "w7sub", "a.pdf"), "x");
-            File.WriteAllText(Path.Combine(temp, "w7solto.pdf"), "x");
+            Directory.CreateDirectory(Path.Combine(temp, "subpasta"));
+            File.WriteAllText(Path.Combine(temp, "subpasta", "a.pdf"), "x");
+            File.WriteAllText(Path.Combine(temp, "solto.pdf"), "x");
             F.removePDFsPasta();
-            Assert.Equal(new object[] { false, true }, new object[] { Directory.Exists(Path.Combine(temp, "w7sub")), File.Exists(Path.Combine(temp, "w7solto.pdf")) });
-            File.Delete(Path.Combine(temp, "w7solto.pdf"));
+            Assert.Equal(new object[] { false, true }, new object[] { Directory.Exists(Path.Combine(temp, "subpasta")), File.Exists(Path.Combine(temp, "solto.pdf")) });
+            File.Delete(Path.Combine(temp, "solto.pdf"));
         }
 
         // the configured updater is offered only when its Logs folder exists; Yes starts it with /naominimizar.
@@ -124,19 +124,19 @@ namespace Tests
         [Fact]
         public void ImprimeRelatorio()
         {
-            string pasta = PastaNova(), frx = Path.Combine(pasta, "w7relatorio.frx");
+            string pasta = PastaNova(), frx = Path.Combine(pasta, "relatorioTeste.frx");
             File.WriteAllText(frx, "<Report><ReportPage><TextObject Text=\"Relatório: [Titulo] [Filtro]\"/></ReportPage></Report>");
             ConfiguracaoOperador.OperadorConfiguracao = new OperadorConfiguracoes { indMetodoImpressao = "FR" };
             string previa = null;
             var vistos = Ui.Executar(() => F.imprimeRelatorio(new Cadastros.Relatorio(frx, "Vendas", "Março")),
-                Resposta.Titulo("w7relatorio", f => { previa = Ui.Achar<TextBox>(f).Text; f.Close(); }));
-            Assert.Equal(new object[] { "Form: w7relatorio", "Relatório: Vendas Março" }, new object[] { vistos.Single(), previa });
+                Resposta.Titulo("relatorioTeste", f => { previa = Ui.Achar<TextBox>(f).Text; f.Close(); }));
+            Assert.Equal(new object[] { "Form: relatorioTeste", "Relatório: Vendas Março" }, new object[] { vistos.Single(), previa });
 
             ConfiguracaoOperador.OperadorConfiguracao.indMetodoImpressao = "PDF";
             var inicio = DateTime.Now.AddSeconds(-1);
             F.imprimeRelatorio(new Cadastros.Relatorio(frx, "Compras", "Abril"));
             var pdf = Directory.GetFiles(Path.GetTempPath(), "*.pdf").Where(a => File.GetLastWriteTime(a) >= inicio)
-                .Single(a => File.ReadAllText(a).Contains("%% w7relatorio"));
+                .Single(a => File.ReadAllText(a).Contains("%% relatorioTeste"));
             Assert.Contains("(Relatório: Compras Abril) Tj", File.ReadAllText(pdf, System.Text.Encoding.GetEncoding(28591)));
             File.Delete(pdf);
             Directory.Delete(pasta, true);

@@ -211,7 +211,7 @@ namespace Tests
             Assert.Equal(0, F.obterXMLStream(cfg).Position);
             Assert.Contains("<banco>vallarel</banco>", F.ObterStringXML(doc));
 
-            string arquivo = Path.Combine(Path.GetTempPath(), "w7cfg_" + Guid.NewGuid().ToString("N") + ".xml");
+            string arquivo = Path.Combine(Path.GetTempPath(), "cfg_" + Guid.NewGuid().ToString("N") + ".xml");
             F.salvarArquivoXML(cfg, arquivo);
             Assert.Equal("vallarel", F.carregarXMLSerializado(File.ReadAllText(arquivo)).banco);
             long tamanho = new FileInfo(arquivo).Length;

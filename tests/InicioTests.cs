@@ -52,8 +52,8 @@ namespace Tests
 
         static Resposta Clicar<T>(string botao) where T : Control => Resposta.Tipo<T>(c => Ui.Clicar(c, botao));
         static readonly Resposta SemEmitente = Clicar<ucCadEmitente>("Cancelar");
-        bool logou; // the login screen appeared (its form has no title)
-        Resposta SemLogin => Resposta.Tipo<ucLogin>(uc => { logou = true; Ui.Clicar(uc, "Cancelar"); });
+        bool viuLogin; // the login screen appeared (its form has no title)
+        Resposta SemLogin => Resposta.Tipo<ucLogin>(uc => { viuLogin = true; Ui.Clicar(uc, "Cancelar"); });
         static bool Viu(List<string> vistos, string texto) => vistos.Any(v => v.Contains(texto));
 
         [Fact]
@@ -181,7 +181,7 @@ namespace Tests
                 Ui.Clicar(uc, "Adicionar");
                 Ui.Clicar(uc, "Fechar");
             }), SemLogin);
-            Assert.True(Viu(vistos, "Primeiro Acesso") && logou, string.Join(" | ", vistos));
+            Assert.True(Viu(vistos, "Primeiro Acesso") && viuLogin, string.Join(" | ", vistos));
             Assert.Equal(!comOperador, Viu(vistos, "Nenhum Operador está ativo, cadastre"));
             Assert.Equal("11222333000181", BancoTeste.Escalar("SELECT e.cnpj FROM Operador o JOIN emitente e ON e.id = o.idEmitente"));
         }
@@ -202,7 +202,7 @@ namespace Tests
             Assert.True(Viu(vistos, "Nenhum Operador está ativo, cadastre"), string.Join(" | ", vistos));
             bool ativo = acao != "Fechar";
             Assert.Equal(ativo ? 1L : 0L, Convert.ToInt64(BancoTeste.Escalar("SELECT COUNT(*) FROM Operador WHERE idnBaixa = 0")));
-            Assert.Equal(ativo, logou);
+            Assert.Equal(ativo, viuLogin);
             Assert.Equal(!ativo, Viu(vistos, "Nenhum Operador está ativo, não será possível iniciar o sistema!"));
         }
 
@@ -214,7 +214,7 @@ namespace Tests
             if (versao == null) BancoTeste.Executar("DELETE FROM versao");
             else BancoTeste.Executar("INSERT INTO versao (versaoAtualizacao, revisao, versao) VALUES (@p0, @p1, @p0)", versao, revisao);
             var vistos = Iniciar(SemLogin);
-            Assert.Equal(inicia, logou);
+            Assert.Equal(inicia, viuLogin);
             Assert.Equal(!inicia, Viu(vistos, "Os arquivos do sistema não estão de acordo com a versão do banco de dados"));
         }
 
@@ -225,11 +225,11 @@ namespace Tests
             ConfiguracoesNovo.GravarParametro("idnExecutadoVerificacaoConfigNovo", false);
             var cancelada = Iniciar(Clicar<FAnalisaValoresConfiguracoesNovo>("Cancelar"), SemLogin);
             var confirmada = Iniciar(Clicar<FAnalisaValoresConfiguracoesNovo>("Confirmar"), SemLogin);
-            logou = false;
+            viuLogin = false;
             var depois = Iniciar(SemLogin);
             Assert.True(Viu(cancelada, "FAnalisaValoresConfiguracoesNovo") && Viu(confirmada, "FAnalisaValoresConfiguracoesNovo"));
             Assert.False(Viu(depois, "FAnalisaValoresConfiguracoesNovo"), string.Join(" | ", depois));
-            Assert.True(logou);
+            Assert.True(viuLogin);
         }
 
         static Resposta Liberacao => Clicar<FLiberacao>("Fechar");

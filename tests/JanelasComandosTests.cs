@@ -1,4 +1,4 @@
-// Jobs 8-14 of the three main windows: activity panel, menu and status-bar commands, fiscal printer menu,
+// The three main windows: activity panel, menu and status-bar commands, fiscal printer menu,
 // shortcut keys, alerts, fiscal document printing and closing. Each test logs in, creates the window as
 // Program.Main does and drives its own handlers.
 using System;
@@ -23,7 +23,7 @@ namespace Tests
     {
         const string Cad = ", Cadastros, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null";
 
-        // job 8: the layout view lists the newest 20 activities (all operators for an administrator, the
+        // the layout view lists the newest 20 activities (all operators for an administrator, the
         // operator's own otherwise), its button shows the details, "Consultar Atividades" opens its screen, and
         // closing the panel can turn it off for the operator
         [Theory]
@@ -72,7 +72,7 @@ namespace Tests
             Assert.Equal(true, BancoTeste.Escalar("SELECT idnNaoExibirPainelAtividadesOperador FROM OperadorConfiguracoes"));
         }
 
-        // job 11: Ctrl/Alt + letter opens the screen of Telas with those keys, Ctrl+F1 the stock lookup, Ctrl+F2 the
+        // Ctrl/Alt + letter opens the screen of Telas with those keys, Ctrl+F1 the stock lookup, Ctrl+F2 the
         // fiscal documents, Ctrl+Shift+Alt+O the list of the screens of Cadastros.dll and then the one chosen
         [Theory]
         [InlineData(typeof(FPrincipal), "FSelecaoProdutos*: Seleção de Produtos")]
@@ -120,7 +120,7 @@ namespace Tests
             Assert.Equal(esperado + "|" + selecaoAntiga, string.Join("|", abertas));
         }
 
-        // job 12: a click on an alert opens the screen in its tag (a child window, or a tab in FPrincipalNovo)
+        // a click on an alert opens the screen in its tag (a child window, or a tab in FPrincipalNovo)
         // and closes the alert; each window's rule on which closes an alert may make
         [Theory]
         [InlineData(typeof(FPrincipal), "HyperlinkClick")]
@@ -150,7 +150,7 @@ namespace Tests
             });
         }
 
-        // job 12: the stock-below-minimum notice and the generic notification raised by the background jobs, hiding
+        // the stock-below-minimum notice and the generic notification raised by the background jobs, hiding
         // and showing every alert, and the screen restriction checked before an alert opens its screen
         [Theory]
         [InlineData(typeof(FPrincipal))]
@@ -186,7 +186,7 @@ namespace Tests
             Assert.Contains("Atenção: Este operador não possui permissão de acesso a esta tela.\r\n\r\nVerifique com um supervisor do sistema, para liberar o acesso!", vistos);
         }
 
-        // job 13: ImpressaoDocumentoFiscal prints an authorized document (status 100 or 150) with the layout its
+        // ImpressaoDocumentoFiscal prints an authorized document (status 100 or 150) with the layout its
         // flags choose, through the report stand-in; an NFS-e goes by its standard, the emitente, the layout
         // parameter, its stored link or the ACBr component; the export method writes the PDF instead
         [Theory]
@@ -238,7 +238,7 @@ namespace Tests
             Assert.Equal(notas.Keys.Except(new[] { "NF-e rejeitada", "NFS-e link", "NFS-e BETHA" }), impressas);
         }
 
-        // job 14: closing asks for confirmation while other screens are open (No keeps the window), then offers
+        // closing asks for confirmation while other screens are open (No keeps the window), then offers
         // the backup, whose Yes starts the configured updater
         [Theory]
         [InlineData(typeof(FPrincipal))]
@@ -377,7 +377,7 @@ namespace Tests
         // A shell program in a new temporary folder.
         private static string Programa(string nome, string comando)
         {
-            string pasta = Path.Combine(Path.GetTempPath(), "w5_" + Guid.NewGuid().ToString("N"));
+            string pasta = Path.Combine(Path.GetTempPath(), "programa_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(pasta);
             string arquivo = Path.Combine(pasta, nome);
             File.WriteAllText(arquivo, "#!/bin/sh\n" + comando + "\n");

@@ -89,7 +89,7 @@ namespace Tests
 
         private static string Controle(string tipo) => "Cadastros." + tipo + ", Cadastros, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null";
 
-        // 1. Each window asks for the licence while it is built; the CNPJ typed is refused by the licence service, which
+        // Each window asks for the licence while it is built; the CNPJ typed is refused by the licence service, which
         // is said, and nothing is stored as released; the program's settings still read afterwards
         [Theory]
         [InlineData("FPrincipal")]
@@ -105,7 +105,7 @@ namespace Tests
             Assert.Equal("ENTNFE.TXT", System.Configuration.ConfigurationManager.AppSettings["arquivoImpDanfe"]);
         }
 
-        // 2. The menu from the database, with the group's block greyed; a menu item opens its screen in the window (an
+        // The menu from the database, with the group's block greyed; a menu item opens its screen in the window (an
         // MDI child, or a tab in FPrincipalNovo), maximized as the operator prefers, once, and counts the opening; its own "Fechar" closes only it
         [Theory]
         [InlineData("FPrincipal", "ucConsOperador: Operadores")]
@@ -222,7 +222,7 @@ namespace Tests
             Assert.Equal(new[] { "Cadastros", modulo }, new[] { aberta.Text, aberta.Modulo });
         }
 
-        // 3. The operator's shortcut bar opens its screens; a new shortcut chosen in ucMenuAtivo and one deleted in the
+        // The operator's shortcut bar opens its screens; a new shortcut chosen in ucMenuAtivo and one deleted in the
         // shortcut list rebuild the bar
         [Theory]
         [InlineData("FPrincipal")]
@@ -336,7 +336,7 @@ namespace Tests
             Assert.Equal(new[] { nova }, telas);
         }
 
-        // 4. The wallpaper of the operator and filial (FPrincipal4: of this computer's settings) with its layout; choosing
+        // The wallpaper of the operator and filial (FPrincipal4: of this computer's settings) with its layout; choosing
         // not to show one in ucSelecionarPapelParede clears it
         [Theory]
         [InlineData("FPrincipal")]
@@ -382,7 +382,7 @@ namespace Tests
             Assert.Equal(new[] { "1 Center 3", "2 Stretch 4", "3 Zoom 5", "4 Center 6", "5 Stretch 7", "16 Stretch" }, papeis);
         }
 
-        // 5. The operator's theme (FPrincipalNovo: also the tabs' font and colours); blank: the default skin
+        // The operator's theme (FPrincipalNovo: also the tabs' font and colours); blank: the default skin
         [Theory]
         [InlineData("FPrincipal")]
         [InlineData("FPrincipalNovo")]
@@ -406,7 +406,7 @@ namespace Tests
                 : new object[] { "Metropolis Dark", 12f, true, "Red", "Yellow", "Office 2019 Colorful", true, "Transparent" }, temas);
         }
 
-        // 6. The status bar shows the operator (and the caixa of a caixa operator); changing the operator closes the
+        // The status bar shows the operator (and the caixa of a caixa operator); changing the operator closes the
         // screens, logs the other one in with his caixa (the last open one, or with automatic opening the day's next,
         // closing older ones), his wallpaper (FPrincipal4: this computer's) and his shortcuts (FPrincipal: those loaded)
         [Theory]
@@ -474,7 +474,7 @@ namespace Tests
             Assert.Equal("1 2 25.0000", BancoTeste.Escalar("SELECT CONCAT(idFilial, ' ', quantidadeParcelas, ' ', valorTotal) FROM LoteCartao"));
         }
 
-        // 7. The agenda of the operator (and the general one; FPrincipal4 also the app users') in the scheduler; a change
+        // The agenda of the operator (and the general one; FPrincipal4 also the app users') in the scheduler; a change
         // is saved and the agenda reloads when asked; with the COMPLETO menu the start shows the company summary and the
         // day's appointments
         [Theory]

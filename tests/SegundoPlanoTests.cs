@@ -110,7 +110,7 @@ namespace Tests
 
         static object Valor(string sql, params object[] valores) => BancoTeste.Escalar(sql, valores);
 
-        // ---- 1. Billing ----
+        // ---- Billing ----
 
         [Fact]
         public void CobrancaDoCnpjLicenciadoAvisaUmaVezEAbreCobranca()
@@ -156,7 +156,7 @@ namespace Tests
             });
         }
 
-        // ---- 2. Documents pending with errors ----
+        // ---- Documents pending with errors ----
 
         [Fact]
         public void DocumentosComErroAvisamUmaVezEAbremAConsulta()
@@ -175,7 +175,7 @@ namespace Tests
             });
         }
 
-        // ---- 3. Automatic printing of documents ----
+        // ---- Automatic printing of documents ----
 
         // each main window's printing timer runs from its start: today's document of this machine is printed once
         [Theory]
@@ -220,7 +220,7 @@ namespace Tests
             Assert.Empty(VallaRel.Funcoes.obterDocumentosImprimir(Hoje.AddDays(1), "PC1"));
         }
 
-        // ---- 4. Supervisor authorisation requests ----
+        // ---- Supervisor authorisation requests ----
 
         [Fact]
         public void PedidoDeAutorizacaoApareceEOSupervisorDecide()
@@ -263,7 +263,7 @@ namespace Tests
             });
         }
 
-        // ---- 5. Pre-sale tickets ----
+        // ---- Pre-sale tickets ----
 
         [Theory]
         [InlineData("7", 7000)]
@@ -295,7 +295,7 @@ namespace Tests
             Assert.Equal(DBNull.Value, Valor("SELECT idnImpresso FROM pedidoProduto WHERE id = 2"));
         }
 
-        // ---- 6. Pending NF-e manifestations ----
+        // ---- Pending NF-e manifestations ----
 
         [Fact]
         public void ManifestacoesPendentesDoEmitenteAvisamEAbremMDe()
@@ -319,7 +319,7 @@ namespace Tests
             });
         }
 
-        // ---- 7. New orders from the app and iFood ----
+        // ---- New orders from the app and iFood ----
 
         [Fact]
         public void NovosPedidosDoAppEDoIfoodAvisamUmaVez()
@@ -342,7 +342,7 @@ namespace Tests
             Assert.Equal("3", Valor("SELECT GROUP_CONCAT(id) FROM pedido WHERE idnAvisoExibido IS NULL OR idnAvisoExibido = 0"));
         }
 
-        // ---- 8. Data for the accountant ----
+        // ---- Data for the accountant ----
 
         [Fact]
         public void ArquivosDoMesAnteriorVaoAoContadorUmaVez()
@@ -411,7 +411,7 @@ namespace Tests
             Assert.Equal(!gerado && Hoje.Day <= 5, vistos.Contains("Form: Lembrete de Geração de Arquivos"));
         }
 
-        // ---- 9. Operator activities ----
+        // ---- Operator activities ----
 
         [Theory]
         [InlineData(true, false, 20)]
@@ -439,7 +439,7 @@ namespace Tests
             });
         }
 
-        // ---- 10. Quartz schedules ----
+        // ---- Quartz schedules ----
 
         static IScheduler Agenda() => new StdSchedulerFactory().GetScheduler().Result;
 
@@ -629,7 +629,7 @@ namespace Tests
             });
         }
 
-        // ---- 11. Debug mode ----
+        // ---- Debug mode ----
 
         [Fact]
         public void ModoDebugGravaOUsoDoSistemaEnquantoLigado()
