@@ -2011,32 +2011,32 @@ namespace VallaRel
         }
 
         /// <summary>
-        /// Runs on a worker thread but queries through the form-wide modelo; the order list or the
-        /// exception becomes the result.
+        /// Runs on a worker thread through a context of its own, as the UI thread uses the shared
+        /// modelo meanwhile; the order list or the exception becomes the result.
         /// </summary>
         private void bwVerificaComandasImprimir_DoWork(object sender, DoWorkEventArgs e)
         {
             try
             {
-                // Looks back to yesterday at 00:00. TruncateTime compares the order date without
-                // its time, so an order placed late yesterday still counts.
-                DateTime dataOntem = DateTime.Today.AddDays(-1);
-                // The join repeats an order once per unprinted item, so three pending items give
-                // three rows, and Distinct collapses them to one order. Cancelled or invoiced
-                // orders and those not synced from the app are left out, with null flags counting
-                // as false.
-                var pedidosPendentesImprimir = (from ped in modelo.pedido
-                                                join pp in modelo.pedidoProduto on ped.id equals pp.idPedido
-                                                where ped.dataPedido.HasValue && EntityFunctions.TruncateTime(ped.dataPedido.Value) >= dataOntem
-                                                   && ped.idnSincronizadoApp == true
-                                                   && (!ped.idnCancelado.HasValue || ped.idnCancelado == false)
-                                                   && (!ped.idnFaturado.HasValue || ped.idnFaturado == false)
-                                                   && (!pp.idnImpresso.HasValue || pp.idnImpresso == false)
-                                                select ped).Distinct().ToList();
-                // Refreshed with StoreWins because modelo may already cache these orders with
-                // older values.
-                modelo.Refresh(RefreshMode.StoreWins, pedidosPendentesImprimir);
-                e.Result = pedidosPendentesImprimir;
+                using (VallaRelOnlineEntities db = new VallaRelOnlineEntities())
+                {
+                    // Looks back to yesterday at 00:00. TruncateTime compares the order date without
+                    // its time, so an order placed late yesterday still counts.
+                    DateTime dataOntem = DateTime.Today.AddDays(-1);
+                    // The join repeats an order once per unprinted item, so three pending items give
+                    // three rows, and Distinct collapses them to one order. Cancelled or invoiced
+                    // orders and those not synced from the app are left out, with null flags counting
+                    // as false.
+                    var pedidosPendentesImprimir = (from ped in db.pedido
+                                                    join pp in db.pedidoProduto on ped.id equals pp.idPedido
+                                                    where ped.dataPedido.HasValue && EntityFunctions.TruncateTime(ped.dataPedido.Value) >= dataOntem
+                                                       && ped.idnSincronizadoApp == true
+                                                       && (!ped.idnCancelado.HasValue || ped.idnCancelado == false)
+                                                       && (!ped.idnFaturado.HasValue || ped.idnFaturado == false)
+                                                       && (!pp.idnImpresso.HasValue || pp.idnImpresso == false)
+                                                    select ped).Distinct().ToList();
+                    e.Result = pedidosPendentesImprimir;
+                }
             }
             catch (Exception ex)
             {
@@ -2288,8 +2288,8 @@ namespace VallaRel
         }
 
         /// <summary>
-        /// Started only from lembreteGeracaoArquivosContador. Status rows go through its own
-        /// dbContador context, while the due rows are read through modelo.
+        /// Started only from lembreteGeracaoArquivosContador. Due rows and status rows go through
+        /// its own dbContador context.
         /// </summary>
         private void bwEnviaDadosContador_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -2318,7 +2318,7 @@ namespace VallaRel
                         dataFinal = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1).AddDays(-1);
                     }
 
-                    List<EnvioDadosContador> listaEnvio = modelo.EnvioDadosContador.Where(edc => edc.diaMes <= diaAtual && (edc.idnBaixado == null || edc.idnBaixado.Value == false)).ToList();
+                    List<EnvioDadosContador> listaEnvio = dbContador.EnvioDadosContador.Where(edc => edc.diaMes <= diaAtual && (edc.idnBaixado == null || edc.idnBaixado.Value == false)).ToList();
                     foreach (EnvioDadosContador item in listaEnvio)
                     {
                         // An issuer is skipped when a status row without error already exists for

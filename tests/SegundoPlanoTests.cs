@@ -266,12 +266,15 @@ namespace Tests
         // ---- Pre-sale tickets ----
 
         [Theory]
-        [InlineData("7", 7000)]
-        [InlineData("0", 20000)]
-        public void TicketsDePreVendaDoAppImprimemNoIntervaloDoParametro(string intervalo, int esperado)
+        [InlineData("7", 7000, false)]
+        [InlineData("0", 20000, false)]
+        [InlineData("7", 7000, true)]
+        public void TicketsDePreVendaDoAppImprimemNoIntervaloDoParametro(string intervalo, int esperado, bool navBar)
         {
             Banco();
+            // FPrincipal follows the operator's setting, FPrincipal4 (nav bar menu) the global parameter
             BancoTeste.Executar("INSERT INTO OperadorConfiguracoes (idOperador, idnImprimirTickePreVendaAppAutomaticamente) VALUES (1, 1)");
+            ConfiguracoesNovo.GravarParametro("imprimirTickePreVendaAppAutomaticamente", "True");
             ConfiguracoesNovo.GravarParametro("intervaloImpressaoTicketPreVendaAppAutomatico", intervalo);
             BancoTeste.Executar("INSERT INTO ProdutoGrupoImpressora (idProdutoGrupo, nomeImpressora, idnPreVenda) VALUES (4, 'COZINHA', 1), (5, 'BAR', 0)");
             BancoTeste.Executar("INSERT INTO pedido (plataforma, dataPedido, idnSincronizadoApp) VALUES ('APP', NOW(), 1)");
@@ -279,7 +282,7 @@ namespace Tests
             BancoTeste.Executar("INSERT INTO pedidoProduto (idPedido, idProdutoGrupo, descricao, quantidade) VALUES (1, 4, @p0, 2), (1, 5, 'Cerveja', 1)", produto);
             string pasta = Path.GetTempPath();
             var antes = DateTime.Now.AddSeconds(-1);
-            NaJanela<VallaRel.FPrincipal>(janela =>
+            Action<Form> teste = janela =>
             {
                 Disparar(janela, "InicializarMetodos", "bwCobrancas");
                 var timer = Campo<Timer>(janela, "tmVerificaComandasImprimir");
@@ -287,7 +290,9 @@ namespace Tests
                 Disparar(janela, "VerificaComandasImprimir");
                 Disparar(janela, "VerificaComandasImprimir");
                 Assert.True(timer.Enabled);
-            });
+            };
+            if (navBar) NaJanela<VallaRel.FPrincipal4>(teste);
+            else NaJanela<VallaRel.FPrincipal>(teste);
             var ticket = Directory.GetFiles(pasta, "TicketPreVenda_*.txt").Where(f => File.GetLastWriteTime(f) >= antes && File.ReadAllText(f).Contains(produto)).ToList();
             Assert.Single(ticket);
             Assert.Contains("COZINHA", File.ReadAllText(ticket[0]));
